@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Perpetuate : MonoBehaviour
+{
+    protected void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DisableRenderer : MonoBehaviour {
+    private void Start() {
+        GetComponent<Renderer>().enabled = false;
+    }
+}

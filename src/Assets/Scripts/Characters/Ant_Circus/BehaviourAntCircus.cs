@@ -1,0 +1,377 @@
+using System;
+using UnityEngine;
+
+public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
+{
+    private AutoVideo cinematic;
+    private AnimationManager manager;
+    private Walker walker;
+    private Transform hugpoint;
+
+    private void Start()
+    {
+        this.walker = this.gameObject.GetComponent<Walker>();
+        this.manager = this.gameObject.GetComponent<AnimationManager>();
+        this.hugpoint = GameObject.Find("AntHugPoint").transform;
+    }
+
+    public EventResponse HandleEvent(string type, string action)
+    {
+        if (type == "Arrive")
+        {
+            if (action == "Click")
+            {
+                this.Click();
+            }
+            else if (action == "Hug")
+            {
+                this.Hug();
+            }
+            else
+            {
+                return EventResponse.Unhandled;
+            }
+            return EventResponse.Handled;
+        }
+
+        return EventResponse.Unhandled;
+    }
+
+    private void Hug()
+    {
+        object[] actions = new object[]
+        {
+            Player.Dropsy.walker.ScriptWalkTo(this.hugpoint.position.x, this.hugpoint.position.y, Directions.None, () =>
+            {
+                Player.Dropsy.manager.PlayCustom("Hug Success Side");
+                this.manager.PlayCustom("Hug");
+                this.manager.IdleAnimation = "Idle Happy";
+            }),
+            2.5d,
+        };
+
+        Director.Enqueue(actions);
+    }
+
+    private void Click()
+    {
+        if (Flags.DropsyIsTired)
+        {
+            Action dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
+            object[] actions = new object[] { dropsyhome };
+            Director.Enqueue(actions);
+        }
+        else if (Flags.DropsyHasTakenJob && !Flags.TrainedEughh)
+        {
+            this.TrainNew();
+        }
+        else if (Flags.TrainedEughh && !Flags.DropsyHasBirdysMom)
+        {
+            this.FindBirdy();
+        }
+        else if (Flags.EughhGotLost && !Flags.EughhRescued)
+        {
+            this.FindEughh();
+        }
+        else if (Flags.EughhRescued && !Flags.FinalTrainingComplete)
+        {
+            this.FinalTraining();
+        }
+        else if (Flags.OpeningNight)
+        {
+            this.OpeningNight();
+        }
+        else
+        {
+            Action dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
+            object[] actions = new object[] { dropsyhome };
+            Director.Enqueue(actions);
+        }
+    }
+
+    private void TrainNew()
+    {
+        Flags.TrainedEughh = true;
+        Flags.TrainedMousy = true;
+        Flags.TrainedBirdy = true;
+        this.manager.TalkingAnimation = "Welcome";
+        this.manager.IdleAnimation = "Idle Happy";
+        Action entering = Dialogue2.ScriptPlay("Dropsy!", this.gameObject);
+        Action welcome = this.walker.ScriptWalkTo(-30f, -55f, Directions.Right, () =>
+        {
+            Player.Dropsy.walker.TurnTo(Directions.Left);
+            Dialogue2.Play("Welcome!", this.gameObject);
+        });
+        Action welcome2 = this.walker.ScriptWalkTo(110f, -55f, Directions.Left, () =>
+        {
+            this.manager.TalkingAnimation = "Talk";
+            Player.Dropsy.walker.TurnTo(Directions.Right);
+            Dialogue2.Play("Do You Like It?", this.gameObject);
+        });
+        Action dance = ScriptEvent.Do(() =>
+        {
+            Player.Dropsy.manager.PlayCustom("Dance");
+            Dropsy.SoundDelighted();
+        });
+        Action train_eughh = Dialogue2.ScriptPlay("Train Eughh", this.gameObject);
+        Action scripttransfer = ScriptEvent.Do(() =>
+        {
+            this.transform.position = new Vector3(-20f, -55f, 0);
+            Player.Dropsy.transform.position = new Vector3(-90f, -52f, 0);
+            Player.Eughh.Enabled = false;
+            Eughh.IsAvailable = false;
+            Player.Mousy.Enabled = false;
+            Mousy.IsAvailable = false;
+            Player.Birdy.Enabled = false;
+            Birdy.IsAvailable = false;
+            Player.Dropsy.manager.PlayCustom("Train Eughh");
+            this.manager.PlayCustom("Ponder");
+            CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y + 75f);
+        });
+        Action scripttransfer2 = ScriptEvent.Do(() =>
+        {
+            this.transform.position = new Vector3(110f, -55f, 0);
+            Player.Dropsy.manager.StopCustom();
+            Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
+            CameraSystem.SnapTo(transform.position);
+        });
+        Action returnedcontrol = ScriptEvent.Do(() =>
+        {
+            Player.Eughh.Enabled = true;
+            Eughh.IsAvailable = true;
+            Player.Mousy.Enabled = true;
+            Mousy.IsAvailable = true;
+            Player.Birdy.Enabled = true;
+            Birdy.IsAvailable = true;
+        });
+        Action train_mousy = Dialogue2.ScriptPlay("Train Mousy", this.gameObject);
+        Action turntransfer = ScriptEvent.Do(() =>
+        {
+            this.transform.position = new Vector3(0, -70f, 0);
+            this.walker.TurnTo(Directions.Right);
+            Player.Dropsy.transform.position = new Vector3(85, -80, 0);
+            Player.Eughh.Enabled = false;
+            Eughh.IsAvailable = false;
+            Player.Mousy.Enabled = false;
+            Mousy.IsAvailable = false;
+            Player.Birdy.Enabled = false;
+            Birdy.IsAvailable = false;
+            Player.Dropsy.manager.PlayCustom("Train Mousy");
+            CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y);
+        });
+        Action scriptedloop1 = this.manager.ScriptedPlayCustom("Ponder");
+        Action turntransfer2 = ScriptEvent.Do(() =>
+        {
+            this.transform.position = new Vector3(110f, -55f, 0);
+            this.walker.TurnTo(Directions.Left);
+            Player.Dropsy.manager.StopCustom();
+            Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
+            CameraSystem.SnapTo(transform.position);
+        });
+        Action returnedcontrol2 = ScriptEvent.Do(() =>
+        {
+            Player.Eughh.Enabled = true;
+            Eughh.IsAvailable = true;
+            Player.Mousy.Enabled = true;
+            Mousy.IsAvailable = true;
+            Player.Birdy.Enabled = true;
+            Birdy.IsAvailable = true;
+        });
+        Action train_birdy = Dialogue2.ScriptPlay("Train Birdy", this.gameObject);
+        Action scripttransfer3 = ScriptEvent.Do(() =>
+        {
+            Player.Dropsy.transform.position = new Vector3(30f, -55f, 0);
+            Player.Eughh.Enabled = false;
+            Eughh.IsAvailable = false;
+            Player.Mousy.Enabled = false;
+            Mousy.IsAvailable = false;
+            Player.Birdy.Enabled = false;
+            Birdy.IsAvailable = false;
+            Player.Dropsy.manager.PlayCustom("Train Birdy");
+            this.manager.PlayCustom("Ponder");
+            CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y);
+        });
+        Action scripttransfer4 = ScriptEvent.Do(() =>
+        {
+            Player.Dropsy.manager.StopCustom();
+            Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
+            CameraSystem.SnapTo(transform.position);
+        });
+
+        object[] actions = new object[]
+        {
+             entering,
+             welcome,
+             5f,
+             welcome2,
+             4f,
+             dance,
+             3f,
+             train_eughh,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             scripttransfer,
+             1f,
+             ScreenFader.ScriptFadeIn(),
+             6f,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             scripttransfer2,
+             1f,
+             returnedcontrol,
+             1f,
+             ScreenFader.ScriptFadeIn(),
+             1f,
+             train_mousy,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             turntransfer,
+             1f,
+             ScreenFader.ScriptFadeIn(),
+             scriptedloop1,
+             6f,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             turntransfer2,
+             1f,
+             returnedcontrol2,
+             1f,
+             ScreenFader.ScriptFadeIn(),
+             1f,
+             train_birdy,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             scripttransfer3,
+             1f,
+             ScreenFader.ScriptFadeIn(),
+             6f,
+             ScreenFader.ScriptFadeOut(),
+             1f,
+             scripttransfer4
+        };
+        Director.Enqueue(actions);
+        this.GoHome();
+    }
+
+    private void FindBirdy()
+    {
+        Dialogue2.Play("Where Is Birdy?", this.gameObject);
+    }
+
+    private void FindEughh()
+    {
+        Dialogue2.Play("Where Is Eughh?", this.gameObject);
+    }
+
+    private void FinalTraining()
+    {
+        Flags.FinalTrainingComplete = true;
+        this.manager.IdleAnimation = "Idle Happy";
+        Action youfound = Dialogue2.ScriptPlay("You Found Eughh!", this.gameObject);
+        Action training = Dialogue2.ScriptPlay("Train Final", this.gameObject);
+        Action fade2 = ScreenFader.ScriptFadeOut();
+        Action scripttransfer2 = ScriptEvent.Do(() =>
+        {
+            Player.Dropsy.transform.position = new Vector3(0, -55, 0);
+            Player.Eughh.Enabled = false;
+            Eughh.IsAvailable = false;
+            Player.Mousy.Enabled = false;
+            Mousy.IsAvailable = false;
+            Player.Birdy.Enabled = false;
+            Birdy.IsAvailable = false;
+            Player.Dropsy.manager.PlayCustom("Train Final");
+            this.manager.PlayCustom("Ponder");
+            CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y + 75f);
+        });
+        Action fade1 = ScreenFader.ScriptFadeIn();
+        Action scripttransfer3 = ScriptEvent.Do(() =>
+        {
+            this.transform.position = new Vector3(110f, -55f, 0);
+            Player.Dropsy.manager.StopCustom();
+            Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
+            CameraSystem.SnapTo(transform.position);
+        });
+
+        object[] actions = new object[]
+        {
+            youfound,
+            training,
+            fade2,
+            1f,
+            scripttransfer2,
+            1f,
+            fade1,
+            8f,
+            ScreenFader.ScriptFadeOut(),
+            1f,
+            scripttransfer3,
+        };
+        Director.Enqueue(actions);
+        this.GoHome();
+    }
+
+    private void GoHome()
+    {
+        Action makefade = ScreenFader.ScriptFadeIn();
+        Action setflag = ScriptEvent.Do(() =>
+        {
+            Flags.DropsyIsTired = true;
+            Clock.SkipForwardTo(TimeOfDay.Night);
+            Player.Eughh.Enabled = true;
+            Eughh.IsAvailable = true;
+            Player.Mousy.Enabled = true;
+            Mousy.IsAvailable = true;
+            Player.Birdy.Enabled = true;
+            Birdy.IsAvailable = true;
+        });
+        object[] actions2 = new object[]
+        {
+            1f,
+            setflag,
+            1f,
+            makefade,
+            1f,
+            Dialogue2.ScriptPlay("Good Job", this.gameObject),
+            1f,
+            1f,
+            Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject),
+        };
+        Director.Enqueue(actions2);
+
+        if (Flags.FinalTrainingComplete)
+        {
+            object[] actions3 = new object[]
+            {
+                1,
+                Dialogue2.ScriptPlay("Opening Night", this.gameObject),
+                2,
+                ScreenFader.ScriptFadeOut(),
+                3,
+                ScriptEvent.Do(()=>
+                {
+                    Clock.SkipForwardTo(TimeOfDay.Dusk);
+                    RoomProperties.CurrentSceneName = RoomProperties.PreviousSceneName = "Road West B";
+                    SceneBridge.ChangeToScene("BigTop Outside");
+                }),           
+                ScreenFader.ScriptFadeIn(),
+                3,
+            };
+            Director.Enqueue(actions3);
+        }
+        if (!Flags.DropsyHasClownCar)
+        {
+            Flags.DropsyHasClownCar = true;
+            Strings.ClownCarScene = "Snack Cake Complex Main";
+            object[] actions4 = new object[]
+            {
+                1f,
+                Dialogue2.ScriptPlay("Present For Dropsy",this.gameObject),
+            };
+            Director.Enqueue(actions4);
+        }
+    }
+
+    private void OpeningNight()
+    {
+    }
+}

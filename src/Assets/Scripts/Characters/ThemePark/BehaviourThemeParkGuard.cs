@@ -1,0 +1,114 @@
+using System;
+using UnityEngine;
+
+public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
+{
+    private AnimationController animController;
+    private AnimationManager manager;
+
+    private void Start()
+    {
+        this.animController = this.GetComponentInChildren<AnimationController>();
+        this.manager = this.GetComponent<AnimationManager>();
+    }
+
+    public EventResponse HandleEvent(string type, string action)
+    {
+        if (type == "Arrive")
+        {
+            if (action == "ID Card")
+            {
+                ShowID();
+            }
+            else if (action == "Click")
+            {
+                Talk();
+            }
+            else
+            {
+                Halt(true);
+            }
+            return EventResponse.Handled;
+        }
+
+        return EventResponse.Unhandled;
+    }
+
+    void Update()
+    {
+        if (!Director.BlockControl && !Flags.DropsyHasShownID)
+        {
+            if (Player.Current.transform.position.x > transform.position.x - 40)
+            {
+                Halt(true);
+            }
+        }
+    }
+
+    void Talk()
+    {
+        if (Flags.DropsyHasShownID)
+        {
+            Director.Enqueue(new object[] { Dialogue2.ScriptPlay("Proceed", gameObject) });
+        }
+        else
+        {
+            Director.Enqueue(new object[] { Dialogue2.ScriptPlay("Have Snack ID", gameObject) });
+        }
+    }
+
+    void Halt(bool tooClose)
+    {
+        Player p = Player.Current;
+
+        p.walker.Stop();
+        this.manager.TalkingAnimation = "Halt";
+        animController.PlayAsInterrupt("Halt");
+
+        Action scriptmovement = ScriptEvent.Do(() =>
+        {
+            SoundPlayer.Play("Audio/Sounds/Dropsy/scared-1");
+            Player.Dropsy.manager.PlayCustom("Scared");
+        });
+        Action talk = ScriptEvent.Do(() =>
+        {
+            this.manager.TalkingAnimation = "Talk";
+        });
+        Action showSnackID = Dialogue2.ScriptPlay("Have Snack ID", gameObject);
+        Action move = p.walker.ScriptWalkTo(p.transform.position.x - 60, p.transform.position.y - 10, Directions.Right, () => Player.FireEvent("Shrug"));
+        
+        Director.Enqueue(new object[]{scriptmovement,
+            Dialogue2.ScriptPlay("Halt",gameObject),
+            talk,
+            showSnackID,
+            tooClose ? move : null
+        });
+
+    }
+
+    void ShowID()
+    {
+        Player p = Player.Current;
+        p.walker.Stop();
+        p.walker.TurnTo(Directions.Right);
+        this.manager.TalkingAnimation = "Talk";
+        Action show = ScriptEvent.Do(() =>
+        {
+            Player.Dropsy.manager.StopCustom();
+            Flags.DropsyHasShownID = true;
+            Dialogue2.Play("Proceed", gameObject);
+        });
+        Action fire = p.walker.ScriptWalkTo(p.transform.position.x + 90f, p.transform.position.y - 40, Directions.DownRight, () =>
+        {
+            Player.Dropsy.manager.PlayCustom("Dance");
+            Dropsy.SoundDelighted();
+        });
+        object[] actions = new object[]
+        {
+            show,
+            3f,
+            fire,
+        };
+        Director.Enqueue(actions);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BehaviourChaseCop : MonoBehaviour
+{
+	private AnimationManager manager;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}
