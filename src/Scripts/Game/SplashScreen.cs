@@ -11,7 +11,7 @@ public class SplashScreen : MonoBehaviour
     {
 		Storage.LoadSettings();
 		spriteRenderer = GetComponent<SpriteRenderer>();
-		Cursor.visible = false;
+		UnityEngine.Cursor.visible = false;
 	}
 
 	void Start ()

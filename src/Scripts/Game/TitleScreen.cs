@@ -21,7 +21,7 @@ public class TitleScreen : MonoBehaviour
 	}
 
 	void Start() {
-		Cursor.visible = false;
+		UnityEngine.Cursor.visible = false;
 		GameState.Clear();
 		Inventory.Clear();
 	}

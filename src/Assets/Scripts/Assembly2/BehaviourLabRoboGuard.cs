@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using gadgettext;
 
 public class BehaviourLabRoboGuard : MonoBehaviour {
   AnimationController controller;
@@ -207,7 +206,7 @@ public class BehaviourLabRoboGuard : MonoBehaviour {
     
     Vector3 diff = transform.position - Player.Current.transform.position;
     float angle = Util.AngleFromVector(diff);
-    Directions dir = Util.DirectionFromAngle(angle);
+    Directions dir = Util.DirectionFromAngle(angle, true);
 
     if (state != States.Shooting) {
       reticule.transform.position = Player.Current.transform.position;

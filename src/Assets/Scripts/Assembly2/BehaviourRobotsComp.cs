@@ -1,5 +1,4 @@
 using UnityEngine;
-using gadgettext;
 
 public class BehaviourRobotsComp : MonoBehaviour, IHandleEvents {
 

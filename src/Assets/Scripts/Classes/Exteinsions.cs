@@ -31,4 +31,14 @@ public static class Exteinsions
 			child.SetLayerRecursively( layer );
 		}
 	}
+
+	public static T Random<T>( this T[] self )
+	{
+		return Util.Random( self );
+	}
+
+	public static float Clamp( this float self, float min, float max )
+	{
+		return Util.Clamp( self, min, max );
+	}
 }

@@ -57,7 +57,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
     {
         if (Flags.DropsyIsTired)
         {
-            Action dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
+            ScriptEvent dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
             object[] actions = new object[] { dropsyhome };
             Director.Enqueue(actions);
         }
@@ -83,7 +83,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
         }
         else
         {
-            Action dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
+            ScriptEvent dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
             object[] actions = new object[] { dropsyhome };
             Director.Enqueue(actions);
         }
@@ -96,25 +96,25 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
         Flags.TrainedBirdy = true;
         this.manager.TalkingAnimation = "Welcome";
         this.manager.IdleAnimation = "Idle Happy";
-        Action entering = Dialogue2.ScriptPlay("Dropsy!", this.gameObject);
-        Action welcome = this.walker.ScriptWalkTo(-30f, -55f, Directions.Right, () =>
+        ScriptEvent entering = Dialogue2.ScriptPlay("Dropsy!", this.gameObject);
+        ScriptEvent welcome = this.walker.ScriptWalkTo(-30f, -55f, Directions.Right, () =>
         {
             Player.Dropsy.walker.TurnTo(Directions.Left);
             Dialogue2.Play("Welcome!", this.gameObject);
         });
-        Action welcome2 = this.walker.ScriptWalkTo(110f, -55f, Directions.Left, () =>
+        ScriptEvent welcome2 = this.walker.ScriptWalkTo(110f, -55f, Directions.Left, () =>
         {
             this.manager.TalkingAnimation = "Talk";
             Player.Dropsy.walker.TurnTo(Directions.Right);
             Dialogue2.Play("Do You Like It?", this.gameObject);
         });
-        Action dance = ScriptEvent.Do(() =>
+        ScriptEvent dance = ScriptEvent.Do(() =>
         {
             Player.Dropsy.manager.PlayCustom("Dance");
             Dropsy.SoundDelighted();
         });
-        Action train_eughh = Dialogue2.ScriptPlay("Train Eughh", this.gameObject);
-        Action scripttransfer = ScriptEvent.Do(() =>
+        ScriptEvent train_eughh = Dialogue2.ScriptPlay("Train Eughh", this.gameObject);
+        ScriptEvent scripttransfer = ScriptEvent.Do(() =>
         {
             this.transform.position = new Vector3(-20f, -55f, 0);
             Player.Dropsy.transform.position = new Vector3(-90f, -52f, 0);
@@ -128,14 +128,14 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             this.manager.PlayCustom("Ponder");
             CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y + 75f);
         });
-        Action scripttransfer2 = ScriptEvent.Do(() =>
+        ScriptEvent scripttransfer2 = ScriptEvent.Do(() =>
         {
             this.transform.position = new Vector3(110f, -55f, 0);
             Player.Dropsy.manager.StopCustom();
             Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
             CameraSystem.SnapTo(transform.position);
         });
-        Action returnedcontrol = ScriptEvent.Do(() =>
+        ScriptEvent returnedcontrol = ScriptEvent.Do(() =>
         {
             Player.Eughh.Enabled = true;
             Eughh.IsAvailable = true;
@@ -144,8 +144,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Player.Birdy.Enabled = true;
             Birdy.IsAvailable = true;
         });
-        Action train_mousy = Dialogue2.ScriptPlay("Train Mousy", this.gameObject);
-        Action turntransfer = ScriptEvent.Do(() =>
+        ScriptEvent train_mousy = Dialogue2.ScriptPlay("Train Mousy", this.gameObject);
+        ScriptEvent turntransfer = ScriptEvent.Do(() =>
         {
             this.transform.position = new Vector3(0, -70f, 0);
             this.walker.TurnTo(Directions.Right);
@@ -159,8 +159,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Player.Dropsy.manager.PlayCustom("Train Mousy");
             CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y);
         });
-        Action scriptedloop1 = this.manager.ScriptedPlayCustom("Ponder");
-        Action turntransfer2 = ScriptEvent.Do(() =>
+        ScriptEvent scriptedloop1 = this.manager.ScriptedPlayCustom("Ponder");
+        ScriptEvent turntransfer2 = ScriptEvent.Do(() =>
         {
             this.transform.position = new Vector3(110f, -55f, 0);
             this.walker.TurnTo(Directions.Left);
@@ -168,7 +168,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
             CameraSystem.SnapTo(transform.position);
         });
-        Action returnedcontrol2 = ScriptEvent.Do(() =>
+        ScriptEvent returnedcontrol2 = ScriptEvent.Do(() =>
         {
             Player.Eughh.Enabled = true;
             Eughh.IsAvailable = true;
@@ -177,8 +177,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Player.Birdy.Enabled = true;
             Birdy.IsAvailable = true;
         });
-        Action train_birdy = Dialogue2.ScriptPlay("Train Birdy", this.gameObject);
-        Action scripttransfer3 = ScriptEvent.Do(() =>
+        ScriptEvent train_birdy = Dialogue2.ScriptPlay("Train Birdy", this.gameObject);
+        ScriptEvent scripttransfer3 = ScriptEvent.Do(() =>
         {
             Player.Dropsy.transform.position = new Vector3(30f, -55f, 0);
             Player.Eughh.Enabled = false;
@@ -191,7 +191,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             this.manager.PlayCustom("Ponder");
             CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y);
         });
-        Action scripttransfer4 = ScriptEvent.Do(() =>
+        ScriptEvent scripttransfer4 = ScriptEvent.Do(() =>
         {
             Player.Dropsy.manager.StopCustom();
             Player.Dropsy.walker.WalkTo(43, -61, Directions.Right);
@@ -267,10 +267,10 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
     {
         Flags.FinalTrainingComplete = true;
         this.manager.IdleAnimation = "Idle Happy";
-        Action youfound = Dialogue2.ScriptPlay("You Found Eughh!", this.gameObject);
-        Action training = Dialogue2.ScriptPlay("Train Final", this.gameObject);
-        Action fade2 = ScreenFader.ScriptFadeOut();
-        Action scripttransfer2 = ScriptEvent.Do(() =>
+        ScriptEvent youfound = Dialogue2.ScriptPlay("You Found Eughh!", this.gameObject);
+        ScriptEvent training = Dialogue2.ScriptPlay("Train Final", this.gameObject);
+        ScriptEvent fade2 = ScreenFader.ScriptFadeOut();
+        ScriptEvent scripttransfer2 = ScriptEvent.Do(() =>
         {
             Player.Dropsy.transform.position = new Vector3(0, -55, 0);
             Player.Eughh.Enabled = false;
@@ -283,8 +283,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             this.manager.PlayCustom("Ponder");
             CameraSystem.SnapTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y + 75f);
         });
-        Action fade1 = ScreenFader.ScriptFadeIn();
-        Action scripttransfer3 = ScriptEvent.Do(() =>
+        ScriptEvent fade1 = ScreenFader.ScriptFadeIn();
+        ScriptEvent scripttransfer3 = ScriptEvent.Do(() =>
         {
             this.transform.position = new Vector3(110f, -55f, 0);
             Player.Dropsy.manager.StopCustom();
@@ -312,8 +312,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
 
     private void GoHome()
     {
-        Action makefade = ScreenFader.ScriptFadeIn();
-        Action setflag = ScriptEvent.Do(() =>
+        ScriptEvent makefade = ScreenFader.ScriptFadeIn();
+        ScriptEvent setflag = ScriptEvent.Do(() =>
         {
             Flags.DropsyIsTired = true;
             Clock.SkipForwardTo(TimeOfDay.Night);

@@ -65,17 +65,17 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
         this.manager.TalkingAnimation = "Halt";
         animController.PlayAsInterrupt("Halt");
 
-        Action scriptmovement = ScriptEvent.Do(() =>
+        ScriptEvent scriptmovement = ScriptEvent.Do(() =>
         {
             SoundPlayer.Play("Audio/Sounds/Dropsy/scared-1");
             Player.Dropsy.manager.PlayCustom("Scared");
         });
-        Action talk = ScriptEvent.Do(() =>
+        ScriptEvent talk = ScriptEvent.Do(() =>
         {
             this.manager.TalkingAnimation = "Talk";
         });
-        Action showSnackID = Dialogue2.ScriptPlay("Have Snack ID", gameObject);
-        Action move = p.walker.ScriptWalkTo(p.transform.position.x - 60, p.transform.position.y - 10, Directions.Right, () => Player.FireEvent("Shrug"));
+        ScriptEvent showSnackID = Dialogue2.ScriptPlay("Have Snack ID", gameObject);
+        ScriptEvent move = p.walker.ScriptWalkTo(p.transform.position.x - 60, p.transform.position.y - 10, Directions.Right, () => Player.FireEvent("Shrug"));
         
         Director.Enqueue(new object[]{scriptmovement,
             Dialogue2.ScriptPlay("Halt",gameObject),
@@ -92,13 +92,13 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
         p.walker.Stop();
         p.walker.TurnTo(Directions.Right);
         this.manager.TalkingAnimation = "Talk";
-        Action show = ScriptEvent.Do(() =>
+        ScriptEvent show = ScriptEvent.Do(() =>
         {
             Player.Dropsy.manager.StopCustom();
             Flags.DropsyHasShownID = true;
             Dialogue2.Play("Proceed", gameObject);
         });
-        Action fire = p.walker.ScriptWalkTo(p.transform.position.x + 90f, p.transform.position.y - 40, Directions.DownRight, () =>
+        ScriptEvent fire = p.walker.ScriptWalkTo(p.transform.position.x + 90f, p.transform.position.y - 40, Directions.DownRight, () =>
         {
             Player.Dropsy.manager.PlayCustom("Dance");
             Dropsy.SoundDelighted();

@@ -1,0 +1,5 @@
+public enum EventResponse
+{
+	Handled,
+	Unhandled
+}

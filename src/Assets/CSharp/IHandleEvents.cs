@@ -1,0 +1,4 @@
+public interface IHandleEvents
+{
+	EventResponse HandleEvent(string type, string action);
+}

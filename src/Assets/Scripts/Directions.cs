@@ -1,0 +1,12 @@
+public enum Directions
+{
+	None,
+	Up,
+	UpRight,
+	Right,
+	DownRight,
+	Down,
+	DownLeft,
+	Left,
+	UpLeft
+}
