@@ -117,6 +117,8 @@ namespace UnityEngine
 			else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(32, 32) { name = name }, new Rect(0, 0, 32, 32), new Vector2(0.5f, 0.5f), 1);
 			else o = (Object)Activator.CreateInstance(type);
 			o.name = name;
+			var movie = o as MovieTexture;
+			if (movie != null) movie.audioClip = new AudioClip { name = name, length = movie.duration };
 			placeholders[key] = o;
 			return o;
 		}

@@ -1,0 +1,157 @@
+// The example host: plays Unity's part. It registers the scenes, starts "Splash", runs frames at 60 a second
+// and reads commands, one a line, from a file named as its argument or from standard input:
+//   wait SECONDS | click X Y | click NAME | rclick X Y | key K | look | quit
+// Screen positions are the game's pixels, 320x180, with (0, 0) at the bottom left as in Unity.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace DropsyExample
+{
+	public class Host
+	{
+		public const float Frame = 1f / 60;
+		Dictionary<string, bool> flags = new Dictionary<string, bool>();
+		Dictionary<string, string> strings = new Dictionary<string, string>();
+		Dictionary<string, int> numbers = new Dictionary<string, int>();
+		public readonly TextWriter Output;
+
+		public Host(TextWriter output)
+		{
+			Output = output;
+		}
+
+		/// <summary>A fresh start of the game: the engine emptied, the game's statics as at launch, "Splash" loaded.</summary>
+		public void Start()
+		{
+			Engine.Reset();
+			Engine.OnLog = line => Output.WriteLine("  " + line);
+			Director.Cancel();
+			Scenes.Register();
+			Engine.Start("Splash");
+		}
+
+		public bool Done { get { return Engine.QuitRequested; } }
+
+		public void Wait(float seconds)
+		{
+			for (float t = 0; t < seconds - 1e-4f && !Done; t += Frame) Engine.Step(Frame);
+		}
+
+		public void Click(Vector3 screen, int button = 0)
+		{
+			Input.SetMouse(screen);
+			Input.SetButton(button, true);
+			Engine.Step(Frame);
+			Input.SetButton(button, false);
+			Engine.Step(Frame);
+		}
+
+		/// <summary>Where the named active object shows on screen, through the camera whose view holds it.</summary>
+		public Vector3? ScreenOf(string name)
+		{
+			var go = GameObject.Find(name);
+			if (go == null) return null;
+			var p = go.transform.position;
+			var cam = Cameras().FirstOrDefault(c => c.ViewRect.Contains(p));
+			return cam == null ? (Vector3?)null : cam.WorldToScreenPoint(p);
+		}
+
+		static IEnumerable<Camera> Cameras()
+		{
+			return UnityEngine.Object.FindObjectsOfType<Camera>().Where(c => c.enabled && c.targetTexture == null);
+		}
+
+		public bool Run(string line)
+		{
+			var words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) return true;
+			Output.WriteLine("> " + line.Trim());
+			float x, y;
+			switch (words[0])
+			{
+				case "wait":
+					Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+					break;
+				case "click":
+				case "rclick":
+					int button = words[0] == "click" ? 0 : 1;
+					if (words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+						Click(new Vector3(x, y, 0), button);
+					else
+					{
+						var name = line.Trim().Substring(words[0].Length).Trim();
+						var at = ScreenOf(name);
+						if (at == null) Output.WriteLine("  (no '" + name + "' on screen)");
+						else Click(at.Value, button);
+					}
+					break;
+				case "key":
+					KeyCode key;
+					if (!Enum.TryParse(words[1], true, out key)) { Output.WriteLine("  (no key " + words[1] + ")"); break; }
+					Input.SetKey(key, true);
+					Engine.Step(Frame);
+					Input.SetKey(key, false);
+					Engine.Step(Frame);
+					break;
+				case "look":
+					Look();
+					break;
+				case "quit":
+					return false;
+				default:
+					Output.WriteLine("  (unknown command)");
+					break;
+			}
+			return !Done;
+		}
+
+		public void Look()
+		{
+			Output.WriteLine("  level: " + Application.loadedLevelName);
+			if (Player.Dropsy != null)
+			{
+				var p = Player.Current;
+				Output.WriteLine("  player: " + p.name + " at " + Round(p.transform.position) + " facing " + p.walker.direction + " playing " + p.controller.Playing);
+				Output.WriteLine("  cursor: " + global::Cursor.CursorAction + "   time: " + Clock.CurrentTime + " (" + Clock.HourOfDay + ":00)");
+			}
+			foreach (var cam in Cameras())
+			{
+				var view = cam.ViewRect;
+				var shown = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>()
+					.Where(r => r.enabled && view.Contains(r.transform.position) && r.GetComponent<Camera>() == null)
+					.OrderBy(r => r.transform.position.z).ThenBy(r => r.transform.position.x)
+					.Select(r => r.name + (r.sprite != null ? "(" + r.sprite.name + ")" : ""));
+				Output.WriteLine("  " + cam.name + " at " + Round(cam.transform.position) + ": " + string.Join(", ", shown));
+			}
+			Output.WriteLine("  inventory: " + string.Join(", ", Inventory.Contents));
+			Changes("flags", GameState.Flags, ref flags);
+			Changes("strings", GameState.Strings, ref strings);
+			Changes("numbers", GameState.Numbers, ref numbers);
+		}
+
+		void Changes<T>(string what, Dictionary<string, T> now, ref Dictionary<string, T> before)
+		{
+			var was = before;
+			var changed = now.Where(p => !was.ContainsKey(p.Key) || !Equals(was[p.Key], p.Value)).Select(p => p.Key + "=" + p.Value).ToList();
+			if (changed.Count > 0) Output.WriteLine("  " + what + " changed: " + string.Join(", ", changed));
+			before = new Dictionary<string, T>(now);
+		}
+
+		static string Round(Vector3 v) { return "(" + Mathf.Round(v.x) + ", " + Mathf.Round(v.y) + ")"; }
+
+		public static int Main(string[] args)
+		{
+			var host = new Host(Console.Out);
+			host.Start();
+			var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+			string line;
+			while (!host.Done && (line = input.ReadLine()) != null)
+				if (!host.Run(line)) break;
+			Console.WriteLine(host.Done ? "(the game quit)" : "(end of commands)");
+			return 0;
+		}
+	}
+}
