@@ -53,8 +53,10 @@ namespace DropsyExample
 		/// <summary>An AnimationController with looping strips and strips played once.</summary>
 		public static AnimationController Animated(this GameObject go, string[] loops, params string[] once)
 		{
-			return go.Add<AnimationController>(a => a.Library =
-				loops.Select(n => Strip(n, 2, 6, -1)).Concat(once.Select(n => Strip(n, 4))).ToArray());
+			return go.Add<AnimationController>(a => {
+				a.Playing = string.Empty;
+				a.Library = loops.Select(n => Strip(n, 2, 6, -1)).Concat(once.Select(n => Strip(n, 4))).ToArray();
+			});
 		}
 
 		public static Camera Camera(string name, float x, float y, Transform parent = null)

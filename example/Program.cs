@@ -49,19 +49,31 @@ namespace DropsyExample
 			Engine.Step(Frame);
 		}
 
-		/// <summary>Where the named active object shows on screen, through the camera whose view holds it.</summary>
+		/// <summary>Where the named active object shows on screen: through the camera whose view holds it, else the
+		/// camera it hangs under, else the main camera (it may lie off the screen's edge).</summary>
 		public Vector3? ScreenOf(string name)
 		{
 			var go = GameObject.Find(name);
 			if (go == null) return null;
 			var p = go.transform.position;
-			var cam = Cameras().FirstOrDefault(c => c.ViewRect.Contains(p));
+			var cam = Cameras().FirstOrDefault(c => c.ViewRect.Contains(p)) ?? go.transform.GetComponentInParent<Camera>() ?? Camera.main;
 			return cam == null ? (Vector3?)null : cam.WorldToScreenPoint(p);
+		}
+
+		/// <summary>Points at the named object for a moment (a toolbar slides open), then clicks it.</summary>
+		public bool ClickOn(string name, int button)
+		{
+			var at = ScreenOf(name);
+			if (at == null) return false;
+			Input.SetMouse(at.Value);
+			Wait(0.5f);
+			Click(ScreenOf(name) ?? at.Value, button);
+			return true;
 		}
 
 		static IEnumerable<Camera> Cameras()
 		{
-			return UnityEngine.Object.FindObjectsOfType<Camera>().Where(c => c.enabled && c.targetTexture == null);
+			return UnityEngine.Object.FindObjectsOfType<Camera>().Where(c => c.enabled && c.targetTexture == null && (c.transform.parent == null || c.transform.parent.GetComponent<Camera>() == null));
 		}
 
 		public bool Run(string line)
@@ -83,9 +95,7 @@ namespace DropsyExample
 					else
 					{
 						var name = line.Trim().Substring(words[0].Length).Trim();
-						var at = ScreenOf(name);
-						if (at == null) Output.WriteLine("  (no '" + name + "' on screen)");
-						else Click(at.Value, button);
+						if (!ClickOn(name, button)) Output.WriteLine("  (no '" + name + "' here)");
 					}
 					break;
 				case "key":

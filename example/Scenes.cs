@@ -12,6 +12,8 @@ namespace DropsyExample
 			Engine.RegisterScene("Splash", Splash);
 			Engine.RegisterScene("Title", Title);
 			Engine.RegisterScene("Video Intro", VideoIntro);
+			Interface.Register();
+			Rooms.Register();
 		}
 
 		static void Splash()

@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
-		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
+		public static void LoadLevelAdditive(string name) { Engine.LoadAdditive(name); }
 		public static void Quit() { Engine.QuitRequested = true; Engine.Write("quit"); }
 	}
 
@@ -117,6 +117,8 @@ namespace UnityEngine
 			else if (type == typeof(Sprite)) o = Sprite.Create(new Texture2D(32, 32) { name = name }, new Rect(0, 0, 32, 32), new Vector2(0.5f, 0.5f), 1);
 			else o = (Object)Activator.CreateInstance(type);
 			o.name = name;
+			var clip = o as AudioClip;
+			if (clip != null && path.Contains("/Music/")) clip.length = 60;
 			var movie = o as MovieTexture;
 			if (movie != null) movie.audioClip = new AudioClip { name = name, length = movie.duration };
 			placeholders[key] = o;
@@ -125,7 +127,7 @@ namespace UnityEngine
 
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			var all = new T[10];
+			var all = new T[12];
 			for (int i = 0; i < all.Length; i++) all[i] = Load<T>(path + "_" + i);
 			return all;
 		}

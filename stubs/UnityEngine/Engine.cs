@@ -105,6 +105,8 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void LoadAdditive(string name) { LoadNow(name, true); }
+
 		internal static void RequestLoad(string name, bool additive) { levelsToLoad.Add(new KeyValuePair<string, bool>(name, additive)); }
 
 		static void LoadNow(string name, bool additive)
@@ -223,8 +225,15 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m == null) return;
+			// As in Unity, an exception in a message is logged and the frame goes on
 			try { m.Invoke(b, null); }
-			catch (TargetInvocationException e) { throw new Exception(b.GetType().Name + "." + message + " on '" + b.name + "': " + e.InnerException.Message, e.InnerException); }
+			catch (TargetInvocationException e) { Write("exception in " + b.GetType().Name + "." + message + " on '" + b.name + "': " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + Where(e.InnerException)); }
+		}
+
+		static string Where(Exception e)
+		{
+			var frame = (e.StackTrace ?? "").Split('\n').FirstOrDefault(l => l.Contains(" in "));
+			return frame == null ? "" : " (" + frame.Substring(frame.LastIndexOf('/') + 1).Trim() + ")";
 		}
 
 		internal static Object LoadPrefab(string path)

@@ -26,6 +26,17 @@ public class Play : IDisposable
 		foreach (var c in commands) Host.Run(c);
 	}
 
+	/// <summary>Runs frames until the condition holds; false if it did not within the seconds given.</summary>
+	public bool Until(Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Host.Frame)
+		{
+			if (condition()) return true;
+			Engine.Step(Host.Frame);
+		}
+		return condition();
+	}
+
 	public void Dispose()
 	{
 		Directory.SetCurrentDirectory(previous);

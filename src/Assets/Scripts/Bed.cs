@@ -17,6 +17,10 @@ public class Bed : MonoBehaviour, IHandleEvents {
 		blanket = GameObject.Find("Blanket");
 	}
 
+	private void Start () {
+		if(!Flags.FirstTimeWakingUp) Director.Enqueue(ScreenFader.ScriptFadeOut(), 1f, ScriptEvent.Do(EnqueueWakeUp)); // A new game starts in bed
+	}
+
 	public EventResponse HandleEvent (string type, string action) {
 		if(type == "Arrive") {
 			if(action == "Click" && Flags.DadGoneToWork) {
