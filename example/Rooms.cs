@@ -11,6 +11,7 @@ namespace DropsyExample
 		{
 			Engine.RegisterScene("Bigtop Living Area", LivingArea);
 			Engine.RegisterScene("BigTop Living Area", LivingArea);
+			Engine.RegisterScene("BigTop Outside", BigTopOutside);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
@@ -43,6 +44,31 @@ namespace DropsyExample
 			return go.Add<SceneBridge>(b => { b.toScene = toScene; b.usableBy = usableBy; b.isDefaultEntryPoint = isDefault; });
 		}
 
+		/// <summary>A character who walks and animates, with the Dialogue2s its code plays (a phrase of two icons each).</summary>
+		public static GameObject Character(string name, float x, float y, string[] loops, string[] once, params string[] dialogues)
+		{
+			var go = Hotspot(name, x, y, 30, 60);
+			go.GetComponent<SpriteRenderer>().enabled = false;
+			go.Add<PolyNavAgent>(a => a.maxSpeed = 80);
+			go.Add<Walker>();
+			var sprite = Obj(name + " Sprite", 0, 0, go.transform);
+			sprite.Renderer();
+			sprite.Animated(loops, once);
+			go.Add<AnimationManager>();
+			foreach (var dialogue in dialogues)
+			{
+				var phrase = Obj(dialogue, 0, 70, go.transform).Add<Phrase>();
+				foreach (var icon in new[] { " 1", " 2" })
+				{
+					var i = Obj(dialogue + icon, 0, 0, phrase.transform);
+					i.Renderer().enabled = false;
+					i.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite(dialogue.ToLower() + icon) });
+				}
+				go.Add<Dialogue2>(d => { d.name = dialogue; d.phrases = new[] { phrase }; });
+			}
+			return go;
+		}
+
 		static void LivingArea()
 		{
 			Room("home", 640);
@@ -53,6 +79,25 @@ namespace DropsyExample
 			Obj("Blanket", 120, 40, null, -1).Renderer("blanket");
 			Hotspot("Fridge", 400, 50, 40, 80).Add<BehaviourHuggableFridge>();
 			Exit("BigTop Outside", 600, 40, 560, 640);
+		}
+	
+		static void BigTopOutside()
+		{
+			Room("bigtop", 960);
+			Exit("Bigtop Living Area", 40, 40, 80, 0);
+			var motorcycle = Obj("Motorcycle", 500, 40);
+			motorcycle.Renderer();
+			motorcycle.Animated(new[] { "Idle Trailer", "Idle Broken", "Idle No Trailer" }, "Dad Work Start", "Dad Dropsy Work Start");
+			var junk = Obj("Junk", 0, 10, motorcycle.transform);
+			junk.Renderer();
+			junk.Animated(new[] { "Junk Idle" }, "Junk Added");
+			Obj("Thieving Mutant Bird", 700, 120).Renderer("thieving mutant bird");
+			var dad = Character("Dad", 440, 44,
+				new[] { "Idle", "Talk", "Walk", "Work Idle", "Work Talk", "Work Walk", "Sick Idle" },
+				new[] { "Faint", "Hug Success Side", "Hugged Work", "Hugged", "Show Drawing", "Bird Fight", "Cough Bad", "Crouch", "Dance", "Junk Toss" },
+				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
+			Obj("WalkToPoint", 60, 0, dad.transform);
+			dad.Add<BehaviourDadOutside>();
 		}
 	}
 }
