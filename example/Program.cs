@@ -131,7 +131,7 @@ namespace DropsyExample
 			{
 				var view = cam.ViewRect;
 				var shown = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>()
-					.Where(r => r.enabled && view.Contains(r.transform.position) && r.GetComponent<Camera>() == null)
+					.Where(r => r.enabled && view.Contains(r.transform.position) && r.transform.lossyScale.x != 0 && r.transform.lossyScale.y != 0)
 					.OrderBy(r => r.transform.position.z).ThenBy(r => r.transform.position.x)
 					.Select(r => r.name + (r.sprite != null ? "(" + r.sprite.name + ")" : ""));
 				Output.WriteLine("  " + cam.name + " at " + Round(cam.transform.position) + ": " + string.Join(", ", shown));

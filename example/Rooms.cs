@@ -61,7 +61,7 @@ namespace DropsyExample
 				foreach (var icon in new[] { " 1", " 2" })
 				{
 					var i = Obj(dialogue + icon, 0, 0, phrase.transform);
-					i.Renderer().enabled = false;
+					i.Renderer();
 					i.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite(dialogue.ToLower() + icon) });
 				}
 				go.Add<Dialogue2>(d => { d.name = dialogue; d.phrases = new[] { phrase }; });
@@ -78,6 +78,24 @@ namespace DropsyExample
 			Obj("Companion Spot", 60, -10, bed.transform);
 			Obj("Blanket", 120, 40, null, -1).Renderer("blanket");
 			Hotspot("Fridge", 400, 50, 40, 80).Add<BehaviourHuggableFridge>();
+			var tv = Obj("TV", 260, 50);
+			var screen = Obj("TV Screen", 0, 10, tv.transform).Renderer();
+			var controller = screen.gameObject.Animated(new[] { "SnackAd", "News", "Cartoon" });
+			foreach (var knob in new[] { "Channel Knob", "Power Knob" })
+			{
+				var k = Obj(knob, knob == "Power Knob" ? 12 : -12, -10, tv.transform);
+				k.Renderer();
+				k.Box(8, 8);
+				k.Add<Button>(b => { b.targetObject = tv; b.targetEvent = knob == "Power Knob" ? "Power" : "Change Channel"; b.cursorHoverAnimation = CursorHovers.Hand; });
+			}
+			tv.Add<BehaviourTV>(t => {
+				t.controller = controller;
+				t.smallScreenRenderer = screen;
+				t.fullScreenRenderer = Obj("TV Fullscreen", 0, 0, tv.transform, 50).Renderer();
+				t.knobOn = Sprite("knob on");
+				t.knobOff = Sprite("knob off");
+				t.knobChannels = new[] { Sprite("knob channel 1"), Sprite("knob channel 2"), Sprite("knob channel 3") };
+			});
 			Exit("BigTop Outside", 600, 40, 560, 640);
 		}
 	

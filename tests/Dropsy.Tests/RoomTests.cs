@@ -83,3 +83,34 @@ public class RoomTests
 		}
 	}
 }
+
+public class ExitTests
+{
+	[Fact]
+	public void TheExitLeadsOutsideWhereDadMeetsDropsyAndEughhFollows()
+	{
+		using (var play = new Play())
+		{
+			play.Run("wait 10", "click Play", "wait 11", "click Exit to BigTop Outside");
+			Assert.True(play.Until(() => Application.loadedLevelName == "BigTop Outside" && Dialogue2.Find("Going To Work", GameObject.Find("Dad")).IsPlaying, 10));
+			Assert.True(Flags.MetDad);
+			Assert.True(play.Until(() => Flags.HuggedDad, 30));
+			Assert.True(Vector3.Distance(Player.Eughh.transform.position, Player.Dropsy.transform.position) < 150);
+			Assert.DoesNotContain("exception", play.Log);
+		}
+	}
+
+	[Fact]
+	public void TheTVKnobsChangeChannelAndPower()
+	{
+		using (var play = new Play())
+		{
+			play.Run("wait 10", "click Play", "wait 11");
+			var channel = Strings.TVChannel;
+			play.Run("click Channel Knob", "wait 0.2");
+			Assert.NotEqual(channel, Strings.TVChannel);
+			play.Run("click Power Knob", "wait 0.2");
+			Assert.False(Flags.TVIsOn);
+		}
+	}
+}
