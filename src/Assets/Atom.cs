@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 
 // The text of settings.cfg and the .sav files: named values in braces, one a line.
@@ -56,29 +57,17 @@ public class Atom
 			foreach (var item in (List<string>)value) { text.Append(" "); WriteString(text, item); }
 			text.Append(" ]");
 		}
-		else if (value is Dictionary<string, bool>) WriteDictionary(text, "bool", (Dictionary<string, bool>)value, indent);
-		else if (value is Dictionary<string, string>) WriteDictionary(text, "string", (Dictionary<string, string>)value, indent);
-		else if (value is Dictionary<string, int>) WriteDictionary(text, "int", (Dictionary<string, int>)value, indent);
-		else if (value is List<Atom>)
-		{
-			text.Append("{\n");
-			foreach (var atom in (List<Atom>)value)
-			{
-				text.Append(indent + "\t");
-				WriteString(text, atom.Name);
-				text.Append(" ");
-				WriteValue(text, atom.Value, indent + "\t");
-				text.Append("\n");
-			}
-			text.Append(indent + "}");
-		}
+		else if (value is Dictionary<string, bool>) WriteEntries(text, "bool{", (Dictionary<string, bool>)value, indent);
+		else if (value is Dictionary<string, string>) WriteEntries(text, "string{", (Dictionary<string, string>)value, indent);
+		else if (value is Dictionary<string, int>) WriteEntries(text, "int{", (Dictionary<string, int>)value, indent);
+		else if (value is List<Atom>) WriteEntries(text, "{", ((List<Atom>)value).Select(a => new KeyValuePair<string, object>(a.Name, a.Value)), indent);
 		else throw new ArgumentException("An Atom cannot hold " + (value == null ? "null" : value.GetType().Name));
 	}
 
-	static void WriteDictionary<T>(StringBuilder text, string type, Dictionary<string, T> values, string indent)
+	static void WriteEntries<T>(StringBuilder text, string open, IEnumerable<KeyValuePair<string, T>> entries, string indent)
 	{
-		text.Append(type + "{\n");
-		foreach (var pair in values)
+		text.Append(open + "\n");
+		foreach (var pair in entries)
 		{
 			text.Append(indent + "\t");
 			WriteString(text, pair.Key);

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName = string.Empty;
 		public static int targetFrameRate = -1;
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
 		public static void LoadLevelAdditive(string name) { Engine.LoadAdditive(name); }
 		public static void Quit() { Engine.QuitRequested = true; Engine.Write("quit"); }
@@ -23,17 +22,15 @@ namespace UnityEngine
 		public static float deltaTime { get { return frameDelta * timeScale; } }
 		public static float time { get; private set; }
 		public static float timeSinceLevelLoad { get; private set; }
-		public static int frameCount { get; private set; }
 
 		internal static void BeginFrame(float dt)
 		{
 			frameDelta = dt;
 			time += deltaTime;
 			timeSinceLevelLoad += deltaTime;
-			frameCount++;
 		}
 		internal static void LevelLoaded() { timeSinceLevelLoad = 0; }
-		internal static void Reset() { frameDelta = 0; time = 0; timeSinceLevelLoad = 0; frameCount = 0; timeScale = 1; }
+		internal static void Reset() { frameDelta = 0; time = 0; timeSinceLevelLoad = 0; timeScale = 1; }
 	}
 
 	public enum KeyCode { None, Escape, Space, Return, Q, A, D, S, W, F1, F2, F3, F4, F5, F12 }
@@ -65,8 +62,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int b) { return buttons[b] && !was[b]; }
 		public static bool GetMouseButtonUp(int b) { return !buttons[b] && was[b]; }
 		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return keys.Contains(k) && !keysWere.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return !keys.Contains(k) && keysWere.Contains(k); }
 	}
 
 	public struct Resolution
@@ -138,8 +133,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Write("log: " + message); }
-		public static void LogWarning(object message) { Engine.Write("warning: " + message); }
-		public static void LogError(object message) { Engine.Write("error: " + message); }
 	}
 
 	public static class Cursor

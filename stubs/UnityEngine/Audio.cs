@@ -15,9 +15,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1;
-		public float pitch = 1;
-		public bool mute;
-		public bool playOnAwake = true;
 		float endsAt;
 		bool isPlayingValue;
 
@@ -40,7 +37,6 @@ namespace UnityEngine
 			playing.Remove(this);
 		}
 
-		public void Pause() { Stop(); }
 
 		public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1); }
 		public void PlayOneShot(AudioClip oneShot, float volumeScale)

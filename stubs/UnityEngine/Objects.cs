@@ -27,27 +27,21 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && destroyed); }
 		public override int GetHashCode() { return serial.GetHashCode(); }
 		public override string ToString() { return name; }
-		public int GetInstanceID() { return (int)serial; }
 
 		public static void Destroy(Object obj) { Engine.QueueDestroy(obj); }
 		public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DestroyObject(Object obj) { Engine.QueueDestroy(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			var go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+			if (go == null) return;
+			var root = go.transform;
+			while (root.parent != null) root = root.parent;
+			root.gameObject.keepOnLoad = true;
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			var copy = Instantiate(original);
-			var go = copy as GameObject ?? (copy as Component)?.gameObject;
-			go.transform.position = position;
-			return copy;
-		}
 		public static Object Instantiate(Object original)
 		{
 			var go = original as GameObject;
@@ -113,7 +107,6 @@ namespace UnityEngine
 		{
 			get { return activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -202,7 +195,6 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -217,7 +209,6 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 		public Vector3 localEulerAngles;
-		public Quaternion rotation = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -237,7 +228,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
 		}
 
-		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
@@ -264,7 +254,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
 
-		public void Translate(Vector3 by) { position = position + by; }
 
 		public Transform FindChild(string name)
 		{
@@ -276,7 +265,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform Find(string name) { return FindChild(name); }
 
 		public bool IsChildOf(Transform other)
 		{

@@ -7,14 +7,13 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset;
-		public bool isTrigger;
 		public virtual bool OverlapPoint(Vector2 point) { return false; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 
 		public override Bounds bounds
 		{
@@ -37,9 +36,6 @@ namespace UnityEngine
 	{
 		public Vector2[] points = new Vector2[0];
 
-		public int pathCount { get { return 1; } }
-		public Vector2[] GetPath(int i) { return points; }
-		public void SetPath(int i, Vector2[] path) { points = path; }
 
 		Vector2[] World() { return points.Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray(); }
 
@@ -97,7 +93,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public Transform transform;
 	}
 
 	public static class Physics
@@ -107,7 +102,6 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		public int value;
 		public static int NameToLayer(string name) { return name == "UI" ? 5 : 0; }
 	}
 }

@@ -17,20 +17,14 @@ namespace UnityEngine
 		Material materialValue;
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
 		public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
-		public bool isVisible { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 
-	public class MeshRenderer : Renderer { }
 
 	public class Texture : Object
 	{
@@ -47,7 +41,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public void Apply() { }
 
 		/// <summary>A blank image of the texture's size, as a real PNG.</summary>
 		public byte[] EncodeToPNG()
@@ -128,12 +121,11 @@ namespace UnityEngine
 	{
 		public Rect rect;
 		public Texture2D texture;
-		public Vector2 pivot;
 		public float pixelsPerUnit = 1;
 		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0)); } }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
+			return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
 		}
 	}
 
@@ -142,8 +134,6 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public float orthographicSize = 90;
 		public RenderTexture targetTexture;
-		public float depth;
-		public Color backgroundColor;
 
 		public static Camera main
 		{
@@ -171,7 +161,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 screen)
 		{
 			var origin = ScreenToWorldPoint(screen);
-			return new Ray(new Vector3(origin.x, origin.y, transform.position.z), Vector3.forward);
+			return new Ray(new Vector3(origin.x, origin.y, transform.position.z), new Vector3(0, 0, 1));
 		}
 
 		/// <summary>The world rectangle this camera shows.</summary>

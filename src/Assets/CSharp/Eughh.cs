@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Eughh : Player, IHandleEvents
+public class Eughh : Player
 {
     public static bool IsAvailable
     {
@@ -26,24 +26,5 @@ public class Eughh : Player, IHandleEvents
     {
 		base.Update();
 		UpdateFollow(IsAvailable);
-    }
-
-    // Interaction
-    public EventResponse HandleEvent(string type, string action)
-    {
-		if (type == "Arrive" && action == "Hug")
-		{
-			Director.Enqueue(new object[] {
-				Player.Dropsy.walker.ScriptTurnTo(Directions.Down),
-				Player.Dropsy.manager.ScriptedPlayCustom("Hug Eughh", () => { Flags.HuggedEughh = true; })
-			});
-			return EventResponse.Handled;
-		}
-		return EventResponse.Unhandled;
-    }
-
-    public override void EnqueueShrug()
-    {
-		Director.Enqueue(manager.ScriptedPlayCustom("Bark"));
     }
 }

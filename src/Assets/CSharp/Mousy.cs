@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Mousy : Player, IHandleEvents
+public class Mousy : Player
 {
     public static bool IsAvailable
     {
@@ -26,19 +26,5 @@ public class Mousy : Player, IHandleEvents
     {
 		base.Update();
 		UpdateFollow(IsAvailable);
-    }
-
-    // Interaction
-    public EventResponse HandleEvent(string type, string action)
-    {
-		if (type == "Arrive" && action == "Hug")
-		{
-			Director.Enqueue(new object[] {
-				Player.Dropsy.walker.ScriptTurnTo(Directions.Down),
-				Player.Dropsy.manager.ScriptedPlayCustom("Hug Mousy", () => { Flags.HuggedMousy = true; })
-			});
-			return EventResponse.Handled;
-		}
-		return EventResponse.Unhandled;
     }
 }
