@@ -50,7 +50,7 @@ public class Atom
 	{
 		if (value is bool) text.Append((bool)value ? "true" : "false");
 		else if (value is int) text.Append(((int)value).ToString(CultureInfo.InvariantCulture));
-		else if (value is string) WriteString(text, (string)value);
+		else if (value == null || value is string) WriteString(text, (string)value);
 		else if (value is List<string>)
 		{
 			text.Append("[");

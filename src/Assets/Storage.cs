@@ -75,6 +75,8 @@ public class Storage
         GameState.Positions[Players.Birdy] = Util.Vector3FromString((string)state["BirdyPosition"]);
         SceneBridge.UseLoadedPositions = true;
         SceneBridge.ChangeToScene(currentScene, bridge);
+        // The characters and badges are there once the loaded room is up
+        Director.Enqueue(ScriptEvent.WaitFor(() => !GameState.IsLoading).ThenDo(() => {
         Player.Dropsy.Enabled = currentScene == GameState.Scenes[Players.Dropsy];
         Player.Eughh.Enabled = currentScene == GameState.Scenes[Players.Eughh];
         Player.Mousy.Enabled = currentScene == GameState.Scenes[Players.Mousy];
@@ -89,6 +91,7 @@ public class Storage
 
         Hugger.ForceAdd();
         EughhMark.ForceAdd();
+        }));
     }
 
     public static void SaveState(string filename)

@@ -55,8 +55,10 @@ public class RoomProperties : MonoBehaviour {
 		Timeout.Update ();
 	}
 
+	private bool firstFrame = true;
 	private void LateUpdate () {
-		GameState.IsLoading = false;
+		if (firstFrame) GameState.IsLoading = false;
+		firstFrame = false;
 	}
 
 	private static void CreateUI () {

@@ -25,7 +25,6 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 
 	public void Start()
 	{
-		if (GameState.IsLoading && !FileWindow.LoadingAutosave) return;
 		Flags.Set("Map " + Application.loadedLevelName, true);
 		string ts = toScene.ToLower(), psn = (RoomProperties.PreviousSceneName ?? string.Empty).ToLower();
 		if (BridgePointToUse == "Car") return;
@@ -67,6 +66,8 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 				{
 					if (ExitHook != null && ExitHook())
 						return EventResponse.Handled;
+					if (!Flags.PoliceChase)
+						FileWindow.Autosave();
 					Player.Current.walker.WalkTo(walkoff.transform.position, Directions.None, ChangeToTargetScene);
 					return EventResponse.Handled;
 				}
@@ -131,7 +132,7 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 			foreach (var p in allPlayers)
 			{
 				p.Enabled = GameState.Scenes[p.PlayerType].ToLower() == psn;
-				if (p.Enabled) p.transform.position = GameState.Positions[p.PlayerType];
+				if (p.Enabled) { p.walker.Stop(); p.transform.position = GameState.Positions[p.PlayerType]; }
 			}
 			CameraSystem.Follow(Player.Current.transform, true);
 			return;

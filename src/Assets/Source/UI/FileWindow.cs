@@ -115,12 +115,12 @@ public class FileWindow : MonoBehaviour, IHandleEvents {
 
     private static void ReadDates() {
         Atom[] atoms = new Atom[] {
-            Storage.ReadAtom("auto.sav"),
             Storage.ReadAtom("game1.sav"),
             Storage.ReadAtom("game2.sav"),
             Storage.ReadAtom("game3.sav"),
             Storage.ReadAtom("game4.sav"),
-            Storage.ReadAtom("game5.sav")
+            Storage.ReadAtom("game5.sav"),
+            Storage.ReadAtom("auto.sav")
         };
         foreach (var timestamp in timestamps)
             timestamp.Clear();
