@@ -186,12 +186,12 @@ namespace DropsyExample
 			map.Renderer("world map");
 			map.Box(800, 600);
 			map.Add<WorldMap>();
-			foreach (var point in new[] { new { scene = "Bigtop Living Area", x = -60f, y = 0f }, new { scene = "BigTop Outside", x = -40f, y = -10f }, new { scene = "City Main", x = 60f, y = 30f } })
+			foreach (var point in new[] { new { scene = "Bigtop Living Area", x = -60f, y = 0f }, new { scene = "BigTop Outside", x = -40f, y = -10f }, new { scene = "City Main", x = 60f, y = 30f }, new { scene = "City Alley", x = 80f, y = 40f } })
 			{
 				var p = Obj(point.scene + " Marker", point.x, point.y, map.transform, -1);
 				p.Renderer();
 				p.Box(12, 12);
-				p.Add<MapPoint>(m => { m.SceneName = point.scene; m.CarTravel = true; m.ShownOnMap = true; });
+				p.Add<MapPoint>(m => { m.SceneName = point.scene; m.CarTravel = point.scene != "City Alley"; m.ShownOnMap = true; });
 			}
 		}
 	}

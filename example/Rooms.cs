@@ -12,6 +12,9 @@ namespace DropsyExample
 			Engine.RegisterScene("Bigtop Living Area", LivingArea);
 			Engine.RegisterScene("BigTop Living Area", LivingArea);
 			Engine.RegisterScene("BigTop Outside", BigTopOutside);
+			Engine.RegisterScene("Car Trip", CarTrip);
+			Engine.RegisterScene("City Main", CityMain);
+			Engine.RegisterScene("City Alley", CityAlley);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
@@ -103,6 +106,7 @@ namespace DropsyExample
 		{
 			Room("bigtop", 960);
 			Exit("Bigtop Living Area", 40, 40, 80, 0);
+			Exit("City Main", 920, 40, 880, 960, Players.Both, false);
 			var motorcycle = Obj("Motorcycle", 500, 40);
 			motorcycle.Renderer();
 			motorcycle.Animated(new[] { "Idle Trailer", "Idle Broken", "Idle No Trailer" }, "Dad Work Start", "Dad Dropsy Work Start");
@@ -116,6 +120,47 @@ namespace DropsyExample
 				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
 			Obj("WalkToPoint", 60, 0, dad.transform);
 			dad.Add<BehaviourDadOutside>();
+		}
+	
+		static void CarTrip()
+		{
+			Room("car trip", 320).GetComponent<RoomProperties>().dontAdvanceTime = true;
+			var car = Obj("Clown Car Trip", 160, 60);
+			car.Renderer();
+			car.Animated(new[] { "Drive" });
+		}
+
+		static void CityMain()
+		{
+			Room("city", 1280);
+			Exit("BigTop Outside", 40, 40, 80, 0);
+			Exit("City Alley", 1240, 40, 1200, 1280, Players.Both, false);
+			var car = Hotspot("Clown Car", 300, 40, 80, 50);
+			Obj("WalkToPoint", 0, -20, car.transform);
+			car.Add<ClownCar>();
+			Obj("Motorcycle", -500, 0).Renderer().gameObject.Animated(new[] { "Idle" });
+			Obj("City Main Motorcycle Cutscene").Add<CutsceneMotorcycleCityMain>();
+			var drain = Exit("City Alley", 1100, 10, 1100, 1110, Players.Mousy, false);
+			drain.name = "Drain";
+			drain.bridgePoint = "Hole";
+			Hotspot("Dirt Pile", 600, 30, 30, 20).Add<Diggable>(d => d.DigFlag = "DugCityMainDirt");
+			Hotspot("Hydrant", 800, 30, 16, 30).Add<Hydrant>();
+			Obj("Sniff Spot", 1000, 30).Add<SniffPoint>(p => {
+				p.FlagsMustBeOn = new string[0]; p.FlagsMustBeOff = new string[0];
+				p.BarkerFlagsMustBeOn = new string[0]; p.BarkerFlagsMustBeOff = new string[0];
+				p.Direction = Directions.Down;
+			});
+			Obj("Lamp Sky", 700, 120).Box(200, 80).gameObject.Add<FlyZone>();
+			Obj("Ledge", 400, 150).Box(400, 20).gameObject.Add<CompanionObstacle>(o => o.obstacleForDropsy = o.obstacleForEughh = true);
+		}
+
+		static void CityAlley()
+		{
+			Room("city", 640);
+			Exit("City Main", 40, 40, 80, 0);
+			var hole = Exit("City Main", 500, 30, 500, 520, Players.Mousy, false);
+			hole.name = "MouseHole";
+			hole.bridgePoint = "Hole";
 		}
 	}
 }

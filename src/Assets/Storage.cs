@@ -78,9 +78,9 @@ public class Storage
         // The characters and badges are there once the loaded room is up
         Director.Enqueue(ScriptEvent.WaitFor(() => !GameState.IsLoading).ThenDo(() => {
         Player.Dropsy.Enabled = currentScene == GameState.Scenes[Players.Dropsy];
-        Player.Eughh.Enabled = currentScene == GameState.Scenes[Players.Eughh];
-        Player.Mousy.Enabled = currentScene == GameState.Scenes[Players.Mousy];
-        Player.Birdy.Enabled = currentScene == GameState.Scenes[Players.Birdy];
+        Player.Eughh.Enabled = currentScene == GameState.Scenes[Players.Eughh] && Eughh.IsAvailable;
+        Player.Mousy.Enabled = currentScene == GameState.Scenes[Players.Mousy] && Mousy.IsAvailable;
+        Player.Birdy.Enabled = currentScene == GameState.Scenes[Players.Birdy] && Birdy.IsAvailable;
 
         var current = state["Current Player"];
         Player.Current = 

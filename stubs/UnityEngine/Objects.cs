@@ -138,6 +138,7 @@ namespace UnityEngine
 			var parts = name.Split('/');
 			bool rootOnly = name.StartsWith("/");
 			var start = parts.Where(p => p.Length > 0).ToArray();
+			if (start.Length == 0) return null;
 			foreach (var go in Engine.Live())
 			{
 				if (go.name != start[0] || !go.activeInHierarchy) continue;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DropsyExample;
@@ -16,6 +17,33 @@ public class Play : IDisposable
 		Directory.CreateDirectory(Folder);
 		Directory.SetCurrentDirectory(Folder);
 		if (start) Host.Start();
+	}
+
+	/// <summary>Writes Save/auto.sav as Storage writes it: every character in the room at (x, y) and these flags set,
+	/// then starts the host and Continues from the title.</summary>
+	public void Continue(string scene, float x, float y, string[] flags, List<string> inventory = null, Dictionary<string, string> strings = null, int hours = 5)
+	{
+		Directory.CreateDirectory("Save");
+		var atoms = new List<Atom> {
+			new Atom("Date", DateTime.Now.ToString()),
+			new Atom("Flags", flags.ToDictionary(f => f, f => true)),
+			new Atom("Strings", strings ?? new Dictionary<string, string>()),
+			new Atom("Numbers", new Dictionary<string, int>()),
+			new Atom("Inventory", inventory ?? new List<string>()),
+			new Atom("Time", hours),
+			new Atom("Current Player", "Dropsy"),
+			new Atom("PreviousSceneName", scene),
+			new Atom("CurrentScene", scene),
+			new Atom("BridgePointToUse", ""),
+		};
+		foreach (var p in new[] { "Dropsy", "Eughh", "Mousy", "Birdy" })
+		{
+			atoms.Add(new Atom(p + "Scene", scene));
+			atoms.Add(new Atom(p + "Position", x + " " + y + " 0"));
+		}
+		File.WriteAllText("Save/auto.sav", new Atom(atoms).AsString());
+		Host.Start();
+		Run("wait 10", "click Play", "wait 2");
 	}
 
 	public string Log { get { return string.Join("\n", Engine.Log); } }

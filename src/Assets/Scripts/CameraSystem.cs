@@ -48,7 +48,7 @@ public class CameraSystem : MonoBehaviour
 		BoundsMin = new Vector2( cameraBinder.bounds.min.x + Aperture.x, cameraBinder.bounds.min.y + 90 );
 		BoundsMax = new Vector2( cameraBinder.bounds.max.x - Aperture.x, cameraBinder.bounds.max.y - 90 );
 
-		if ( follow == null && Player.Current != null && !Director.BlockControl )
+		if ( ( follow == null || follow.GetComponent<Player>() != null ) && Player.Current != null && !Director.BlockControl )
 		{
 			follow = Player.Current.transform;
 		}
