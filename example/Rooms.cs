@@ -81,6 +81,10 @@ namespace DropsyExample
 			Obj("Companion Spot", 60, -10, bed.transform);
 			Obj("Blanket", 120, 40, null, -1).Renderer("blanket");
 			Hotspot("Fridge", 400, 50, 40, 80).Add<BehaviourHuggableFridge>();
+			Hotspot("Bathroom Mirror", 500, 70, 20, 30).Add<BehaviourBathroomMirror>();
+			var mirror = Obj("Mirror Closeup", 0, -800);
+			mirror.Renderer();
+			mirror.Animated(new[] { "Mirror Idle" }, "Goofy1", "Goofy2", "Spooky");
 			var tv = Obj("TV", 260, 50);
 			var screen = Obj("TV Screen", 0, 10, tv.transform).Renderer();
 			var controller = screen.gameObject.Animated(new[] { "SnackAd", "News", "Cartoon" });
@@ -120,6 +124,14 @@ namespace DropsyExample
 				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
 			Obj("WalkToPoint", 60, 0, dad.transform);
 			dad.Add<BehaviourDadOutside>();
+			var squirrel = Character("Philosophy Squirrel", 250, 30, new[] { "Idle", "Walk", "Talk" }, new string[0],
+				"Work Hard Play Hard", "Help Birdy", "Ponder", "Nuts");
+			squirrel.Add<BehaviourSquirrel>();
+			squirrel.Add<DialogueRandomBanter>(b => b.options = new[] { Dialogue2.Find("Ponder", squirrel), Dialogue2.Find("Nuts", squirrel) });
+			var content = Obj("Content", 0, 70, squirrel.transform).Add<Phrase>(p => p.IsThought = true);
+			Obj("Content 1", 0, 0, content.transform).Renderer().gameObject.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite("content 1") });
+			squirrel.Add<DialogueDefault>(d => { d.phrase = content; d.EnabledByFlag = "Hugged Squirrel"; });
+			Obj("Squirrel Cutscene").Add<CutsceneBigtopSquirrel>();
 		}
 	
 		static void CarTrip()

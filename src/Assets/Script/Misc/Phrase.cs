@@ -28,7 +28,7 @@ public class Phrase : MonoBehaviour {
 	static Sprite tagThink = null;
 	
 	bool IsDisplayed { get {
-			return IsPlaying && activeTimer > 0 && activeTimer < DisplayTime;
+			return IsPlaying && (ManualPlay || activeTimer > 0 && activeTimer < DisplayTime);
 		}
 	}
 	
@@ -76,6 +76,7 @@ public class Phrase : MonoBehaviour {
 		}
 
 		tagRenderer.sprite = IsThought ? tagThink : tagSpeak;
+		if (IsPlaying) bubbleRenderer.sprite = IsThought ? bubbleThink : bubbleSpeak;
 		PositionIcons();
 		ScaleIcons();
 	}
@@ -109,12 +110,13 @@ public class Phrase : MonoBehaviour {
 	}
 	
 	void ScaleIcons () {
-		float deltaScale = Time.deltaTime * 1.5f;
+		float deltaScale = Time.deltaTime * 1.5f, before = scaleStep;
 		scaleStep = Util.Clamp(scaleStep + (IsDisplayed ? deltaScale : -deltaScale), 0, 1);
 		foreach (AnimatedSprite icon in icons) {
 			icon.transform.localScale = Vector3.one * Util.EaseEnds(scaleStep, 1.0f);
 		}
 		tagRenderer.enabled = scaleStep >= 0.9;
+		if (before > 0 || scaleStep > 0) bubbleRenderer.enabled = scaleStep > 0;
 	}
 
 	public void Play () {
