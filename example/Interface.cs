@@ -169,6 +169,7 @@ namespace DropsyExample
 		{
 			var go = Obj(name, -1000, 0, stage);
 			go.Add<PolyNavAgent>(a => a.maxSpeed = speed);
+			if (typeof(T) == typeof(Dropsy)) go.Add<Clickable>();
 			go.Add<Walker>();
 			go.Box(30, 60, 0, 30);
 			go.Audio();

@@ -131,7 +131,7 @@ namespace DropsyExample
 			{
 				var view = cam.ViewRect;
 				var shown = UnityEngine.Object.FindObjectsOfType<SpriteRenderer>()
-					.Where(r => r.enabled && view.Contains(r.transform.position) && r.transform.lossyScale.x != 0 && r.transform.lossyScale.y != 0)
+					.Where(r => r.enabled && Inside(view, r.transform.position) && r.transform.lossyScale.x != 0 && r.transform.lossyScale.y != 0)
 					.OrderBy(r => r.transform.position.z).ThenBy(r => r.transform.position.x)
 					.Select(r => r.name + (r.sprite != null ? "(" + r.sprite.name + ")" : ""));
 				Output.WriteLine("  " + cam.name + " at " + Round(cam.transform.position) + ": " + string.Join(", ", shown));
@@ -149,6 +149,8 @@ namespace DropsyExample
 			if (changed.Count > 0) Output.WriteLine("  " + what + " changed: " + string.Join(", ", changed));
 			before = new Dictionary<string, T>(now);
 		}
+
+		static bool Inside(Rect view, Vector3 p) { return p.x >= view.xMin && p.x <= view.xMax && p.y >= view.yMin && p.y <= view.yMax; }
 
 		static string Round(Vector3 v) { return "(" + Mathf.Round(v.x) + ", " + Mathf.Round(v.y) + ")"; }
 

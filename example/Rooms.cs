@@ -18,12 +18,12 @@ namespace DropsyExample
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
-		public static GameObject Room(string music, float width, float height = 180)
+		public static GameObject Room(string music, float width, float height = 180, float left = 0, float bottom = 0)
 		{
 			var room = Obj("Room Properties");
 			room.Add<RoomProperties>();
 			room.Add<Tracks>(t => t.Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + music) });
-			Obj("CameraBinder", width / 2, height / 2, null, 100).Box(width, height).gameObject.Add<CameraBinder>();
+			Obj("CameraBinder", left + width / 2, bottom + height / 2, null, 100).Box(width, height).gameObject.Add<CameraBinder>();
 			return room;
 		}
 
@@ -168,11 +168,19 @@ namespace DropsyExample
 
 		static void CityAlley()
 		{
-			Room("city", 640);
-			Exit("City Main", 40, 40, 80, 0);
-			var hole = Exit("City Main", 500, 30, 500, 520, Players.Mousy, false);
+			Room("city", 640, 180, -320, -120);
+			Exit("City Main", 280, -80, 240, 320);
+			var hole = Exit("City Main", -140, -70, -140, -150, Players.Mousy, false);
 			hole.name = "MouseHole";
 			hole.bridgePoint = "Hole";
+			Obj("Bed", -56, -40).Renderer("alley bed");
+			var blocker = Hotspot("Bed Blocker", -56, -32, 60, 30);
+			blocker.GetComponent<SpriteRenderer>().enabled = false;
+			blocker.Add<BehaviourAlleyBedBlocker>();
+			Hotspot("Trash Can", 150, -60, 30, 40);
+			Hotspot("Fallen Tomato", 100, -100, 12, 12).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Tomato"; g.GrantFlag = "DropsyHasAlleyTomato"; });
+			Character("Homeless Lady", 0, -75, new[] { "Idle", "Walk", "Talk", "Sit Hungry", "Eat", "Sleep" }, new[] { "Hugged" },
+				"Hungry", "Love Dropsy", "Want Sandwich", "No Dropsy").Add<BehaviourHomelessLady>();
 		}
 	}
 }

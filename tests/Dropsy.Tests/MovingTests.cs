@@ -1,9 +1,10 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MovingTests
 {
-	static readonly string[] CarAndFriends = { "First Time Waking Up", "Met Dad", "Eughh Available", "Mousy Available", "Dropsy Has Clown Car", "Map City Main" };
+	static readonly string[] CarAndFriends = { "First Time Waking Up", "Met Dad", "Eughh Available", "Mousy Available", "Dropsy Has Clown Car", "Map City Main", "Mouse Has Stolen Sandwich" };
 
 	[Fact]
 	public void ThePartyEntersAtTheExitThatLeadsBack()
@@ -66,7 +67,7 @@ public class MovingTests
 	{
 		using (var play = new Play(false))
 		{
-			play.Continue("City Alley", 300, 40, CarAndFriends);
+			play.Continue("City Alley", 200, -80, CarAndFriends.Concat(new[] { "Homeless Lady Has Eaten" }).ToArray());
 			play.Run("click MouseHole", "wait 4");
 			Assert.Equal("City Alley", Application.loadedLevelName);
 			play.Run("click BtnMousy", "click MouseHole", "wait 4");

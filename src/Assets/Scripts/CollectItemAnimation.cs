@@ -40,7 +40,7 @@ public class CollectItemAnimation : MonoBehaviour
 			
 			if (timer > 4)
 			{
-				Toolbar.open = true;
+				Toolbar.openTime = 0.5f;
 			}
 			
 			if (timer < 5)

@@ -81,6 +81,7 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
 	// Intro that returns homeless lady to her origin; only call once
 	void ChaseMouse()
 	{
+		Flags.MouseHasStolenSandwich = true;
 		transform.position = new Vector3(0f, -75f, 0f);
 		walker.SetDirection(Directions.Left);
 

@@ -32,14 +32,14 @@ public class InventoryWindow : MonoBehaviour, IHandleEvents {
 		return EventResponse.Handled;
 	}
 	private void Next() {
-		int maxpage = Inventory.Contents.Count / 24;
+		int maxpage = (Inventory.Contents.Count - 1) / 24;
 		page++;
 		if (page > maxpage) page = 0;
 		Arrange();
 	}
 
 	private void Prev() {
-		int maxpage = Inventory.Contents.Count / 24;
+		int maxpage = (Inventory.Contents.Count - 1) / 24;
 		page--;
 		if (page < 0) page = maxpage;
 		Arrange();
