@@ -13,6 +13,7 @@ namespace DropsyExample
 			Engine.RegisterScene("BigTop Living Area", LivingArea);
 			Engine.RegisterScene("BigTop Outside", BigTopOutside);
 			Engine.RegisterScene("Car Trip", CarTrip);
+			for (int i = 2; i <= 5; i++) Engine.RegisterScene("Dream " + i, Dream);
 			Engine.RegisterScene("City Main", CityMain);
 			Engine.RegisterScene("City Alley", CityAlley);
 		}
@@ -22,7 +23,13 @@ namespace DropsyExample
 		{
 			var room = Obj("Room Properties");
 			room.Add<RoomProperties>();
-			room.Add<Tracks>(t => t.Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + music) });
+			room.Add<Tracks>(t => {
+				t.Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + music) };
+				t.Ambience1Dawn = new[] { Resources.Load<AudioClip>("Audio/Music/" + music + " ambience dawn") };
+				t.Ambience1Day = new[] { Resources.Load<AudioClip>("Audio/Music/" + music + " ambience day") };
+				t.Ambience1Dusk = new[] { Resources.Load<AudioClip>("Audio/Music/" + music + " ambience dusk") };
+				t.Ambience1Night = new[] { Resources.Load<AudioClip>("Audio/Music/" + music + " ambience night") };
+			});
 			Obj("CameraBinder", left + width / 2, bottom + height / 2, null, 100).Box(width, height).gameObject.Add<CameraBinder>();
 			return room;
 		}
@@ -86,6 +93,15 @@ namespace DropsyExample
 			mirror.Renderer();
 			mirror.Animated(new[] { "Mirror Idle" }, "Goofy1", "Goofy2", "Spooky");
 			var tv = Obj("TV", 260, 50);
+			tv.Audio().clip = Resources.Load<AudioClip>("Audio/Sounds/tv hum");
+			tv.Add<ProximitySound>();
+			var deck = Hotspot("Tape Player", 330, 60, 30, 16);
+			deck.Animated(new[] { "Playing", "Stopped", "Ejected" });
+			Obj("Tape Area", 0, 0, deck.transform).Renderer("tape area");
+			foreach (var b in new[] { "Play", "Stop", "Eject" })
+				Obj(b + " Button", b == "Play" ? -10 : b == "Stop" ? 0 : 10, 12, deck.transform, -1).Box(8, 8).gameObject
+					.Add<Button>(t => { t.targetObject = deck; t.targetEvent = b; t.cursorHoverAnimation = CursorHovers.Hand; });
+			deck.Add<TapePlayer>();
 			var screen = Obj("TV Screen", 0, 10, tv.transform).Renderer();
 			var controller = screen.gameObject.Animated(new[] { "SnackAd", "News", "Cartoon" });
 			foreach (var knob in new[] { "Channel Knob", "Power Knob" })
@@ -134,6 +150,15 @@ namespace DropsyExample
 			Obj("Squirrel Cutscene").Add<CutsceneBigtopSquirrel>();
 		}
 	
+		static void Dream()
+		{
+			var room = Room("dream", 720, 180, -720, -120).GetComponent<RoomProperties>();
+			room.dontAdvanceTime = room.noMap = room.noUsingCar = true;
+			Obj("Dream Music").Add<PlayMusicLoop>(m => m.song = Resources.Load<AudioClip>("Audio/Music/" + Application.loadedLevelName.ToLower()));
+			Obj("Nightmare").Add<CutsceneNightmare>();
+			Obj("Dream Fog", -400, 0, null, 5).Renderer(Application.loadedLevelName.ToLower() + " fog");
+		}
+
 		static void CarTrip()
 		{
 			Room("car trip", 320).GetComponent<RoomProperties>().dontAdvanceTime = true;

@@ -15,6 +15,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1;
+		public bool playOnAwake = true;
 		float endsAt;
 		bool isPlayingValue;
 

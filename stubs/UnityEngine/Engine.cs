@@ -181,6 +181,12 @@ namespace UnityEngine
 
 		internal static void EnabledChanged(Behaviour behaviour)
 		{
+			var audio = behaviour as AudioSource;
+			if (audio != null && audio.playOnAwake && audio.gameObject.activeInHierarchy)
+			{
+				if (audio.enabled) audio.Play();
+				else audio.Stop();
+			}
 			var b = behaviour as MonoBehaviour;
 			if (b == null || !b.awoken || !b.gameObject.activeInHierarchy) return;
 			if (b.enabled && !b.onEnableSent) { b.onEnableSent = true; Call(b, "OnEnable"); }

@@ -73,7 +73,15 @@ public class Bed : MonoBehaviour, IHandleEvents {
 			ScriptEvent.Do(() => {
 				CameraSystem.SnapTo(Player.Dropsy.gameObject);
 			}),
-			ScreenFader.ScriptFadeIn()
+			ScreenFader.ScriptFadeIn(),
+			ScriptEvent.Do(() => Director.Enqueue( // once the dream has played, wake in the bed's room
+				4f,
+				ScreenFader.ScriptFadeOut(),
+				4,
+				ScriptEvent.Do(() => SceneBridge.ChangeToScene(Strings.SleepScene)),
+				1,
+				ScriptEvent.Do(() => FindObjectOfType<Bed>().EnqueueWakeUp())
+			))
 		);
 		GameState.Numbers["Dream"] = dream;
 	}
