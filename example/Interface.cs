@@ -23,7 +23,7 @@ namespace DropsyExample
 			"Shrug", "No", "Scared", "Give", "Wake Up", "Stunned", "Hug Success Side", "Hug Success Low", "Hug Stumble",
 			"Hug Servant", "Hug Mousy", "Hug Eughh", "Hug Birdy", "Hug Squirrel", "Hug SpaceMom", "Mask Hug Low", "Dance",
 			"Sad Sigh", "Vampire", "Put Down", "Call Alien", "Sit Down", "Worried", "Train Mousy", "Train Final",
-			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch" };
+			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch", "Tackled", "Zap" };
 
 		public static void Register()
 		{
@@ -155,7 +155,7 @@ namespace DropsyExample
 			Character<Dropsy>("Dropsy", stage.transform, 90, new[] { "Idle", "Walk", "Talk", "Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk" }, DropsyCustom);
 			Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk" }, "Bark", "Dig", "Pee", "Sniff", "Shrug");
 			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug");
-			Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug");
+			Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help");
 
 			var music = Obj("Music");
 			music.Add<MusicPlayer>(m => {

@@ -1,5 +1,6 @@
 // The host's part: the rooms of the game, each with what its scripts look up by name, and the Inspector values
 // a scene would give them. The RoomProperties object comes first, as its Awake loads the interface.
+using System.Linq;
 using UnityEngine;
 using static DropsyExample.Build;
 
@@ -10,7 +11,8 @@ namespace DropsyExample
 		public static void Register()
 		{
 			Engine.RegisterScene("Bigtop Living Area", LivingArea);
-			Engine.RegisterScene("BigTop Living Area", LivingArea);
+			Engine.RegisterScene("Bigtop Shed Interior", ShedInterior);
+			Engine.RegisterScene("Dropsy Sleeping", DropsySleeping);
 			Engine.RegisterScene("BigTop Outside", BigTopOutside);
 			Engine.RegisterScene("Car Trip", CarTrip);
 			for (int i = 2; i <= 5; i++) Engine.RegisterScene("Dream " + i, Dream);
@@ -81,7 +83,7 @@ namespace DropsyExample
 
 		static void LivingArea()
 		{
-			Room("home", 640);
+			Room("home", 820);
 			var bed = Hotspot("Bed", 120, 30, 80, 40);
 			bed.Add<Bed>(b => { b.wakeup = Resources.Load<AudioClip>("Audio/Music/wakeup"); });
 			Obj("Wakeup Spot", -20, 0, bed.transform);
@@ -120,11 +122,46 @@ namespace DropsyExample
 				t.knobChannels = new[] { Sprite("knob channel 1"), Sprite("knob channel 2"), Sprite("knob channel 3") };
 			});
 			Exit("BigTop Outside", 600, 40, 560, 640);
+			var dad = Character("Dad", 440, 20, new[] { "Idle", "Talk", "Sick", "Sicker", "Sick Talk", "Sleep", "Eat Cake" }, new string[0], "I Am Sick");
+			dad.Add<BehaviourDadSick>();
+			Hotspot("Toilet", 680, 40, 30, 40).Add<BehaviourBathroomToilet>();
+			var keypad = Obj("Phone Keypad", 200, 120);
+			keypad.Renderer("phone keypad");
+			keypad.Box(40, 30);
+			keypad.Add<BehaviourPhoneMasher>(m => m.digits = Enumerable.Range(0, 12)
+				.Select(i => Obj("Digit " + i, -15 + (i % 4) * 10, 10 - (i / 4) * 10, keypad.transform, -1).Renderer().gameObject.Animated(new[] { "Digit" })).ToArray());
+			keypad.Add<Button>(b => { b.targetObject = keypad; b.targetEvent = "Mash"; b.cursorHoverAnimation = CursorHovers.Hand; });
+			var door = Obj("Door to Main Ring", 790, 40);
+			door.Renderer();
+			door.Animated(new[] { "Closed", "Bang" }, "Open");
+			Obj("Door Blocker", 775, 40).Box(20, 80).gameObject.Add<PolyNavObstacle>();
+			Obj("Door Overlay", 790, 40, null, -5).Renderer("door overlay");
+			var ant = Character("Ant", 900, 20, new[] { "Idle", "Talk", "Walk", "Idle Suit", "Walk Suit", "Talk Suit", "Ponder" }, new string[0],
+				"Caught Dropsy", "Cake", "Dad Sick", "Idea", "Send Away Goons", "Come To Skyscraper", "Talk To Receptionist");
+			Character("Cop", 920, 20, new[] { "Idle", "Walk", "Bust In", "Sprint" }, new string[0]);
+			Character("Robot Guard", 940, 20, new[] { "Idle", "Walk" }, new string[0]);
+			Obj("Robot Chest", 940, 40).Renderer().gameObject.Animated(new string[0], "Idle");
+			Obj("Busted").Add<CutsceneBusted>(c => c.doorknock = Resources.Load<AudioClip>("Audio/Sounds/door knock"));
+		}
+
+		static void ShedInterior()
+		{
+			Room("shed", 480, 180, -240, -90);
+			Exit("BigTop Outside", 200, -20, 170, 240);
+			Obj("Door", -150, -10).Renderer().gameObject.Animated(new[] { "Closed", "Robot" });
+			Character("Dad", 100, -20, new[] { "Idle", "Talk", "Walk" }, new string[0], "Let's Go To Bed").Add<BehaviourDadShed>();
+		}
+
+		static void DropsySleeping()
+		{
+			var room = Room("night", 320).GetComponent<RoomProperties>();
+			room.dontAdvanceTime = room.noMap = room.noInventory = room.noHug = true;
+			Obj("Dropsy Asleep", 160, 90).Renderer("dropsy asleep");
 		}
 	
 		static void BigTopOutside()
 		{
-			Room("bigtop", 960);
+			Room("bigtop", 1420, 180, -320, -90);
 			Exit("Bigtop Living Area", 40, 40, 80, 0);
 			Exit("City Main", 920, 40, 880, 960, Players.Both, false);
 			var motorcycle = Obj("Motorcycle", 500, 40);
@@ -148,6 +185,11 @@ namespace DropsyExample
 			Obj("Content 1", 0, 0, content.transform).Renderer().gameObject.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite("content 1") });
 			squirrel.Add<DialogueDefault>(d => { d.phrase = content; d.EnabledByFlag = "Hugged Squirrel"; });
 			Obj("Squirrel Cutscene").Add<CutsceneBigtopSquirrel>();
+			Character("Scarf Dad", 60, 0, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Proud Of Dropsy", "Tell Secret");
+			Obj("Shed Cutscene").Add<CutsceneDadShowsShed>();
+			Character("Nurse", 700, 30, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Cure Your Dad").Add<BehaviourNurseBigTop>();
+			var bird = Character("Mutant Bird", 1060, 30, new[] { "Idle", "Talk" }, new[] { "Scream", "Scream Long", "Fly Cakes" }, "Hungry");
+			bird.Add<BehaviourMutantBirdBigTop>(b => b.GiveCake = Sprite("give cake"));
 		}
 	
 		static void Dream()

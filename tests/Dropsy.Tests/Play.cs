@@ -26,7 +26,7 @@ public class Play : IDisposable
 		Directory.CreateDirectory("Save");
 		var atoms = new List<Atom> {
 			new Atom("Date", DateTime.Now.ToString()),
-			new Atom("Flags", flags.ToDictionary(f => f, f => true)),
+			new Atom("Flags", Keys(flags).ToDictionary(f => f, f => true)),
 			new Atom("Strings", strings ?? new Dictionary<string, string>()),
 			new Atom("Numbers", new Dictionary<string, int>()),
 			new Atom("Inventory", inventory ?? new List<string>()),
@@ -44,6 +44,19 @@ public class Play : IDisposable
 		File.WriteAllText("Save/auto.sav", new Atom(atoms).AsString());
 		Host.Start();
 		Run("wait 10", "click Play", "wait 2");
+	}
+
+	/// <summary>The GameState keys of flags named by their Flags property (DadLeftJunkyard) or by their key.</summary>
+	static string[] Keys(string[] flags)
+	{
+		GameState.Flags.Clear();
+		foreach (var name in flags)
+		{
+			var property = typeof(Flags).GetProperty(name);
+			if (property != null) property.SetValue(null, true);
+			else GameState.Flags[name] = true;
+		}
+		return GameState.Flags.Keys.ToArray();
 	}
 
 	public string Log { get { return string.Join("\n", Engine.Log); } }

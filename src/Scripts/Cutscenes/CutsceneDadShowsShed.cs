@@ -74,7 +74,7 @@ public class CutsceneDadShowsShed : MonoBehaviour
 
         ScriptEvent.Do(() =>
         {
-            SceneBridge.ChangeToScene("BigTop Shed Interior");
+            SceneBridge.ChangeToScene("Bigtop Shed Interior");
         })
         );
     }

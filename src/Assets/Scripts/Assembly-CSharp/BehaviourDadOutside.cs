@@ -306,7 +306,7 @@ public class BehaviourDadOutside : MonoBehaviour, IHandleEvents {
       ScriptEvent.Do(delegate {
         Flags.DadSickInside = true;
         Flags.DropsyHasWokenUp = true;
-        SceneBridge.ChangeToScene("BigTop Living Area");
+        SceneBridge.ChangeToScene("Bigtop Living Area");
       }),
       1,
       ScriptEvent.Do(() => {

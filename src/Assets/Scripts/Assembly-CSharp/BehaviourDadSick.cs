@@ -88,6 +88,7 @@ public class BehaviourDadSick : MonoBehaviour, IHandleEvents {
 
 
   void GiveDadCake() {
+    Flags.GaveDadCake = true;
     var dropsy = Player.Dropsy;
     Director.Enqueue(
       ScriptEvent.Do(dropsy.GiveItem, "Miracle Cake").Until(dropsy.manager.NotPlayingCustom),
