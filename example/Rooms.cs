@@ -6,7 +6,7 @@ using static DropsyExample.Build;
 
 namespace DropsyExample
 {
-	public static class Rooms
+	public static partial class Rooms
 	{
 		public static void Register()
 		{
@@ -18,6 +18,11 @@ namespace DropsyExample
 			for (int i = 2; i <= 5; i++) Engine.RegisterScene("Dream " + i, Dream);
 			Engine.RegisterScene("City Main", CityMain);
 			Engine.RegisterScene("City Alley", CityAlley);
+			Engine.RegisterScene("City Church", CityChurch);
+			Engine.RegisterScene("City Nightclub", CityNightclub);
+			Engine.RegisterScene("Nightclub Interior", NightclubInterior);
+			Engine.RegisterScene("City North", CityNorth);
+			Engine.RegisterScene("City Costume Shop", CityCostumeShop);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
@@ -190,6 +195,8 @@ namespace DropsyExample
 			Character("Nurse", 700, 30, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Cure Your Dad").Add<BehaviourNurseBigTop>();
 			var bird = Character("Mutant Bird", 1060, 30, new[] { "Idle", "Talk" }, new[] { "Scream", "Scream Long", "Fly Cakes" }, "Hungry");
 			bird.Add<BehaviourMutantBirdBigTop>(b => b.GiveCake = Sprite("give cake"));
+			Obj("WalkToPoint", -45, 0, bird.transform);
+			bird.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
 		}
 	
 		static void Dream()
@@ -231,6 +238,9 @@ namespace DropsyExample
 			});
 			Obj("Lamp Sky", 700, 120).Box(200, 80).gameObject.Add<FlyZone>();
 			Obj("Ledge", 400, 150).Box(400, 20).gameObject.Add<CompanionObstacle>(o => o.obstacleForDropsy = o.obstacleForEughh = true);
+			Exit("City Church", 460, 40, 460, 470, Players.Both, false);
+			Exit("City North", 900, 40, 900, 910, Players.Both, false);
+			Exit("City Nightclub", 1160, 40, 1160, 1170, Players.Both, false);
 		}
 
 		static void CityAlley()
@@ -246,6 +256,7 @@ namespace DropsyExample
 			blocker.Add<BehaviourAlleyBedBlocker>();
 			Hotspot("Trash Can", 150, -60, 30, 40);
 			Hotspot("Fallen Tomato", 100, -100, 12, 12).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Tomato"; g.GrantFlag = "DropsyHasAlleyTomato"; });
+			Obj("Church Preacher Happy", 0, -60).Renderer("church preacher happy").enabled = false;
 			Character("Homeless Lady", 0, -75, new[] { "Idle", "Walk", "Talk", "Sit Hungry", "Eat", "Sleep" }, new[] { "Hugged" },
 				"Hungry", "Love Dropsy", "Want Sandwich", "No Dropsy").Add<BehaviourHomelessLady>();
 		}

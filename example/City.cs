@@ -1,0 +1,97 @@
+// The host's part: the city streets' rooms (issue "Characters: Home and BigTop; City streets").
+using UnityEngine;
+using static DropsyExample.Build;
+
+namespace DropsyExample
+{
+	public static partial class Rooms
+	{
+		static void CityChurch()
+		{
+			Room("church", 480, 180, 0, -90);
+			Exit("City Main", 20, 0, 50, 0);
+			var preacher = Character("Church Preacher", 250, 10, new[] { "Idle", "Talk", "Walk", "Preach", "Look Out Window" },
+				new[] { "Confused", "Fix Tape", "Surprise", "Hug" },
+				"Preach1", "Preach2", "Preach3", "No Sandwiches For Clowns", "Hungry Hungry Hobos");
+			preacher.Add<BehaviourPreacher>();
+			var radio = Obj("Radio", 330, 30);
+			radio.Renderer("radio");
+			radio.Poly(20, 20);
+			radio.Add<Clickable>();
+			var deck = Hotspot("Tape Player", 300, 40, 30, 16);
+			deck.Animated(new[] { "Playing", "Stopped", "Ejected" });
+			Obj("Tape Area", 0, 0, deck.transform).Renderer("tape area");
+			foreach (var b in new[] { "Play", "Stop", "Eject" })
+				Obj(b + " Button", b == "Play" ? -10 : b == "Stop" ? 0 : 10, 12, deck.transform, -1).Box(8, 8).gameObject
+					.Add<Button>(t => { t.targetObject = deck; t.targetEvent = b; t.cursorHoverAnimation = CursorHovers.Hand; });
+			deck.Add<TapePlayer>();
+			Hotspot("Cassette", 120, -40, 12, 8).Add<GrantInventoryItem>();
+			Hotspot("Sandwich Plate", 160, 20, 20, 10).Add<BehaviourChurchSandwich>();
+			Obj("Shutter", 400, 60).Renderer().gameObject.Animated(new[] { "Closed", "Open" }, "Opening");
+			var shutterLock = Obj("Shutter Lock", 420, 20);
+			shutterLock.Renderer();
+			shutterLock.Poly(12, 12);
+			shutterLock.Add<Clickable>();
+			shutterLock.Animated(new[] { "Locked", "Unlocked" });
+			shutterLock.Add<BehaviourShutterLock>();
+			for (int i = 1; i <= 3; i++)
+				Hotspot("Lock Roller " + i, 60 + i * 12, 60, 10, 10).Add<BehaviourLockRoller>();
+		}
+
+		static void CityNightclub()
+		{
+			Room("nightclub", 640, 180, 0, -90);
+			Exit("City Main", 20, 0, 50, 0);
+			Exit("Nightclub Interior", 500, 0, 500, 510, Players.Both, false);
+			var beggar = Character("Nightclub Beggar", 200, -20, new[] { "Idle", "Talk", "Walk" }, new[] { "No", "Thank You" },
+				"Beg", "Beggar Angry", "Beggar Thank You");
+			var walkoff = Obj("Beggar Walkoff Point", -60, -20);
+			beggar.Add<BehaviourNightclubBeggar>(b => { b.WalkoffPoint = walkoff.transform; b.CoinSprite = Sprite("coin"); });
+			var bouncer = Character("Bouncer", 440, 0, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Like Dropsy", "Busy");
+			var closeup = Obj("Closeup", 0, -800, bouncer.transform);
+			closeup.Renderer();
+			closeup.Animated(new string[0], "Fisting");
+			bouncer.Add<BehaviourBouncer>();
+			Hotspot("Dropped Coin", 320, -60, 8, 8).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Coin"; g.GrantFlag = "DropsyHasNightclubCoin"; });
+		}
+
+		static void NightclubInterior()
+		{
+			Room("disco", 480, 180, 0, -90);
+			Exit("City Nightclub", 20, 0, 50, 0);
+			Obj("Patrons 1", 200, 20).Renderer().gameObject.Animated(new[] { "Dance" });
+			Obj("Patrons 2", 300, 20).Renderer().gameObject.Animated(new[] { "Dance" });
+			var floor = Hotspot("Dance Floor", 250, -30, 200, 30);
+			floor.Animated(new[] { "Lights" });
+			floor.Add<BehaviourDanceFloor>();
+		}
+
+		static GameObject Birdman(float x, float y)
+		{
+			var birdman = Character("Birdman", x, y, new[] { "Idle", "Talk", "Walk", "Smoke", "Storm", "Yell" }, new[] { "Avoid", "Sigh", "Hugged", "Angry" },
+				"Hate Clown Hugs", "Hate Clowns");
+			birdman.GetComponentInChildren<AnimationController>().gameObject.Add<DayNightTint>();
+			birdman.Add<BehaviourChickenman>();
+			return birdman;
+		}
+
+		static void CityNorth()
+		{
+			Room("city", 640, 180, 0, -90);
+			Exit("City Main", 20, 0, 50, 0);
+			Exit("City Costume Shop", 560, 0, 540, 600, Players.Both, false);
+			Obj("BirdmanExitPoint", 700, -20);
+			Birdman(400, -10);
+			Hotspot("Shutter Key", 250, -60, 10, 6).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Shutter Key"; g.GrantFlag = "DropsyHasShutterKey"; });
+		}
+
+		static void CityCostumeShop()
+		{
+			Room("costume shop", 480, 180, 0, -90);
+			var exit = Exit("City North", 440, 0, 400, 480);
+			var clerk = Character("Costume Shop Clerk", 40, 10, new[] { "Idle", "Talk", "Yell", "No" }, new[] { "Hug" }, "Hate Clowns", "Thank You", "Yell At Employee");
+			clerk.Add<BehaviourCostumeShopOwner>(o => o.WalkOffPoint = exit.transform.FindChild("WalkToPoint"));
+			Birdman(200, 20);
+		}
+	}
+}
