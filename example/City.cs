@@ -18,13 +18,7 @@ namespace DropsyExample
 			radio.Renderer("radio");
 			radio.Poly(20, 20);
 			radio.Add<Clickable>();
-			var deck = Hotspot("Tape Player", 300, 40, 30, 16);
-			deck.Animated(new[] { "Playing", "Stopped", "Ejected" });
-			Obj("Tape Area", 0, 0, deck.transform).Renderer("tape area");
-			foreach (var b in new[] { "Play", "Stop", "Eject" })
-				Obj(b + " Button", b == "Play" ? -10 : b == "Stop" ? 0 : 10, 12, deck.transform, -1).Box(8, 8).gameObject
-					.Add<Button>(t => { t.targetObject = deck; t.targetEvent = b; t.cursorHoverAnimation = CursorHovers.Hand; });
-			deck.Add<TapePlayer>();
+			TapePlayer(300, 40);
 			Hotspot("Cassette", 120, -40, 12, 8).Add<GrantInventoryItem>();
 			Hotspot("Sandwich Plate", 160, 20, 20, 10).Add<BehaviourChurchSandwich>();
 			Obj("Shutter", 400, 60).Renderer().gameObject.Animated(new[] { "Closed", "Open" }, "Opening");

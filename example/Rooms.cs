@@ -50,6 +50,18 @@ namespace DropsyExample
 			return go;
 		}
 
+		/// <summary>A tape player with its tape slot and Play, Stop and Eject buttons.</summary>
+		public static void TapePlayer(float x, float y)
+		{
+			var deck = Hotspot("Tape Player", x, y, 30, 16);
+			deck.Animated(new[] { "Playing", "Stopped", "Ejected" });
+			Obj("Tape Area", 0, 0, deck.transform).Renderer("tape area");
+			foreach (var b in new[] { "Play", "Stop", "Eject" })
+				Obj(b + " Button", b == "Play" ? -10 : b == "Stop" ? 0 : 10, 12, deck.transform, -1).Box(8, 8).gameObject
+					.Add<Button>(t => { t.targetObject = deck; t.targetEvent = b; t.cursorHoverAnimation = CursorHovers.Hand; });
+			deck.Add<global::TapePlayer>();
+		}
+
 		/// <summary>An exit: walked to at WalkToPoint, left through WalkOffPoint.</summary>
 		public static SceneBridge Exit(string toScene, float x, float y, float walkToX, float walkOffX, Players usableBy = Players.Both, bool isDefault = true)
 		{
@@ -102,13 +114,7 @@ namespace DropsyExample
 			var tv = Obj("TV", 260, 50);
 			tv.Audio().clip = Resources.Load<AudioClip>("Audio/Sounds/tv hum");
 			tv.Add<ProximitySound>();
-			var deck = Hotspot("Tape Player", 330, 60, 30, 16);
-			deck.Animated(new[] { "Playing", "Stopped", "Ejected" });
-			Obj("Tape Area", 0, 0, deck.transform).Renderer("tape area");
-			foreach (var b in new[] { "Play", "Stop", "Eject" })
-				Obj(b + " Button", b == "Play" ? -10 : b == "Stop" ? 0 : 10, 12, deck.transform, -1).Box(8, 8).gameObject
-					.Add<Button>(t => { t.targetObject = deck; t.targetEvent = b; t.cursorHoverAnimation = CursorHovers.Hand; });
-			deck.Add<TapePlayer>();
+			TapePlayer(330, 60);
 			var screen = Obj("TV Screen", 0, 10, tv.transform).Renderer();
 			var controller = screen.gameObject.Animated(new[] { "SnackAd", "News", "Cartoon" });
 			foreach (var knob in new[] { "Channel Knob", "Power Knob" })

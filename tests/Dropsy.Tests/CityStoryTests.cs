@@ -5,17 +5,11 @@ using Xunit;
 // Issue 11, City streets: each chain of the story, from a saved game as Storage writes it
 public class CityStoryTests
 {
-	static Play At(string scene, float x, float y, string[] flags, params string[] items)
-	{
-		var play = new Play(false);
-		play.Continue(scene, x, y, flags, new List<string>(items), null, 12);
-		return play;
-	}
 
 	[Fact]
 	public void ATapeDistractsThePreacherTheSandwichIsTakenAndTheShutterChangesHim()
 	{
-		using (var play = At("City Church", 100, 0, new[] { "FirstTimeWakingUp" }, "Cassette 1", "Shutter Key"))
+		using (var play = Play.At("City Church", 100, 0, new[] { "FirstTimeWakingUp" }, "Cassette 1", "Shutter Key"))
 		{
 			play.Run("click Sandwich Plate");
 			Assert.True(play.Until(() => Dialogue2.Find("No Sandwiches For Clowns", GameObject.Find("Church Preacher")).IsPlaying, 8));
@@ -39,7 +33,7 @@ public class CityStoryTests
 	[Fact]
 	public void ATapeLeftInTheChurchPlayerIsFoundOnTheFloor()
 	{
-		using (var play = At("City Church", 100, 0, new[] { "FirstTimeWakingUp", "PreacherHasChanged" }, "Cassette 1"))
+		using (var play = Play.At("City Church", 100, 0, new[] { "FirstTimeWakingUp", "PreacherHasChanged" }, "Cassette 1"))
 		{
 			play.Run("click BtnInventory", "wait 1.5", "click Cassette 1", "click Tape Player", "wait 3", "click Exit to City Main", "wait 4", "click Exit to City Church", "wait 4");
 			Assert.Equal("Cassette 1", Strings.ChurchFloorCassette);
@@ -51,7 +45,7 @@ public class CityStoryTests
 	[Fact]
 	public void TheBeggarTakesACoinAndWalksOff()
 	{
-		using (var play = At("City Nightclub", 100, -20, new[] { "FirstTimeWakingUp" }))
+		using (var play = Play.At("City Nightclub", 100, -20, new[] { "FirstTimeWakingUp" }))
 		{
 			play.Run("click Nightclub Beggar");
 			Assert.True(play.Until(() => Dialogue2.Find("Beg", GameObject.Find("Nightclub Beggar")).IsPlaying, 5));
@@ -65,7 +59,7 @@ public class CityStoryTests
 	[Fact]
 	public void TheBirdmanArguesInTheShopThenTakesAHugAndDitchesHisMask()
 	{
-		using (var play = At("City North", 100, -20, new[] { "FirstTimeWakingUp" }))
+		using (var play = Play.At("City North", 100, -20, new[] { "FirstTimeWakingUp" }))
 		{
 			play.Run("click BtnHug", "click Birdman");
 			Assert.True(play.Until(() => Flags.BirdmanGoneToArgue, 12));

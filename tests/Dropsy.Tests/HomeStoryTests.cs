@@ -5,20 +5,13 @@ using Xunit;
 // Issue 11, Home and BigTop: each chain of the story, from a saved game as Storage writes it
 public class HomeStoryTests
 {
-	static Play At(string scene, float x, float y, string[] flags, params string[] items)
-	{
-		var play = new Play(false);
-		Clock.PauseTime = false;
-		play.Continue(scene, x, y, flags, new List<string>(items));
-		return play;
-	}
 
 	static readonly string[] MetDad = { "FirstTimeWakingUp", "MetDad", "HuggedDad", "EughhAvailable" };
 
 	[Fact]
 	public void DadGoesToWorkOnceHeHasSeenTheDrawing()
 	{
-		using (var play = At("BigTop Outside", 300, 40, MetDad))
+		using (var play = Play.At("BigTop Outside", 300, 40, MetDad))
 		{
 			play.Run("click Dad");
 			Assert.True(play.Until(() => Dialogue2.Find("Get Your Present", GameObject.Find("Dad")).IsPlaying, 15));
@@ -35,7 +28,7 @@ public class HomeStoryTests
 	[Fact]
 	public void ABirdStealsTheTyreAndDadTakesDropsyToWorkWhenItIsBack()
 	{
-		using (var play = At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing" }))
+		using (var play = Play.At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing" }))
 		{
 			Assert.True(play.Until(() => Flags.DadTyreHasBeenStolen && !Director.BlockControl, 30));
 			play.Run("click Dad");
@@ -52,7 +45,7 @@ public class HomeStoryTests
 	[Fact]
 	public void DadFaintsAfterWorkIsSickInsideAndTheMiracleCakeMakesHimSicker()
 	{
-		using (var play = At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing",
+		using (var play = Play.At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing",
 			"DadTyreHasBeenStolen", "DadTyreHasBeenReturned", "DadGoneToWorkAgain", "DadLeftJunkyard" }, "Miracle Cake"))
 		{
 			Assert.True(play.Until(() => Application.loadedLevelName == "Bigtop Living Area", 30));
@@ -71,7 +64,7 @@ public class HomeStoryTests
 	[Fact]
 	public void BangingAtTheDoorBringsTheAntWhoInvitesDropsy()
 	{
-		using (var play = At("Bigtop Living Area", 600, 20, new[] { "FirstTimeWakingUp", "DadSickInside", "DadIsSicker", "BangingAtDoor", "DadSickCutsceneFinished", "EughhAvailable" }))
+		using (var play = Play.At("Bigtop Living Area", 600, 20, new[] { "FirstTimeWakingUp", "DadSickInside", "DadIsSicker", "BangingAtDoor", "DadSickCutsceneFinished", "EughhAvailable" }))
 		{
 			Assert.True(play.Logged("sound: door knock"));
 			play.Run("click 300 40");
@@ -84,7 +77,7 @@ public class HomeStoryTests
 	[Fact]
 	public void TheShedNightEndsWithDropsyWakingAtHome()
 	{
-		using (var play = At("BigTop Outside", 300, 0, new[] { "FirstTimeWakingUp", "MetDad", "FinalTrainingComplete", "DadGoneToWork", "DadLeftJunkyard", "DadHasFainted" }))
+		using (var play = Play.At("BigTop Outside", 300, 0, new[] { "FirstTimeWakingUp", "MetDad", "FinalTrainingComplete", "DadGoneToWork", "DadLeftJunkyard", "DadHasFainted" }))
 		{
 			Assert.True(play.Until(() => Application.loadedLevelName == "Bigtop Shed Interior", 60));
 			Assert.True(Flags.DadHasOpenedShed);

@@ -16,6 +16,9 @@ public class Play : IDisposable
 	{
 		Directory.CreateDirectory(Folder);
 		Directory.SetCurrentDirectory(Folder);
+		// the game's statics as at launch, which an earlier test in this process may have changed
+		Cursor.CursorAction = "Click";
+		Clock.PauseTime = false;
 		if (start) Host.Start();
 	}
 
@@ -44,6 +47,15 @@ public class Play : IDisposable
 		File.WriteAllText("Save/auto.sav", new Atom(atoms).AsString());
 		Host.Start();
 		Run("wait 10", "click Play", "wait 2");
+	}
+
+	/// <summary>A fresh start Continued from a saved game in the room, with these flags and items.</summary>
+	public static Play At(string scene, float x, float y, string[] flags, params string[] items) { return At(scene, x, y, 12, flags, items); }
+	public static Play At(string scene, float x, float y, int hours, string[] flags, params string[] items)
+	{
+		var play = new Play(false);
+		play.Continue(scene, x, y, flags, new List<string>(items), null, hours);
+		return play;
 	}
 
 	/// <summary>The GameState keys of flags named by their Flags property (DadLeftJunkyard) or by their key.</summary>

@@ -38,7 +38,6 @@ public class TimeTests
 	{
 		using (var play = new Play(false))
 		{
-			Clock.PauseTime = false; // as at launch: an earlier new game in this process paused it until Dad's meeting
 			play.Continue("BigTop Outside", 60, 40, AtWork, null, null, 24 * 40 + 16);
 			Assert.Equal("sky-day", GameObject.Find("Sky").GetComponent<SpriteRenderer>().sprite.name);
 			play.Run("click Exit to Bigtop Living Area", "wait 3");
