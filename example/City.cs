@@ -60,6 +60,51 @@ namespace DropsyExample
 			floor.Add<BehaviourDanceFloor>();
 		}
 
+		static void CityPlayground()
+		{
+			Room("playground", 640, 180, 0, -90);
+			Exit("City North", 20, 0, 50, 0);
+			Exit("Forest Sad Tree", 620, 0, 590, 640, Players.Both, false);
+			Exit("City Main", -100, 0, -100, -110, Players.Both, false);
+			var flowers = Hotspot("Playground Flowers", 220, -40, 30, 20);
+			flowers.GetComponent<SpriteRenderer>().enabled = false;
+			Obj("Sprite-Dead", 0, 0, flowers.transform).Renderer("dead flowers");
+			Obj("Sprite-Alive", 0, 0, flowers.transform).Renderer("live flowers");
+			flowers.Add<BehaviourPlaygroundFlowers>();
+			Obj("FlowerGirlHugPoint", 270, -20);
+			Character("Flower Girl", 300, -10, new[] { "Idle", "Talk", "Dancing", "Sad", "Talk Sad", "Sobbing" }, new[] { "Pet Doggie", "Ponder", "Hugged" },
+				"Happy About Miracle Flower", "Where Is My Flower?", "Dead Flower", "Think About Live Flower", "Yell About Digging Up Flower", "Sad About Given Dead Flower")
+				.Add<BehaviourPlaygroundGirl>();
+			var pot = Obj("Flowerpot", 420, 70);
+			pot.Renderer();
+			pot.Box(12, 12);
+			pot.Animated(new string[0], "Idle", "Fall", "Taken");
+			pot.Add<Button>(b => { b.targetObject = pot; b.targetEvent = "Ledge Grab"; b.cursorHoverAnimation = CursorHovers.Hand; });
+			pot.Add<BehaviourFlowerpot>();
+			Obj("Fallen Flowerpot", 420, -60).Box(14, 10).gameObject.Add<Button>(b => { b.targetObject = pot; b.targetEvent = "Ground Grab"; b.cursorHoverAnimation = CursorHovers.Hand; });
+			Obj("Bee Closeup", 0, -800).Renderer().gameObject.Animated(new string[0], "Sting");
+			Hotspot("Flower Patch", 100, -60, 30, 14).Add<BehaviourFlowerPatch>();
+			Character("Gameboy Kid", 520, -20, new[] { "Idle", "Walk", "Talk" }, new string[0], "Dropsy Is Scary").Add<BehaviourGameboyKid>();
+		}
+
+		static void CityRecordStore()
+		{
+			Room("record store", 480, 180, 0, -90);
+			Exit("City North", 20, 0, 50, 0);
+			var clerk = Character("Record Clerk", 200, 0, new[] { "Idle", "Talk" }, new[] { "Hug", "Ponder", "Drum" },
+				"Happy Rocker", "Take Business Card To Band", "Buy Record", "No Touching!", "Rockin Band");
+			clerk.Add<BehaviourRecordClerk>();
+			Obj("Tape Rack", 350, 40).Box(30, 30).gameObject.Add<Button>(b => { b.targetObject = clerk; b.targetEvent = "Yell About Tapes"; b.cursorHoverAnimation = CursorHovers.Hand; });
+			TapePlayer(260, 40);
+			Obj("Band", 120, 30).Renderer("band");
+			Obj("Background Performance", 240, 60, null, 10).Renderer("background performance");
+			Obj("Record Store Cutscene").Add<CutsceneRecordStore>(c => {
+				c.BandMusic = new[] { Resources.Load<AudioClip>("Audio/Music/Wacky Tacky Smacky") };
+				c.PerformanceAmbience1 = new[] { Resources.Load<AudioClip>("Audio/Music/crowd") };
+				c.PerformanceAmbience2 = new AudioClip[0];
+			});
+		}
+
 		static GameObject Birdman(float x, float y)
 		{
 			var birdman = Character("Birdman", x, y, new[] { "Idle", "Talk", "Walk", "Smoke", "Storm", "Yell" }, new[] { "Avoid", "Sigh", "Hugged", "Angry" },
@@ -77,6 +122,12 @@ namespace DropsyExample
 			Obj("BirdmanExitPoint", 700, -20);
 			Birdman(400, -10);
 			Hotspot("Shutter Key", 250, -60, 10, 6).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Shutter Key"; g.GrantFlag = "DropsyHasShutterKey"; });
+			Exit("City Record Store", 300, 0, 300, 310, Players.Both, false);
+			Exit("City Playground", 460, 0, 460, 470, Players.Both, false);
+			Character("Stoop Girl", 150, -20, new[] { "Idle", "Talk", "Idle Happy", "Surprised", "Hug Refuse" }, new[] { "Hug" },
+				"Receive Flower", "Like Clown", "Gross Clown", "Hate Clowns").Add<BehaviourStoopGirlOne>(g => g.GiveFlower = Sprite("give flower"));
+			var door = Character("Hospital Door", 520, 0, new[] { "Idle" }, new[] { "Open", "Talk", "Close" }, "Medicine Costs Bub");
+			door.Add<BehaviourHospitalDoor>();
 		}
 
 		static void CityCostumeShop()

@@ -17,7 +17,7 @@ namespace DropsyExample
 			"Skeleton Arm", "Snack Cakes", "Tomato", "Tyre", "Rascal Tyre", "Shutter Key", "Vampire Mask", "Alien Call",
 			"Thor Amulet", "Coin", "Statue Part 1", "Statue Part 2", "Statue Part 3", "Statue Part 4", "Live Fish",
 			"Tome Page 1", "Tome Page 2", "Tome Page 3", "Tome Page 4", "Tome Page 5", "Tome Page 6",
-			"Cassette 1", "Cassette 2", "Cassette 3" };
+			"Cassette 1", "Cassette 2", "Cassette 3", "Glowing Rings" };
 
 		static readonly string[] DropsyCustom = {
 			"Shrug", "No", "Scared", "Give", "Wake Up", "Stunned", "Hug Success Side", "Hug Success Low", "Hug Stumble",
@@ -153,9 +153,11 @@ namespace DropsyExample
 
 			var stage = Obj("Stage");
 			Character<Dropsy>("Dropsy", stage.transform, 90, new[] { "Idle", "Walk", "Talk", "Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk" }, DropsyCustom);
-			Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk" }, "Bark", "Dig", "Pee", "Sniff", "Shrug");
+			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk" }, "Bark", "Dig", "Pee", "Sniff", "Shrug"),
+				"I Can Dig!", "Love Dropsy", "Find Birdy", "Place Sock Too", "Place Drawing Too", "Go Home", "Use Toilet");
 			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug");
-			Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help");
+			Rooms.Talks(Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help"),
+				"Dropsy Help", "Birdy Mom", "Go To Mines", "Like Dropsy", "Mom...", "Sad", "Bury Mom");
 
 			var music = Obj("Music");
 			music.Add<MusicPlayer>(m => {
@@ -165,13 +167,13 @@ namespace DropsyExample
 			});
 		}
 
-		static void Character<T>(string name, Transform stage, float speed, string[] loops, params string[] once) where T : Player
+		static GameObject Character<T>(string name, Transform stage, float speed, string[] loops, params string[] once) where T : Player
 		{
 			var go = Obj(name, -1000, 0, stage);
 			go.Add<PolyNavAgent>(a => a.maxSpeed = speed);
 			if (typeof(T) == typeof(Dropsy)) go.Add<Clickable>();
 			go.Add<Walker>();
-			go.Box(30, 60, 0, 30);
+			if (typeof(T) == typeof(Dropsy) || typeof(T) == typeof(Birdy)) go.Box(30, 60, 0, 30);
 			go.Audio();
 			var sprite = Obj(name + " Sprite", 0, 0, go.transform);
 			sprite.Renderer();
@@ -183,6 +185,7 @@ namespace DropsyExample
 			});
 			go.Add<AnimationManager>();
 			go.Add<T>();
+			return go;
 		}
 
 		static void Map()

@@ -23,6 +23,16 @@ namespace DropsyExample
 			Engine.RegisterScene("Nightclub Interior", NightclubInterior);
 			Engine.RegisterScene("City North", CityNorth);
 			Engine.RegisterScene("City Costume Shop", CityCostumeShop);
+			Engine.RegisterScene("City Playground", CityPlayground);
+			Engine.RegisterScene("City Record Store", CityRecordStore);
+			Engine.RegisterScene("Graveyard", Graveyard);
+			Engine.RegisterScene("Forest Sad Tree", ForestSadTree);
+			Engine.RegisterScene("Forest Path", ForestPath);
+			Engine.RegisterScene("Forest Nest", ForestNest);
+			Engine.RegisterScene("Ancient Forest", AncientForest);
+			Engine.RegisterScene("Ancient Forest Cavern Passage", CavernPassage);
+			Engine.RegisterScene("Road West A", RoadWestA);
+			Engine.RegisterScene("Airport", Airport);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
@@ -84,6 +94,13 @@ namespace DropsyExample
 			sprite.Renderer();
 			sprite.Animated(loops, once);
 			go.Add<AnimationManager>();
+			Talks(go, dialogues);
+			return go;
+		}
+
+		/// <summary>The Dialogue2s of a character, a phrase of two icons each.</summary>
+		public static void Talks(GameObject go, params string[] dialogues)
+		{
 			foreach (var dialogue in dialogues)
 			{
 				var phrase = Obj(dialogue, 0, 70, go.transform).Add<Phrase>();
@@ -95,7 +112,6 @@ namespace DropsyExample
 				}
 				go.Add<Dialogue2>(d => { d.name = dialogue; d.phrases = new[] { phrase }; });
 			}
-			return go;
 		}
 
 		static void LivingArea()
@@ -188,9 +204,7 @@ namespace DropsyExample
 				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
 			Obj("WalkToPoint", 60, 0, dad.transform);
 			dad.Add<BehaviourDadOutside>();
-			var squirrel = Character("Philosophy Squirrel", 250, 30, new[] { "Idle", "Walk", "Talk" }, new string[0],
-				"Work Hard Play Hard", "Help Birdy", "Ponder", "Nuts");
-			squirrel.Add<BehaviourSquirrel>();
+			var squirrel = Squirrel(250, 30);
 			squirrel.Add<DialogueRandomBanter>(b => b.options = new[] { Dialogue2.Find("Ponder", squirrel), Dialogue2.Find("Nuts", squirrel) });
 			var content = Obj("Content", 0, 70, squirrel.transform).Add<Phrase>(p => p.IsThought = true);
 			Obj("Content 1", 0, 0, content.transform).Renderer().gameObject.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite("content 1") });
@@ -205,6 +219,14 @@ namespace DropsyExample
 			bird.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
 		}
 	
+		static GameObject Squirrel(float x, float y)
+		{
+			var squirrel = Character("Philosophy Squirrel", x, y, new[] { "Idle", "Walk", "Talk" }, new string[0],
+				"Work Hard Play Hard", "Help Birdy", "Ponder", "Nuts");
+			squirrel.Add<BehaviourSquirrel>();
+			return squirrel;
+		}
+
 		static void Dream()
 		{
 			var room = Room("dream", 720, 180, -720, -120).GetComponent<RoomProperties>();
@@ -247,6 +269,7 @@ namespace DropsyExample
 			Exit("City Church", 460, 40, 460, 470, Players.Both, false);
 			Exit("City North", 900, 40, 900, 910, Players.Both, false);
 			Exit("City Nightclub", 1160, 40, 1160, 1170, Players.Both, false);
+			Exit("Graveyard", 160, 40, 160, 170, Players.Both, false);
 		}
 
 		static void CityAlley()

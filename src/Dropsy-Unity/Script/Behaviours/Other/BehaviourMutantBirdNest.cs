@@ -56,7 +56,7 @@ public class BehaviourMutantBirdNest: MonoBehaviour, IHandleEvents {
 		} else if (type == "Arrive" && action == "Click" && !dropsy.IsWearingBirdMask) {
 			ScreamAtDropsy();
 		}
-		return EventResponse.Handled;
+		return type == "Arrive" ? EventResponse.Handled : EventResponse.Unhandled;
 	}
 
 	void ScreamAtDropsy() {
