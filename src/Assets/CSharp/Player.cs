@@ -26,11 +26,18 @@ public abstract class Player : MonoBehaviour
     public AudioSource audioSource;
     public bool shouldFollow = true;
 
-    // Shows or hides the character
+    // Shows or hides the character; a hidden one still walks and animates for the cutscenes
+    private bool shown = true;
     public bool Enabled
     {
-		get { return gameObject.activeSelf; }
-		set { gameObject.SetActive(value); }
+		get { return shown && gameObject.activeSelf; }
+		set
+		{
+			shown = value;
+			if (value) gameObject.SetActive(true);
+			foreach (Renderer r in GetComponentsInChildren<Renderer>()) r.enabled = value;
+			foreach (Collider2D c in GetComponents<Collider2D>()) c.enabled = value;
+		}
     }
 
     public abstract Players PlayerType { get; }
