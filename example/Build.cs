@@ -59,6 +59,13 @@ namespace DropsyExample
 			});
 		}
 
+		/// <summary>Looping strips and their eight-direction variants (Up, UpSide, Side, DownSide, Down), as an
+		/// octodirectional AnimationManager names them.</summary>
+		public static string[] Directional(string[] loops)
+		{
+			return loops.Concat(loops.SelectMany(l => new[] { "Up", "UpSide", "Side", "DownSide", "Down" }.Select(d => l + " " + d))).ToArray();
+		}
+
 		public static Camera Camera(string name, float x, float y, Transform parent = null)
 		{
 			return Obj(name, x, y, parent, -500).Add<Camera>(c => { c.orthographic = true; c.orthographicSize = 90; });

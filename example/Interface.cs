@@ -177,13 +177,13 @@ namespace DropsyExample
 			go.Audio();
 			var sprite = Obj(name + " Sprite", 0, 0, go.transform);
 			sprite.Renderer();
-			sprite.Animated(loops, once);
+			sprite.Animated(Directional(loops), once);
 			sprite.Add<DayNightTint>(t => {
 				t.morningColor = new Color(1, 0.9f, 0.8f);
 				t.eveningColor = new Color(1, 0.7f, 0.6f);
 				t.nightColor = new Color(0.5f, 0.5f, 0.8f);
 			});
-			go.Add<AnimationManager>();
+			go.Add<AnimationManager>(m => m.animationDirections = AnimationManager.DirectionalAnimationType.Octodirectional);
 			go.Add<T>();
 			return go;
 		}

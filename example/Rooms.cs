@@ -33,6 +33,18 @@ namespace DropsyExample
 			Engine.RegisterScene("Ancient Forest Cavern Passage", CavernPassage);
 			Engine.RegisterScene("Road West A", RoadWestA);
 			Engine.RegisterScene("Airport", Airport);
+			Engine.RegisterScene("Road North Potty", RoadNorthPotty);
+			Engine.RegisterScene("Desert Road", DesertRoad);
+			Engine.RegisterScene("Junkyard Entrance", JunkyardEntrance);
+			Engine.RegisterScene("Junkyard Tram", JunkyardTram);
+			Engine.RegisterScene("Junkyard Rat Pit", JunkyardRatPit);
+			Engine.RegisterScene("Mine Entrance", MineEntrance);
+			Engine.RegisterScene("Mine", Mine);
+			Engine.RegisterScene("Mine Interior", MineInterior);
+			Engine.RegisterScene("Mine Tram Station", MineTramStation);
+			Engine.RegisterScene("Plains", Plains);
+			Engine.RegisterScene("Plains South", PlainsSouth);
+			Engine.RegisterScene("Road West B", RoadWestB);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
@@ -92,8 +104,8 @@ namespace DropsyExample
 			go.Add<Walker>();
 			var sprite = Obj(name + " Sprite", 0, 0, go.transform);
 			sprite.Renderer();
-			sprite.Animated(loops, once);
-			go.Add<AnimationManager>();
+			sprite.Animated(Directional(loops), once);
+			go.Add<AnimationManager>(m => m.animationDirections = AnimationManager.DirectionalAnimationType.Octodirectional);
 			Talks(go, dialogues);
 			return go;
 		}

@@ -26,7 +26,6 @@ public class CityStoryTests
 			Assert.True(Flags.PreacherHasChanged);
 			Assert.Equal("City Church", Application.loadedLevelName);
 			Assert.True(play.Logged("level loaded: City Alley"));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -68,7 +67,6 @@ public class CityStoryTests
 			Assert.True(Dialogue2.Find("Yell At Employee", GameObject.Find("Costume Shop Clerk")).phrases.Length > 0);
 			play.Run("wait 2", "click Exit to City North", "wait 6", "click BtnHug", "click Birdman");
 			Assert.True(play.Until(() => Flags.BirdmanDitchedMask && Flags.HuggedBirdman, 15));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 }

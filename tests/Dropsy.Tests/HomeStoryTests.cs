@@ -21,7 +21,6 @@ public class HomeStoryTests
 			play.Run("click Dad");
 			Assert.True(play.Until(() => Flags.DadGoneToWork, 60));
 			Assert.Null(GameObject.Find("Dad"));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -38,7 +37,6 @@ public class HomeStoryTests
 			Assert.True(play.Until(() => Application.loadedLevelName == "City Main", 90));
 			Assert.True(Flags.DadTyreHasBeenReturned && Flags.DadGoneToWorkAgain);
 			Assert.False(Inventory.Has("Tyre"));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -57,7 +55,6 @@ public class HomeStoryTests
 			Assert.True(play.Until(() => Flags.DadIsSicker && Flags.BangingAtDoor, 30));
 			Assert.True(Flags.GaveDadCake);
 			Assert.False(Inventory.Has("Miracle Cake"));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -70,7 +67,6 @@ public class HomeStoryTests
 			play.Run("click 300 40");
 			Assert.True(play.Until(() => Flags.AntInvitedDropsy, 120));
 			Assert.False(Flags.BangingAtDoor);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -87,7 +83,6 @@ public class HomeStoryTests
 			Assert.True(play.Until(() => Application.loadedLevelName == "Bigtop Living Area" && Flags.DropsyHasWokenUp, 90));
 			Assert.True(Player.Dropsy.Enabled);
 			Assert.True(play.Logged("level loaded: Bigtop Shed Interior"));
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 }

@@ -58,7 +58,6 @@ public class MovingTests
 			play.Run("click BtnDropsy", "wait 3");
 			Assert.Equal(Player.Dropsy, Player.Current);
 			Assert.True(Mathf.Abs(CameraSystem.pos.x - Player.Dropsy.transform.position.x) < 60);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 

@@ -47,7 +47,6 @@ public class OptionsTests
 			play.Run("wait 10", "click Restart", "wait 11");
 			Assert.Equal("Bigtop Living Area", Application.loadedLevelName);
 			Assert.Equal(GameObject.Find("Wakeup Spot").transform.position, Player.Dropsy.transform.position);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 

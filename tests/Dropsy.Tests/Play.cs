@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using DropsyExample;
 using UnityEngine;
+using Xunit;
 
 // Runs the game as the example host joins it, in a fresh folder of its own (the saves go to ./Save).
 public class Play : IDisposable
@@ -79,6 +80,13 @@ public class Play : IDisposable
 		foreach (var c in commands) Host.Run(c);
 	}
 
+	/// <summary>Once the game lets the player act, picks the item from the inventory and uses it on the target.</summary>
+	public void Use(string item, string target)
+	{
+		Until(() => !Director.BlockControl, 60);
+		Run("click BtnInventory", "wait 1.5", "click " + item, "click " + target);
+	}
+
 	/// <summary>Runs frames until the condition holds; false if it did not within the seconds given.</summary>
 	public bool Until(Func<bool> condition, float seconds)
 	{
@@ -92,7 +100,10 @@ public class Play : IDisposable
 
 	public void Dispose()
 	{
+		var failures = Engine.Log.Where(l => l.StartsWith("exception")).ToList();
 		Directory.SetCurrentDirectory(previous);
 		Directory.Delete(Folder, true);
+		// a script that throws in play fails the test that played it
+		Assert.Empty(failures);
 	}
 }

@@ -21,7 +21,6 @@ public class RoomTests
 			Assert.Equal(TimeOfDay.Dawn, Clock.CurrentTime);
 			Assert.Equal(GameObject.Find("Wakeup Spot").transform.position, Player.Dropsy.transform.position);
 			Assert.True(Player.Eughh.Enabled);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -96,7 +95,6 @@ public class ExitTests
 			Assert.True(Flags.MetDad);
 			Assert.True(play.Until(() => Flags.HuggedDad, 30));
 			Assert.True(Vector3.Distance(Player.Eughh.transform.position, Player.Dropsy.transform.position) < 150);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 

@@ -42,7 +42,6 @@ public class SaveTests
 			Assert.Equal(hours, Clock.TotalHours);
 			Assert.Equal(saved, Player.Dropsy.transform.position);
 			Assert.Equal(Player.Eughh, Player.Current);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 
@@ -65,7 +64,6 @@ public class SaveTests
 			Assert.Equal("BigTop Outside", Application.loadedLevelName);
 			Assert.True(Flags.MetDad);
 			Assert.Equal(Player.Dropsy, Player.Current);
-			Assert.DoesNotContain("exception", play.Log);
 		}
 	}
 

@@ -35,7 +35,7 @@ public class TalkTests
 			play.Run("click Dad");
 			Assert.True(play.Until(() => present.IsPlaying, 3));
 			play.Run("wait 0.5");
-			Assert.Equal("Work Talk", dad.GetComponent<AnimationManager>().controller.Playing);
+			Assert.StartsWith("Work Talk", dad.GetComponent<AnimationManager>().controller.Playing);
 			var bubble = dad.transform.FindChild("Dialogue Icon").GetComponent<SpriteRenderer>();
 			Assert.True(bubble.enabled);
 			Assert.Equal("talking1", bubble.sprite.name);
