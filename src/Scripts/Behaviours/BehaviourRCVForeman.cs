@@ -86,9 +86,9 @@ public class BehaviourRCVForeman : MonoBehaviour, IHandleEvents
 
 	private void Hug()
 	{
-		foremanhugpoint = GameObject.Find("Foreman Hug Point").transform;
 		if(Flags.BrothersReunited && RoomProperties.CurrentSceneName == "City North")
 		{
+			foremanhugpoint = GameObject.Find("Foreman Hug Point").transform;
 			Director.Enqueue
 			(
 				ScriptEvent.Do(() => 

@@ -138,6 +138,7 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 			return;
 		}
 		Player.Current.transform.position = place;
+		Player.Current.Enabled = true;
 		Player.Current.walker.SetDirection(entryFacing);
 		if (walkto != null && !UseLoadedPositions)
 			Player.Current.walker.WalkTo(walkto.transform.position, entryFacing);
@@ -153,6 +154,7 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 					p == Player.Mousy ? Mousy.IsAvailable :
 					p == Player.Birdy ? Birdy.IsAvailable : false)
 				{
+					p.Enabled = true;
 					p.transform.position = (UseLoadedPositions ? GameState.Positions[p.PlayerType] : place);
 					p.walker.WalkTo(walkto.transform.position, entryFacing);
 				}

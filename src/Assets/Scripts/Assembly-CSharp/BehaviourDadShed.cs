@@ -74,7 +74,6 @@ public class BehaviourDadShed : MonoBehaviour {
       }),
       1.0,
       ScriptEvent.Do(() => {
-        Player.Dropsy.Enabled = true; // hidden since the shed
         FindObjectOfType<Bed>().EnqueueWakeUp();
       })
     );

@@ -16,6 +16,7 @@ public class BehaviourHydrantBot : MonoBehaviour, IHandleEvents
             peepoint = GameObject.Find("HydrantBotPeePoint").transform;
             hugpoint = GameObject.Find("HydrantBotHugPoint").transform;
         }
+        else peepoint = hugpoint = transform;
 
         if (RoomProperties.CurrentSceneName.ToLower() != "skyscraper reception" &&
             RoomProperties.PreviousSceneName != null &&

@@ -15,6 +15,7 @@ public class BehaviourBoatEngine : MonoBehaviour, IHandleEvents
 
 	private void EngineBreak()
 	{
+		Flags.DropsyCheckedEngine = true;
 		CloseupWindow.Close();
 		Director.Enqueue(
 			Player.Dropsy.GetComponent <AnimationManager>().ScriptedPlayCustom("Put Down"),
