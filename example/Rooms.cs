@@ -45,6 +45,13 @@ namespace DropsyExample
 			Engine.RegisterScene("Plains", Plains);
 			Engine.RegisterScene("Plains South", PlainsSouth);
 			Engine.RegisterScene("Road West B", RoadWestB);
+			Engine.RegisterScene("Red Clay North", RedClayNorth);
+			Engine.RegisterScene("Red Clay East", RedClayEast);
+			Engine.RegisterScene("Red Clay Temple", RedClayTemple);
+			Engine.RegisterScene("Red Clay Market", RedClayMarket);
+			Engine.RegisterScene("Red Clay Boat Trip", RedClayBoatTrip);
+			Engine.RegisterScene("Red Clay Island East", RedClayIslandEast);
+			Engine.RegisterScene("Red Clay Island Cabin", RedClayIslandCabin);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>
