@@ -23,7 +23,7 @@ namespace DropsyExample
 			"Shrug", "No", "Scared", "Give", "Wake Up", "Stunned", "Hug Success Side", "Hug Success Low", "Hug Stumble",
 			"Hug Servant", "Hug Mousy", "Hug Eughh", "Hug Birdy", "Hug Squirrel", "Hug SpaceMom", "Mask Hug Low", "Dance",
 			"Sad Sigh", "Vampire", "Put Down", "Call Alien", "Sit Down", "Worried", "Train Mousy", "Train Final",
-			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch", "Tackled", "Zap" };
+			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch", "Tackled", "Zap", "Shot", "Blasted" };
 
 		public static void Register()
 		{
@@ -148,6 +148,7 @@ namespace DropsyExample
 
 			var main = Camera("Main Camera", 0, 0);
 			main.gameObject.Add<CameraSystem>();
+			main.gameObject.Add<RenderSettings>(r => { r.tvScreen = main.gameObject.Add<OLDTVScreen>(); r.tvTube = main.gameObject.Add<OLDTVTube>(); });
 			Camera("RenderCamera", 0, 0, main.transform).targetTexture = new RenderTexture(320, 180, 24);
 			Camera("TextureDisplayCamera", 0, -10000);
 

@@ -52,6 +52,14 @@ namespace DropsyExample
 			Engine.RegisterScene("Red Clay Boat Trip", RedClayBoatTrip);
 			Engine.RegisterScene("Red Clay Island East", RedClayIslandEast);
 			Engine.RegisterScene("Red Clay Island Cabin", RedClayIslandCabin);
+			Engine.RegisterScene("Skyscraper Reception", SkyscraperReception);
+			Engine.RegisterScene("Skyscraper Penthouse", SkyscraperPenthouse);
+			Engine.RegisterScene("Snack Cake Complex Main", SnackCakeComplexMain);
+			Engine.RegisterScene("Snack Cake Complex Megacircus", Megacircus);
+			Engine.RegisterScene("Plains Obelisks", PlainsObelisks);
+			Engine.RegisterScene("Homeworld", Homeworld);
+			Engine.RegisterScene("Starship", Starship);
+			Engine.RegisterScene("Credits", Credits);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>

@@ -20,6 +20,7 @@ public class Play : IDisposable
 		// the game's statics as at launch, which an earlier test in this process may have changed
 		Cursor.CursorAction = "Click";
 		Clock.PauseTime = false;
+		RoomProperties.CurrentSceneName = null;
 		if (start) Host.Start();
 	}
 

@@ -1,0 +1,105 @@
+// The host's part: the skyscraper, the Snack Cake Co complex and the ending (issue "Characters: Skyscraper and
+// Snack Cake Co; Megacircus, opening night and the ending").
+using UnityEngine;
+using static DropsyExample.Build;
+
+namespace DropsyExample
+{
+	public static partial class Rooms
+	{
+		static GameObject HydrantBot(float x, float y)
+		{
+			var bot = Character("Hydrant Bot", x, y, new[] { "Idle", "Talk", "Walk" }, new[] { "Angry Down", "Short Out" }, "New Miracle Cake");
+			bot.Add<BehaviourHydrantBot>();
+			return bot;
+		}
+
+		static void SkyscraperReception()
+		{
+			Room("skyscraper", 800, 180, -400, -90);
+			Exit("City Main", -380, -40, -350, -400);
+			Exit("Skyscraper Penthouse", 380, -40, 350, 400, Players.Both, false);
+			Obj("ReceptionistHugPoint", -40, -40);
+			Character("Receptionist", 0, -20, new[] { "Idle", "Talk", "Talk Angry" }, new[] { "Crouch", "Camera", "Type", "Give", "Hug" },
+				"No Dropsy", "Use Gate", "Go To Ant", "Dropsy Is Good", "Heard News", "Take Picture").Add<BehaviourReceptionist>();
+			var guard = Character("Snack Guard", 200, -20, new[] { "Idle", "Talk" }, new[] { "Halt" }, "Halt");
+			Obj("WalkToPoint", -40, 0, guard.transform);
+			guard.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
+			guard.Add<BehaviourSnackGuard>();
+			Obj("HydrantBotPeePoint", -220, -40);
+			Obj("HydrantBotHugPoint", -180, -40);
+			HydrantBot(-200, -20);
+		}
+
+		static void SkyscraperPenthouse()
+		{
+			Room("penthouse", 640, 180, -320, -90);
+			Exit("Skyscraper Reception", 300, -40, 270, 320);
+			Character("Ant", -180, -40, new[] { "Idle", "Talk", "Walk", "Idle Suit", "Walk Suit", "Talk Suit", "Vista", "Vista Idle" }, new[] { "Ponder", "Hugged" },
+				"Need Help", "New Circus", "Work For Me", "Pay For Dad", "Give Dad Medicine", "Kids Like Dropsy", "Make Deal", "Happy");
+			Character("Ant Sitting", -100, -20, new[] { "Idle", "Talk" }, new string[0], "Welcome", "Go To Megacircus");
+			var desk = Obj("Penthouse Desk", -100, -40);
+			desk.Add<Walker>();
+			desk.Add<PolyNavAgent>();
+			desk.Add<BehaviourAntPenthouse>();
+		}
+
+		static void SnackCakeComplexMain()
+		{
+			Room("snack cake complex", 800, 180, -400, -90);
+			Exit("City Main", -380, -40, -350, -400);
+			Exit("Snack Cake Complex Megacircus", 380, -40, 350, 400, Players.Both, false);
+			var guard = Character("Theme Park Guard", 100, -20, new[] { "Idle", "Talk", "Halt" }, new string[0], "Proceed", "Have Snack ID", "Halt");
+			Obj("WalkToPoint", -50, 0, guard.transform);
+			guard.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
+			guard.Add<BehaviourThemeParkGuard>();
+			Character("Snack Cake Man", 250, -20, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Miracle Cakes Coming Soon").Add<BehaviourSnackCakeMan>();
+			HydrantBot(-300, -20);
+		}
+
+		static void Megacircus()
+		{
+			Room("megacircus", 800, 180, -400, -90);
+			Exit("Snack Cake Complex Main", 380, -40, 350, 400);
+			Obj("AntHugPoint", -60, -40);
+			Character("Ant", -100, -20, new[] { "Idle", "Talk", "Walk", "Idle Happy", "Welcome" }, new[] { "Hug", "Ponder" },
+				"Go Home, Sleep, and Come Back", "Dropsy!", "Welcome!", "Do You Like It?", "Train Eughh", "Train Mousy", "Train Birdy", "Where Is Birdy?",
+				"Where Is Eughh?", "You Found Eughh!", "Train Final", "Good Job", "Opening Night", "Present For Dropsy").Add<BehaviourAntCircus>();
+		}
+
+		static void PlainsObelisks()
+		{
+			Room("plains", 640, 180, -320, -90);
+			Exit("Plains", -300, -40, -270, -320);
+			Hotspot("Teleporter", 150, -20, 40, 40).Add<BehaviourHomeworldTeleport>();
+		}
+
+		static void Homeworld()
+		{
+			Room("homeworld", 800, 180, -400, -90);
+			Obj("Starship", 300, 200).Renderer("starship");
+			Obj("Camera Point", 200, 40);
+			Character("Ant", 150, -20, new[] { "Idle", "Talk", "Walk", "Wind" }, new[] { "Raise Gun", "Shoot" }).Add<BehaviourAntFinal>();
+		}
+
+		static void Starship()
+		{
+			var room = Room("starship", 1200, 540, -200, -90).GetComponent<RoomProperties>();
+			room.dontAdvanceTime = true;
+			Obj("Shaft Obstacle", 533, 0).Box(40, 60).gameObject.Add<PolyNavObstacle>();
+			Obj("Elevator Pad", 533, -75, null, 1).Renderer("elevator pad");
+			Obj("Starship Cutscene").Add<CutsceneStarship>();
+			var mom = Character("Space Mom", 600, 386, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Love Dropsy");
+			mom.Add<SpaceMom>();
+		}
+
+		static void Credits()
+		{
+			var room = Room("credits", 320, 180, 0, 0).GetComponent<RoomProperties>();
+			room.dontAdvanceTime = room.noMap = room.noInventory = true;
+			Obj("Credits", 0, 0).Renderer("credits");
+			Obj("Ship", 160, 120).Renderer("ship");
+			Obj("Credits Cutscene").Add<CutsceneCredits>();
+		}
+	}
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using Xunit;
+
+// Issue 14, Skyscraper and Snack Cake Co; Megacircus and the ending: each chain of the story
+public class SnackCakeStoryTests
+{
+	static readonly string[] Awake = { "FirstTimeWakingUp", "EughhAvailable" };
+
+	static string[] With(params string[] flags) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Awake, flags)); }
+
+	[Fact]
+	public void TheReceptionistMakesAnIDCardThatTheThemeParkGuardAccepts()
+	{
+		using (var play = Play.At("Skyscraper Reception", -100, -40, With("AntInvitedDropsy")))
+		{
+			play.Run("click Receptionist");
+			Assert.True(play.Until(() => Inventory.Has("ID Card"), 40));
+			Assert.True(Flags.DropsyHasIDCard);
+		}
+		using (var play = Play.At("Snack Cake Complex Main", -200, -40, With("AntInvitedDropsy", "DropsyHasIDCard"), "ID Card"))
+		{
+			play.Run("click 300 40", "wait 3", "click 300 40");
+			Assert.True(play.Until(() => Dialogue2.Find("Halt", GameObject.Find("Theme Park Guard")).IsPlaying, 10));
+			play.Use("ID Card", "Theme Park Guard");
+			Assert.True(play.Until(() => Flags.DropsyHasShownID, 20));
+		}
+	}
+
+	[Fact]
+	public void TheAntMakesTheDealInHisPenthouse()
+	{
+		using (var play = Play.At("Skyscraper Penthouse", 50, -40, With("AntInvitedDropsy", "DropsyHasIDCard")))
+		{
+			play.Run("click 40 40");
+			Assert.True(play.Until(() => Flags.DropsyHasTakenJob, 120));
+		}
+	}
+
+	[Fact]
+	public void TheAntTrainsTheCompanionsAndSendsDropsyToSleep()
+	{
+		using (var play = Play.At("Snack Cake Complex Megacircus", 0, -40, With("DropsyHasTakenJob", "MousyAvailable", "BirdyAvailable")))
+		{
+			play.Run("click Ant");
+			Assert.True(play.Until(() => Flags.TrainedEughh && Flags.TrainedMousy && Flags.TrainedBirdy && !Director.BlockControl, 120));
+		}
+	}
+
+	[Fact]
+	public void TheHydrantBotIsMarkedByEughhEvenWhereItHasNoPoints()
+	{
+		using (var play = Play.At("Snack Cake Complex Main", -380, -40, Awake))
+		{
+			play.Run("click BtnEughh", "click Hydrant Bot");
+			Assert.True(play.Until(() => Flags.Get("Marked Hydrant Snack Cake Complex Main"), 15));
+		}
+	}
+
+	[Fact]
+	public void TheTeleporterLeadsHomeWhereTheAntShootsDropsyOntoTheStarshipAndMomsHugEndsInTheCredits()
+	{
+		using (var play = Play.At("Plains Obelisks", 0, -40, With("PoliceChase")))
+		{
+			play.Run("click Teleporter");
+			Assert.True(play.Until(() => Application.loadedLevelName == "Homeworld", 20));
+			play.Run("wait 8", "click BtnHug", "click Ant");
+			Assert.True(play.Until(() => Application.loadedLevelName == "Starship", 60));
+			Assert.True(play.Until(() => !Director.BlockControl, 60));
+			play.Run("click BtnHug", "click Space Mom");
+			Assert.True(play.Until(() => Application.loadedLevelName == "Credits", 60));
+			Assert.True(play.Until(() => Application.loadedLevelName == "Splash", 200));
+		}
+	}
+}
