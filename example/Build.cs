@@ -66,6 +66,12 @@ namespace DropsyExample
 			return loops.Concat(loops.SelectMany(l => new[] { "Up", "UpSide", "Side", "DownSide", "Down" }.Select(d => l + " " + d))).ToArray();
 		}
 
+		/// <summary>Strips played once, of the given number of frames (for keyframes late in the strip).</summary>
+		public static void Long(this AnimationController a, int frames, params string[] once)
+		{
+			a.Library = a.Library.Concat(once.Select(n => Strip(n, frames))).ToArray();
+		}
+
 		public static Camera Camera(string name, float x, float y, Transform parent = null)
 		{
 			return Obj(name, x, y, parent, -500).Add<Camera>(c => { c.orthographic = true; c.orthographicSize = 90; });

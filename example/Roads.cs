@@ -162,6 +162,12 @@ namespace DropsyExample
 			Obj("Door Blocker", -200, -20).Box(20, 60).gameObject.Add<PolyNavObstacle>();
 			Obj("Door Mouse Zone", -230, -20).Box(20, 60).gameObject.Add<CompanionObstacle>(o => o.obstacleForDropsy = o.obstacleForEughh = o.obstacleForBirdie = true);
 			Obj("Vents").Add<BehaviourMineVents>();
+			var turret = Obj("Mine Turret", 0, 60);
+			turret.Add<PolygonCollider2D>(p => p.points = new[] { new Vector2(-60, -150), new Vector2(60, -150), new Vector2(60, -60), new Vector2(-60, -60) });
+			var gun = Obj("Turret Gun", 0, 0, turret.transform).Renderer().gameObject.Animated(new[] { "Idle", "Cut" });
+			gun.Long(8, "Shoot");
+			var siren = Obj("Turret Siren", 10, 10, turret.transform).Renderer().gameObject.Animated(new[] { "On", "Off" });
+			turret.Add<BehaviourMineTurret>(t => { t.controller = gun; t.siren = siren; t.Barks = new[] { Resources.Load<AudioClip>("Audio/Sounds/turret bark") }; });
 		}
 
 		static void MineTramStation()

@@ -60,6 +60,11 @@ namespace DropsyExample
 			Engine.RegisterScene("Homeworld", Homeworld);
 			Engine.RegisterScene("Starship", Starship);
 			Engine.RegisterScene("Credits", Credits);
+			Engine.RegisterScene("Skyscraper Lab", SkyscraperLab);
+			Engine.RegisterPrefab("Prefabs/Effects/Lazer Blast", () => { var b = Obj("Lazer Blast"); b.Renderer("lazer blast"); b.Add<BehaviourLabLazerblast>(); return b; });
+			Engine.RegisterPrefab("Prefabs/Effects/Robot Reticule", () => Obj("Robot Reticule").Renderer("robot reticule").gameObject);
+			Engine.RegisterPrefab("Prefabs/Effects/Lazer Hit", () => Obj("Lazer Hit").Renderer("lazer hit").gameObject);
+			Engine.RegisterPrefab("Prefabs/Effects/Smoke Puff", () => Obj("Smoke Puff").Renderer("smoke puff").gameObject);
 		}
 
 		/// <summary>The room's frame: RoomProperties, Tracks and the CameraBinder of the given width.</summary>

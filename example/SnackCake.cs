@@ -93,6 +93,41 @@ namespace DropsyExample
 			mom.Add<SpaceMom>();
 		}
 
+		static void SkyscraperLab()
+		{
+			Room("lab", 800, 180, -400, -90);
+			Exit("Skyscraper Reception", 380, -40, 350, 400);
+			var safe = Obj("Safe Areas", 0, 0);
+			safe.Add<PolygonCollider2D>(p => p.points = new[] { new Vector2(300, -90), new Vector2(400, -90), new Vector2(400, 0), new Vector2(300, 0) });
+			foreach (var name in new[] { "Computer Door", "Computer Incubator" })
+			{
+				var c = Obj(name, name == "Computer Door" ? -250 : 250, 40);
+				c.Renderer();
+				c.Poly(40, 40);
+				c.Animated(new[] { "Idle" }, "Blasted");
+			}
+			Obj("Tube", 0, 60).Renderer().gameObject.Animated(new[] { "Idle" }, "Ascend");
+			Obj("Miracle Cake", 0, 40).Renderer("miracle cake");
+			foreach (var name in new[] { "Switch Martinis", "Switch Guard" })
+				Obj("Visuals", 0, 0, Obj(name, name == "Switch Martinis" ? -100 : -80, 80).transform).Renderer(name.ToLower());
+			Obj("Disco Ball 1", -150, 150).Renderer().gameObject.Animated(new string[0], "Ascend", "Descend");
+			Obj("Disco Ball 2", 150, 150).Renderer().gameObject.Animated(new string[0], "Ascend", "Descend");
+			Hotspot("Martini Lever", -90, 60, 10, 10).Add<Diggable>(d => d.DigFlag = "Lab Robots Martini Mode");
+			Hotspot("Robots Computer", 300, 20, 20, 20).Add<BehaviourRobotsComp>();
+			Obj("Lab Door", 380, 20).Renderer().gameObject.Animated(new[] { "Door Open", "Door Close" }).gameObject.Add<BehaviourLabDoor>();
+			Obj("Obstacle Vent Grate Hasnt Fallen", -380, 60).Box(20, 20).gameObject.Add<PolyNavObstacle>();
+			var grate = Obj("Vent Grate", -380, 60);
+			grate.Renderer();
+			grate.Box(30, 20);
+			grate.Animated(new[] { "Idle" }, "Shudder", "Fall");
+			grate.Add<BehaviourLabGrate>();
+			var robot = Character("Robot Guard", 150, -60, new[] { "Idle", "Walk", "Jolt", "Jolt Martini", "Idle Martini" }, new[] { "Start Gun", "Start Martini" });
+			robot.GetComponentInChildren<AnimationController>().Long(12,
+				"Shoot Up", "Shoot UpRight", "Shoot Right", "Shoot DownRight", "Shoot Down", "Shoot DownLeft", "Shoot Left", "Shoot UpLeft");
+			robot.Add<BehaviourLabRoboGuard>();
+			Obj("Lab Scene").Add<BehaviourLabScene>();
+		}
+
 		static void Credits()
 		{
 			var room = Room("credits", 320, 180, 0, 0).GetComponent<RoomProperties>();

@@ -6,7 +6,7 @@ public class ForestStoryTests
 {
 	static readonly string[] Awake = { "FirstTimeWakingUp", "EughhAvailable" };
 
-	static string[] With(params string[] flags) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Awake, flags)); }
+	static string[] With(params string[] flags) { return Play.Plus(Awake, flags); }
 
 	[Fact]
 	public void TheFlowerGirlsFlowerIsDugAtDuskAndReplantedLive()

@@ -51,6 +51,8 @@ public class Play : IDisposable
 		Run("wait 10", "click Play", "wait 2");
 	}
 
+	public static string[] Plus(string[] flags, params string[] more) { return flags.Concat(more).ToArray(); }
+
 	/// <summary>A fresh start Continued from a saved game in the room, with these flags and items.</summary>
 	public static Play At(string scene, float x, float y, string[] flags, params string[] items) { return At(scene, x, y, 12, flags, items); }
 	public static Play At(string scene, float x, float y, int hours, string[] flags, params string[] items)

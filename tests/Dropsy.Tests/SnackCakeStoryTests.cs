@@ -6,7 +6,7 @@ public class SnackCakeStoryTests
 {
 	static readonly string[] Awake = { "FirstTimeWakingUp", "EughhAvailable" };
 
-	static string[] With(params string[] flags) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Awake, flags)); }
+	static string[] With(params string[] flags) { return Play.Plus(Awake, flags); }
 
 	[Fact]
 	public void TheReceptionistMakesAnIDCardThatTheThemeParkGuardAccepts()
@@ -69,6 +69,43 @@ public class SnackCakeStoryTests
 			play.Run("click BtnHug", "click Space Mom");
 			Assert.True(play.Until(() => Application.loadedLevelName == "Credits", 60));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Splash", 200));
+		}
+	}
+}
+
+public class LabStoryTests
+{
+	[Fact]
+	public void TheRobotGuardShootsDropsyBackToTheReception()
+	{
+		using (var play = Play.At("Skyscraper Lab", 340, -60, new[] { "FirstTimeWakingUp" }))
+		{
+			play.Run("click 20 30");
+			Assert.True(play.Until(() => play.Logged("sound: robot--shoot-fire"), 30));
+			Assert.True(play.Until(() => Application.loadedLevelName == "Skyscraper Reception", 20));
+		}
+	}
+
+	[Fact]
+	public void EughhPullsTheLeverAndTheRobotsMixMartinis()
+	{
+		using (var play = Play.At("Skyscraper Lab", 340, -60, new[] { "FirstTimeWakingUp", "EughhAvailable" }))
+		{
+			play.Run("click BtnEughh", "click Martini Lever");
+			Assert.True(play.Until(() => Flags.LabRobotsMartiniMode, 20));
+			Assert.True(play.Until(() => play.Logged("music: Martini Mode on Music Source"), 5));
+		}
+	}
+
+	[Fact]
+	public void TheMineTurretFiresUntilChewed()
+	{
+		using (var play = Play.At("Mine Interior", 0, -50, new[] { "FirstTimeWakingUp" }))
+		{
+			Assert.True(play.Until(() => play.Logged("sound: robot-warning"), 5));
+			Flags.MineTurretChewed = true;
+			play.Run("wait 1");
+			Assert.Equal("Cut", GameObject.Find("Turret Gun").GetComponent<AnimationController>().Playing);
 		}
 	}
 }
