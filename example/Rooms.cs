@@ -302,6 +302,8 @@ namespace DropsyExample
 			Exit("City North", 900, 40, 900, 910, Players.Both, false);
 			Exit("City Nightclub", 1160, 40, 1160, 1170, Players.Both, false);
 			Exit("Graveyard", 160, 40, 160, 170, Players.Both, false);
+			Character("Opening Ant", 380, 20, new[] { "Idle", "Talk", "Walk", "Idle Happy", "Welcome" }, new string[0],
+				"Today Is Opening Day", "Get Your Shit Together").Add<BehaviourAntOutside>();
 		}
 
 		static void CityAlley()

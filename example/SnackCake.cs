@@ -65,6 +65,18 @@ namespace DropsyExample
 			Character("Ant", -100, -20, new[] { "Idle", "Talk", "Walk", "Idle Happy", "Welcome" }, new[] { "Hug", "Ponder" },
 				"Go Home, Sleep, and Come Back", "Dropsy!", "Welcome!", "Do You Like It?", "Train Eughh", "Train Mousy", "Train Birdy", "Where Is Birdy?",
 				"Where Is Eughh?", "You Found Eughh!", "Train Final", "Good Job", "Opening Night", "Present For Dropsy").Add<BehaviourAntCircus>();
+			foreach (var c in new[] { "Eughh", "Birdy", "Mousy" })
+			{
+				Obj("Elevator " + c, 0, -300).Renderer("elevator " + c.ToLower());
+				Obj("Cover " + c, 0, 60).Renderer("cover " + c.ToLower());
+				Obj("Mutant " + c, 0, 0).Renderer("mutant " + c.ToLower());
+			}
+			Obj("Podium", 0, -300).Renderer("podium");
+			Obj("Dropsy On Podium", 0, -300).Renderer().gameObject.Animated(new[] { "Idle" }, "Surprised At Eughh", "Surprised At Birdy", "Surprised At Mousy");
+			Obj("Obstacle", 0, -60).Box(100, 20).gameObject.Add<PolyNavObstacle>();
+			var show = Obj("Opening Night Show");
+			show.Animated(new[] { "Idle" });
+			show.Add<CutsceneOpeningNight>();
 		}
 
 		static void PlainsObelisks()

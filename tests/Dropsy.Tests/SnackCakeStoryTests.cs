@@ -109,3 +109,23 @@ public class LabStoryTests
 		}
 	}
 }
+
+public class OpeningNightTests
+{
+	[Fact]
+	public void OnOpeningNightTheAntTakesTheClownCarAndTheActBeginsAtTheMegacircus()
+	{
+		using (var play = Play.At("City Main", 500, 40, new[] { "FirstTimeWakingUp", "OpeningNight", "DropsyHasClownCar", "FinalTrainingComplete" }))
+		{
+			Assert.True(play.Until(() => Flags.AntToldDropsyToPerform && !Director.BlockControl, 30));
+			Assert.False(Flags.DropsyHasClownCar);
+			Assert.Null(GameObject.Find("Clown Car"));
+		}
+		using (var play = Play.At("Snack Cake Complex Megacircus", 0, -40, new[] { "FirstTimeWakingUp", "OpeningNight", "FinalTrainingComplete", "EughhAvailable", "MousyAvailable", "BirdyAvailable" }))
+		{
+			Assert.True(play.Until(() => Flags.DoneCircusAct, 5));
+			Assert.True(play.Until(() => play.Logged("level Video Circus: the host has no builder for it; loaded empty"), 120));
+			Assert.True(Flags.PoliceChase);
+		}
+	}
+}
