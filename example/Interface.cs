@@ -154,7 +154,7 @@ namespace DropsyExample
 
 			var stage = Obj("Stage");
 			Character<Dropsy>("Dropsy", stage.transform, 90, new[] { "Idle", "Walk", "Talk", "Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk" }, DropsyCustom);
-			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk" }, "Bark", "Dig", "Pee", "Sniff", "Shrug"),
+			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk", "Sniff" }, "Bark", "Dig", "Pee", "Shrug"),
 				"I Can Dig!", "Love Dropsy", "Find Birdy", "Place Sock Too", "Place Drawing Too", "Go Home", "Use Toilet");
 			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug");
 			Rooms.Talks(Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help"),

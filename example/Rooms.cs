@@ -61,6 +61,8 @@ namespace DropsyExample
 			Engine.RegisterScene("Starship", Starship);
 			Engine.RegisterScene("Credits", Credits);
 			Engine.RegisterScene("Skyscraper Lab", SkyscraperLab);
+			Engine.RegisterScene("Snack Cake Factory Facade", FactoryFacade);
+			Engine.RegisterScene("Snack Cake Factory", Factory);
 			Engine.RegisterPrefab("Prefabs/Effects/Lazer Blast", () => { var b = Obj("Lazer Blast"); b.Renderer("lazer blast"); b.Add<BehaviourLabLazerblast>(); return b; });
 			Engine.RegisterPrefab("Prefabs/Effects/Robot Reticule", () => Obj("Robot Reticule").Renderer("robot reticule").gameObject);
 			Engine.RegisterPrefab("Prefabs/Effects/Lazer Hit", () => Obj("Lazer Hit").Renderer("lazer hit").gameObject);

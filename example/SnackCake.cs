@@ -62,9 +62,14 @@ namespace DropsyExample
 			Room("megacircus", 800, 180, -400, -90);
 			Exit("Snack Cake Complex Main", 380, -40, 350, 400);
 			Obj("AntHugPoint", -60, -40);
-			Character("Ant", -100, -20, new[] { "Idle", "Talk", "Walk", "Idle Happy", "Welcome" }, new[] { "Hug", "Ponder" },
+			var ant = Character("Ant", -100, -20, new[] { "Idle", "Talk", "Walk", "Idle Happy", "Welcome" }, new[] { "Hug", "Ponder" },
 				"Go Home, Sleep, and Come Back", "Dropsy!", "Welcome!", "Do You Like It?", "Train Eughh", "Train Mousy", "Train Birdy", "Where Is Birdy?",
-				"Where Is Eughh?", "You Found Eughh!", "Train Final", "Good Job", "Opening Night", "Present For Dropsy").Add<BehaviourAntCircus>();
+				"Where Is Eughh?", "You Found Eughh!", "Train Final", "Good Job", "Opening Night", "Present For Dropsy", "Where Are Your Companions?");
+			ant.Add<BehaviourAntCircus>();
+			Obj("WalkToPoint", 40, -20, ant.transform);
+			var lost = Obj("<Birdy> Eughh Got Lost!", 200, 40);
+			Talks(lost, "Eughh Got Lost!");
+			Obj("Eughh Gets Lost").Add<CutsceneEughhGetsLost>();
 			foreach (var c in new[] { "Eughh", "Birdy", "Mousy" })
 			{
 				Obj("Elevator " + c, 0, -300).Renderer("elevator " + c.ToLower());
@@ -138,6 +143,29 @@ namespace DropsyExample
 				"Shoot Up", "Shoot UpRight", "Shoot Right", "Shoot DownRight", "Shoot Down", "Shoot DownLeft", "Shoot Left", "Shoot UpLeft");
 			robot.Add<BehaviourLabRoboGuard>();
 			Obj("Lab Scene").Add<BehaviourLabScene>();
+		}
+
+		static void Dogfall(float x, float y)
+		{
+			var dogfall = Obj("Dogfall", x, y);
+			dogfall.Renderer("dogfall").enabled = false;
+			dogfall.Animated(new[] { "Fall" });
+		}
+
+		static void FactoryFacade()
+		{
+			Room("factory", 640, 180, -320, -90).GetComponent<RoomProperties>().dontAdvanceTime = true;
+			Dogfall(100, 60);
+			var bot = Obj("Hydrant Bot", 200, -20);
+			Obj("Bot Sprite", 0, 0, bot.transform).Renderer().gameObject.Animated(new[] { "Idle" }).Long(12, "Short Out");
+			Obj("Stairs Dropsy Obstacle", 0, -40).Box(20, 40).gameObject.Add<PolyNavObstacle>();
+		}
+
+		static void Factory()
+		{
+			Room("factory", 640, 180, -320, -90).GetComponent<RoomProperties>().dontAdvanceTime = true;
+			Dogfall(0, 80);
+			Obj("Tram", 0, -40).Renderer("tram");
 		}
 
 		static void Credits()

@@ -129,3 +129,21 @@ public class OpeningNightTests
 		}
 	}
 }
+
+public class EughhLostTests
+{
+	[Fact]
+	public void AtNightAfterTheTrainingEughhWandersOffAndIsCarriedAwayByTheTram()
+	{
+		using (var play = Play.At("Snack Cake Complex Megacircus", 0, -40, 21, new[] { "FirstTimeWakingUp", "EughhAvailable", "MousyAvailable", "BirdyAvailable",
+			"TrainedEughh", "TrainedMousy", "TrainedBirdy", "DropsyHasBirdysMom", "TramAtJunkyard" }))
+		{
+			Assert.True(play.Until(() => Flags.EughhGotLost, 5));
+			Assert.False(Flags.TramAtJunkyard);
+			Assert.True(play.Until(() => play.Logged("level loaded: Snack Cake Factory"), 120));
+			Assert.True(play.Until(() => Application.loadedLevelName == "Snack Cake Complex Megacircus" && !Director.BlockControl, 120));
+			Assert.True(Player.Dropsy.Enabled);
+			Assert.False(Player.Eughh.Enabled);
+		}
+	}
+}
