@@ -55,6 +55,14 @@ namespace DropsyExample
 			guard.Add<BehaviourThemeParkGuard>();
 			Character("Snack Cake Man", 250, -20, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Miracle Cakes Coming Soon").Add<BehaviourSnackCakeMan>();
 			HydrantBot(-300, -20);
+			var reporter = Obj("Reporter", -100, 20).Renderer().gameObject;
+			reporter.Animated(new[] { "Idle", "Shocked" });
+			var afros = Obj("Afros", -200, 20).Renderer().gameObject;
+			afros.Animated(new[] { "Idle", "Turn" });
+			var ride = Obj("Snack Ride Track", 0, 60);
+			Obj("Snack Ride", 0, 0, ride.transform).Renderer().gameObject.Animated(new[] { "Idle" }, "Fall");
+			Character("Robot Escort", -370, -20, new[] { "Idle", "Walk" }, new string[0])
+				.Add<BehaviourRobotEscort>(e => { e.reporter = reporter; e.afros = afros; e.snackride = ride.transform.FindChild("Snack Ride"); });
 		}
 
 		static void Megacircus()

@@ -147,3 +147,16 @@ public class EughhLostTests
 		}
 	}
 }
+
+public class RobotEscortTests
+{
+	[Fact]
+	public void OnOpeningNightARobotLeadsDropsyToTheTent()
+	{
+		using (var play = Play.At("Snack Cake Complex Main", -300, -40, new[] { "FirstTimeWakingUp", "OpeningNight", "FinalTrainingComplete" }))
+		{
+			Assert.True(play.Until(() => Application.loadedLevelName == "Snack Cake Complex Megacircus", 60));
+			Assert.Equal(TimeOfDay.Night, Clock.CurrentTime);
+		}
+	}
+}
