@@ -61,13 +61,16 @@ public class SnackCakeStoryTests
 	{
 		using (var play = Play.At("Plains Obelisks", 0, -40, With("PoliceChase")))
 		{
+			Assert.True(GameObject.Find("Main Camera").GetComponent<OLDTVScreen>().enabled);
 			play.Run("click Teleporter");
 			Assert.True(play.Until(() => Application.loadedLevelName == "Homeworld", 20));
 			play.Run("wait 8", "click BtnHug", "click Ant");
 			Assert.True(play.Until(() => Application.loadedLevelName == "Starship", 60));
 			Assert.True(play.Until(() => !Director.BlockControl, 60));
 			play.Run("click BtnHug", "click Space Mom");
+			Assert.True(play.Logged("music: Endgame-Ascension on Music Source"));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Credits", 60));
+			Assert.True(play.Until(() => play.Logged("music: Credits on Music Source"), 2));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Splash", 200));
 		}
 	}
