@@ -267,11 +267,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public bool IsChildOf(Transform other)
-		{
-			for (var t = this; t != null; t = t.parentValue) if (t == other) return true;
-			return false;
-		}
 
 		internal void Collect<T>(List<T> list, bool includeInactive)
 		{

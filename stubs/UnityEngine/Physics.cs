@@ -63,15 +63,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-		public override bool OverlapPoint(Vector2 point)
-		{
-			return Vector2.Distance(point, transform.TransformPoint(offset)) <= radius * Mathf.Abs(transform.lossyScale.x);
-		}
-	}
-
 	public static class Physics2D
 	{
 		/// <summary>The enabled collider under the point; of several, the one in front (lowest z), then the newest.</summary>
