@@ -267,7 +267,6 @@ namespace UnityEngine
 			return t;
 		}
 
-
 		internal void Collect<T>(List<T> list, bool includeInactive)
 		{
 			if (!includeInactive && !gameObject.activeInHierarchy) return;
