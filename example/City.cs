@@ -126,8 +126,8 @@ namespace DropsyExample
 			Exit("City Playground", 460, 0, 460, 470, Players.Both, false);
 			Character("Stoop Girl", 150, -20, new[] { "Idle", "Talk", "Idle Happy", "Surprised", "Hug Refuse" }, new[] { "Hug" },
 				"Receive Flower", "Like Clown", "Gross Clown", "Hate Clowns").Add<BehaviourStoopGirlOne>(g => g.GiveFlower = Sprite("give flower"));
-			Obj("Foreman Hug Point", 620, -20);
-			Foreman(660, -20);
+			Obj("Foreman Hug Point", 215, -84);
+			Foreman(248, -84);
 			Boat(-60, -60);
 			var door = Character("Hospital Door", 520, 0, new[] { "Idle" }, new[] { "Open", "Talk", "Close" }, "Medicine Costs Bub");
 			door.Add<BehaviourHospitalDoor>();

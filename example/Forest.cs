@@ -49,11 +49,13 @@ namespace DropsyExample
 		{
 			Room("forest", 480, 270, 0, -90);
 			Exit("Forest Path", 20, 0, 50, 0);
-			Obj("BirdWalkToPoint", 300, 30);
 			Obj("Stupid Baby", 289, 128, null, 2).Renderer("stupid baby");
 			var bird = Hotspot("Nest Bird", 296, 78, 40, 40);
+			var walkTo = Obj("BirdWalkToPoint", -55, -84, bird.transform);
+			bird.Add<UseWalkToPoint>(u => u.point = walkTo.transform);
 			bird.Animated(new[] { "Idle", "Fly", "Fly Turn" }, "Scream", "Hugged", "Carry Dropsy Masked", "Carry Dropsy Unmasked", "Carry Stupid Baby");
 			Talks(bird, "Dropsy Is Not My Baby");
+			bird.transform.FindChild("Dropsy Is Not My Baby").localPosition = new Vector3(0, 24, 0); // in view from the ground
 			bird.Add<BehaviourMutantBirdNest>();
 			Hotspot("Nest Branch", 240, 60, 40, 10).Add<BlockedReaction>();
 		}
@@ -103,7 +105,7 @@ namespace DropsyExample
 			guard.Add<BehaviourAirportGuard>(g => g.GiveTyre = Sprite("give tyre"));
 			Character("Rascal Scooter", 620, -20, new[] { "Broken", "Fixed" }, new string[0]).Add<BehaviourRascalScooter>();
 			var arm = Obj("Tollbooth Arm", 720, 20);
-			Obj("Arm", 0, 0, arm.transform).Renderer().gameObject.Animated(new string[0], "Open", "Close");
+			Obj("Arm", 0, 0, arm.transform).Renderer().gameObject.Animated(new[] { "Closed", "Open", "Close" });
 			var runway = Exit("Airport Runway", 770, 0, 760, 800, Players.Both, false);
 			Hotspot("Tollbooth", 700, 0, 20, 40).Add<BehaviourTollbooth>(t => t.exit = runway.GetComponent<Clickable>());
 			Hotspot("Hangar Door", 300, 10, 30, 50).Add<BehaviourLockedDoor>();

@@ -20,10 +20,10 @@ namespace DropsyExample
 			"Cassette 1", "Cassette 2", "Cassette 3", "Glowing Rings" };
 
 		static readonly string[] DropsyCustom = {
-			"Shrug", "No", "Scared", "Give", "Wake Up", "Stunned", "Hug Success Side", "Hug Success Low", "Hug Stumble",
-			"Hug Servant", "Hug Mousy", "Hug Eughh", "Hug Birdy", "Hug Squirrel", "Hug SpaceMom", "Mask Hug Low", "Dance",
-			"Sad Sigh", "Vampire", "Put Down", "Call Alien", "Sit Down", "Worried", "Train Mousy", "Train Final",
-			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch", "Tackled", "Zap", "Shot", "Blasted" };
+			"Shrug", "No", "Scared", "Wake Up", "Stunned", "Hug Success Side", "Hug Success Low",
+			"Hug Servant", "Hug Mousy", "Hug Eughh", "Hug Squirrel", "Hug SpaceMom", "Mask Hug Low", "Dance", "Shake Hand Low",
+			"Sad Sigh", "Vampire", "Put Down", "Sit Down", "Worried", "Train Mousy", "Train Final",
+			"Train Eughh", "Train Birdy", "Show Drawing", "ReachInPants", "Crouch", "Tackled", "Zap", "Blasted" };
 
 		public static void Register()
 		{
@@ -117,6 +117,7 @@ namespace DropsyExample
 			file.Renderer("file window");
 			var fileButtons = Enumerable.Range(0, 6).Select(i => {
 				var slot = Button("File " + (i + 1), -120 + i * 40, 60, file.transform, file, "File" + (i + 1), "");
+				slot.normalSprite = slot.hoverSprite = slot.clickSprite = slot.disabledSprite = null; // FileWindow shows the slot's sprite
 				Obj("Timestamp" + i, -10, -12, slot.transform).Add<Timestamp>();
 				return slot.GetComponent<SpriteRenderer>();
 			}).ToArray();
@@ -153,7 +154,14 @@ namespace DropsyExample
 			Camera("TextureDisplayCamera", 0, -10000);
 
 			var stage = Obj("Stage");
-			Character<Dropsy>("Dropsy", stage.transform, 90, new[] { "Idle", "Walk", "Talk", "Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk" }, DropsyCustom);
+			var dropsy = Character<Dropsy>("Dropsy", stage.transform, 90, new[] { "Idle", "Walk", "Talk", "Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk" }, DropsyCustom)
+				.GetComponentInChildren<AnimationController>();
+			// strips as long as the frames their code waits for (Dropsy.cs, Birdy.cs, BehaviourChickenman, BehaviourAntFinal)
+			dropsy.Long(6, "Call Alien");
+			dropsy.Long(8, "Give");
+			dropsy.Long(16, "Hug Birdy");
+			dropsy.Long(20, "Hug Stumble");
+			dropsy.Long(22, "Shot");
 			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk", "Sniff" }, "Bark", "Dig", "Pee", "Shrug"),
 				"I Can Dig!", "Love Dropsy", "Find Birdy", "Place Sock Too", "Place Drawing Too", "Go Home", "Use Toilet");
 			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug");
@@ -189,15 +197,22 @@ namespace DropsyExample
 			return go;
 		}
 
+		/// <summary>The marker of a scene on the map, under the name the game's code shows it by.</summary>
+		static string Marker(string scene)
+		{
+			return scene == "Graveyard" ? "Mom Marker" : scene == "Skyscraper Reception" ? "Snack Cake Co Marker" : scene == "Mine Entrance" ? "Birdy's Mom Marker" : scene + " Marker";
+		}
+
 		static void Map()
 		{
 			var map = Obj("World Map", 0, 0, null, 30);
 			map.Renderer("world map");
 			map.Box(800, 600);
 			map.Add<WorldMap>();
-			foreach (var point in new[] { new { scene = "Bigtop Living Area", x = -60f, y = 0f }, new { scene = "BigTop Outside", x = -40f, y = -10f }, new { scene = "City Main", x = 60f, y = 30f }, new { scene = "City Alley", x = 80f, y = 40f } })
+			foreach (var point in new[] { new { scene = "Bigtop Living Area", x = -60f, y = 0f }, new { scene = "BigTop Outside", x = -40f, y = -10f }, new { scene = "City Main", x = 60f, y = 30f }, new { scene = "City Alley", x = 80f, y = 40f },
+				new { scene = "Graveyard", x = 40f, y = 60f }, new { scene = "Skyscraper Reception", x = 120f, y = 20f }, new { scene = "Mine Entrance", x = -160f, y = -120f } })
 			{
-				var p = Obj(point.scene + " Marker", point.x, point.y, map.transform, -1);
+				var p = Obj(Marker(point.scene), point.x, point.y, map.transform, -1);
 				p.Renderer();
 				p.Box(12, 12);
 				p.Add<MapPoint>(m => { m.SceneName = point.scene; m.CarTravel = point.scene != "City Alley"; m.ShownOnMap = true; });

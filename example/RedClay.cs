@@ -29,7 +29,7 @@ namespace DropsyExample
 			Exit("Red Clay East", 380, -40, 350, 400);
 			Boat(-300, -60);
 			Hotspot("Boat Engine", -340, -40, 20, 20).Add<BehaviourBoatEngine>();
-			Character("Drummer", -100, -20, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Rock On", "Busy", "Get Gig", "Lets Rock", "Fix Boat").Add<BehaviourDrummer>();
+			Character("Drummer", -100, -20, new[] { "Idle", "Talk" }, new[] { "Hug", "Fix Boat" }, "Rock On", "Busy", "Get Gig", "Lets Rock", "Fix Boat").Add<BehaviourDrummer>();
 			Character("Vocalist", 0, -20, new[] { "Idle", "Talk" }, new[] { "Hug", "Hug Refuse" }, "Rock On", "See Drummer", "Help Get Job").Add<BehaviourVocalist>();
 			Character("Bassist", 100, -20, new[] { "Idle", "Talk" }, new[] { "Hug", "Hug Refuse", "Sign Tape" },
 				"See Drummer", "Rock On", "Help Get Job", "Signature?", "Okay Signature").Add<BehaviourBassist>();
@@ -53,7 +53,7 @@ namespace DropsyExample
 		{
 			Room("temple", 480, 180, 0, -90);
 			Exit("Red Clay East", 20, -40, 50, 0);
-			Character("Priestess", 300, -20, new[] { "Idle", "Talk", "Point" }, new[] { "Hug" },
+			Character("Priestess", 200, -79, new[] { "Idle", "Talk", "Point" }, new[] { "Hug" },
 				"Shaman Is Wacko", "Shaman On Island", "Happy", "Thank You", "Default", "No Thank You").Add<BehaviourPriestess>();
 		}
 
@@ -102,8 +102,9 @@ namespace DropsyExample
 			Obj("ScaredPoint", 150, 40, shaman.transform);
 			Obj("PicturePoint", -40, 0, shaman.transform);
 			Obj("WalkToPoint", -40, -10, shaman.transform);
+			shaman.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
 			shaman.Add<BehaviourRCVShaman>(s => s.ShamanPicture = Sprite("picture half 2"));
-			Foreman(-1000, -60);
+			Foreman(-240, -60);
 			Hotspot("Cabin Picture", -100, 40, 20, 20).Add<BehaviourCabinPicture>();
 			var album = Hotspot("Rare Album Shelf", 200, 50, 20, 10);
 			album.Animated(new[] { "Idle" }, "Fall");

@@ -1,5 +1,6 @@
 // The host's part: roads, desert, plains, mine and junkyard rooms (issue "Characters: Roads, desert, plains and
 // mine; the junkyard").
+using System.Linq;
 using UnityEngine;
 using static DropsyExample.Build;
 
@@ -31,6 +32,8 @@ namespace DropsyExample
 		{
 			var room = Room("road", 640, 180, -320, 60).GetComponent<RoomProperties>();
 			room.dontAdvanceTime = true;
+			Exit("City Main", -300, 120, -270, -320);
+			Exit("Desert Road", 300, 120, 270, 320, Players.Both, false);
 			Motorcycle(-40, 131);
 			RoadDad(60, 149, "Sick");
 			Obj("Potty", 60, 150, null, 1).Renderer("potty");
@@ -108,6 +111,9 @@ namespace DropsyExample
 			Obj("Control Container", 0, 100).Renderer("control container");
 			crane.Add<BehaviourJunkyardCrane>();
 			var rat = Character("Mutant Rat", 100, -10, new[] { "Idle", "Walk", "Talk" }, new[] { "Eat", "Hiss", "Snap" }, "Hungry");
+			rat.GetComponent<BoxCollider2D>().offset = new Vector2(0, 30);
+			Obj("WalkToPoint", 0, -20, rat.transform);
+			rat.Add<UseWalkToPoint>();
 			rat.Add<BehaviourJunkyardRat>();
 			Hotspot("Plate Left", -60, -40, 20, 10);
 			Hotspot("Plate Right", 200, -40, 20, 10);
@@ -123,13 +129,16 @@ namespace DropsyExample
 			Exit("Desert Road", 300, -40, 270, 320);
 			var mine = Exit("Mine", -60, 0, -60, -50, Players.Both, false);
 			var door = Obj("Door", -60, 10);
-			Obj("Door Sprite", 0, 0, door.transform).Renderer().gameObject.Animated(new[] { "Closed", "Half Open", "Fully Open" }, "Open Fail");
+			var doorSprite = Obj("Door Sprite", 0, 0, door.transform).Renderer().gameObject.Animated(new[] { "Closed", "Half Open" }, "Open Fail");
+			doorSprite.Library = doorSprite.Library.Concat(new[] { Strip("Fully Open", 38, 30, -1, 37) }).ToArray();
 			var crankHole = Obj("Mine Door", -20, 0);
 			crankHole.Renderer("crank hole");
 			crankHole.Poly(20, 20);
 			crankHole.Add<Clickable>();
 			crankHole.Add<BehaviourMineDoor>(d => d.exit = mine.GetComponent<Clickable>());
-			Obj("Exit Blocker", 280, -40).Renderer("exit blocker");
+			var exitBlocker = Obj("Exit Blocker", 285, -40);
+			exitBlocker.Renderer("exit blocker");
+			exitBlocker.Box(20, 100).gameObject.Add<PolyNavObstacle>();
 			Obj("Car Blocker", 100, -60).Renderer("car blocker");
 			Obj("Birdy Mine").Add<CutsceneBirdyMine>();
 			Hotspot("Broken Crank", 150, -70, 12, 8).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Mine Crank Broken"; g.GrantFlag = "DropsyHasBrokenCrank"; });
@@ -140,7 +149,13 @@ namespace DropsyExample
 			Room("mine", 640, 180, -320, -90);
 			Exit("Mine Entrance", 300, -40, 270, 320);
 			Exit("Mine Interior", -300, -40, -270, -320, Players.Both, false);
-			Hotspot("Mine Gate", 0, 0, 30, 60).Add<BehaviourMineGate>();
+			var gate = Hotspot("Mine Gate", 0, 0, 30, 60);
+			Obj("WalkToPoint", 40, -40, gate.transform);
+			gate.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
+			gate.Add<BehaviourMineGate>();
+			var sideA = Obj("Obstacle Gate Side A", -15, -40).Box(10, 100).gameObject.Add<PolyNavObstacle>();
+			var sideB = Obj("Obstacle Gate Side B", 15, -40).Box(10, 100).gameObject.Add<PolyNavObstacle>();
+			Obj("ObstacleGate").Add<ObstacleGate>(g => { g.SideA = sideA; g.SideB = sideB; g.DisableBothFlag = "Dropsy Has Unlocked Gate"; });
 			Hotspot("Birdy's Mom", -150, -60, 16, 10).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Birdy's Mom"; g.GrantFlag = "Dropsy Has Birdy's Mom"; });
 			Obj("Birdy Sees Mom").Add<CutsceneBirdySeesMom>();
 		}
@@ -153,7 +168,7 @@ namespace DropsyExample
 			foreach (var vent in new[] { "Left Vent", "Right Vent" })
 			{
 				var v = Hotspot(vent, vent == "Left Vent" ? -120 : 120, 80, 20, 14);
-				Obj(vent + " Sprite", 0, 0, v.transform).Renderer().gameObject.Animated(new[] { "Idle" }, "Fall");
+				Obj(vent + " Sprite", 0, 0, v.transform).Renderer().gameObject.Animated(new[] { "Idle" }).Long(6, "Fall");
 				Obj(vent + " Birdblocker", v.transform.position.x, 60).Box(30, 10).gameObject.Add<CompanionObstacle>(o => o.obstacleForBirdie = true);
 			}
 			var tramDoor = Obj("Tramway Door", -200, 0);

@@ -120,8 +120,9 @@ namespace DropsyExample
 		/// <summary>A character who walks and animates, with the Dialogue2s its code plays (a phrase of two icons each).</summary>
 		public static GameObject Character(string name, float x, float y, string[] loops, string[] once, params string[] dialogues)
 		{
-			var go = Hotspot(name, x, y, 30, 60);
-			go.GetComponent<SpriteRenderer>().enabled = false;
+			var go = Obj(name, x, y);
+			go.Box(30, 60);
+			go.Add<Clickable>();
 			go.Add<PolyNavAgent>(a => a.maxSpeed = 80);
 			go.Add<Walker>();
 			var sprite = Obj(name + " Sprite", 0, 0, go.transform);
@@ -132,12 +133,15 @@ namespace DropsyExample
 			return go;
 		}
 
-		/// <summary>The Dialogue2s of a character, a phrase of two icons each.</summary>
+		/// <summary>The Dialogue2s of a character, a phrase of two icons each, above the character and, in a room,
+		/// below the top of the room's view.</summary>
 		public static void Talks(GameObject go, params string[] dialogues)
 		{
+			var binder = go.GetComponent<Player>() == null ? GameObject.Find("CameraBinder") : null;
+			float height = binder == null ? 70 : System.Math.Min(70, binder.transform.position.y + binder.GetComponent<BoxCollider2D>().size.y / 2 - 32 - go.transform.position.y);
 			foreach (var dialogue in dialogues)
 			{
-				var phrase = Obj(dialogue, 0, 70, go.transform).Add<Phrase>();
+				var phrase = Obj(dialogue, 0, height, go.transform).Add<Phrase>();
 				foreach (var icon in new[] { " 1", " 2" })
 				{
 					var i = Obj(dialogue + icon, 0, 0, phrase.transform);
@@ -209,7 +213,7 @@ namespace DropsyExample
 		{
 			Room("shed", 480, 180, -240, -90);
 			Exit("BigTop Outside", 200, -20, 170, 240);
-			Obj("Door", -150, -10).Renderer().gameObject.Animated(new[] { "Closed", "Robot" });
+			Obj("Door", -40, -10).Renderer().gameObject.Animated(new[] { "Closed", "Robot" });
 			Character("Dad", 100, -20, new[] { "Idle", "Talk", "Walk" }, new string[0], "Let's Go To Bed").Add<BehaviourDadShed>();
 		}
 
@@ -237,10 +241,11 @@ namespace DropsyExample
 				new[] { "Faint", "Hug Success Side", "Hugged Work", "Hugged", "Show Drawing", "Bird Fight", "Cough Bad", "Crouch", "Dance", "Junk Toss" },
 				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
 			Obj("WalkToPoint", 60, 0, dad.transform);
+			dad.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			dad.Add<BehaviourDadOutside>();
 			var squirrel = Squirrel(250, 30);
 			squirrel.Add<DialogueRandomBanter>(b => b.options = new[] { Dialogue2.Find("Ponder", squirrel), Dialogue2.Find("Nuts", squirrel) });
-			var content = Obj("Content", 0, 70, squirrel.transform).Add<Phrase>(p => p.IsThought = true);
+			var content = Obj("Content", 0, squirrel.transform.FindChild("Ponder").localPosition.y, squirrel.transform).Add<Phrase>(p => p.IsThought = true);
 			Obj("Content 1", 0, 0, content.transform).Renderer().gameObject.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite("content 1") });
 			squirrel.Add<DialogueDefault>(d => { d.phrase = content; d.EnabledByFlag = "Hugged Squirrel"; });
 			Obj("Squirrel Cutscene").Add<CutsceneBigtopSquirrel>();
@@ -257,6 +262,8 @@ namespace DropsyExample
 		{
 			var squirrel = Character("Philosophy Squirrel", x, y, new[] { "Idle", "Walk", "Talk" }, new string[0],
 				"Work Hard Play Hard", "Help Birdy", "Ponder", "Nuts");
+			Obj("WalkToPoint", 40, 0, squirrel.transform);
+			squirrel.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			squirrel.Add<BehaviourSquirrel>();
 			return squirrel;
 		}
@@ -286,7 +293,7 @@ namespace DropsyExample
 			var car = Hotspot("Clown Car", 300, 40, 80, 50);
 			Obj("WalkToPoint", 0, -20, car.transform);
 			car.Add<ClownCar>();
-			Obj("Motorcycle", -500, 0).Renderer().gameObject.Animated(new[] { "Idle" });
+			Obj("Motorcycle", -500, 0).Renderer().gameObject.Animated(new[] { "Idle" }, "Dad Dropsy Start");
 			Obj("City Main Motorcycle Cutscene").Add<CutsceneMotorcycleCityMain>();
 			var drain = Exit("City Alley", 1100, 10, 1100, 1110, Players.Mousy, false);
 			drain.name = "Drain";
@@ -322,8 +329,11 @@ namespace DropsyExample
 			Hotspot("Trash Can", 150, -60, 30, 40);
 			Hotspot("Fallen Tomato", 100, -100, 12, 12).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Tomato"; g.GrantFlag = "DropsyHasAlleyTomato"; });
 			Obj("Church Preacher Happy", 0, -60).Renderer("church preacher happy").enabled = false;
-			Character("Homeless Lady", 0, -75, new[] { "Idle", "Walk", "Talk", "Sit Hungry", "Eat", "Sleep" }, new[] { "Hugged" },
-				"Hungry", "Love Dropsy", "Want Sandwich", "No Dropsy").Add<BehaviourHomelessLady>();
+			var lady = Character("Homeless Lady", 0, -75, new[] { "Idle", "Walk", "Talk", "Sit Hungry", "Eat", "Sleep" }, new[] { "Hugged" },
+				"Hungry", "Love Dropsy", "Want Sandwich", "No Dropsy");
+			Obj("WalkToPoint", 40, 0, lady.transform);
+			lady.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
+			lady.Add<BehaviourHomelessLady>();
 		}
 	}
 }

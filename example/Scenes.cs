@@ -12,6 +12,7 @@ namespace DropsyExample
 			Engine.RegisterScene("Splash", Splash);
 			Engine.RegisterScene("Title", Title);
 			Engine.RegisterScene("Video Intro", VideoIntro);
+			Engine.RegisterScene("Video Circus", VideoCircus);
 			Interface.Register();
 			Rooms.Register();
 		}
@@ -54,11 +55,22 @@ namespace DropsyExample
 
 		static void VideoIntro()
 		{
+			var intro = Resources.Load<MovieTexture>("Video/intro");
+			intro.duration = intro.audioClip.length = 7; // the intro's length
+			Video("intro", "Bigtop Living Area");
+		}
+
+		/// <summary>The video after the act on opening night; the police chase goes on in the Plains.</summary>
+		static void VideoCircus() { Video("circus", "Plains"); }
+
+		static void Video(string filename, string next)
+		{
 			Camera("TextureDisplayCamera", 0, 0);
+			Obj("CameraBinder", 0, 0).Box(320, 180).gameObject.Add<CameraBinder>(); // for the game's camera, kept from the rooms
 			var video = Obj("Video");
 			video.Renderer();
 			video.Audio();
-			video.Add<AutoVideo>(v => { v.filename = "intro"; v.JumpToSceneOnFinish = "Bigtop Living Area"; });
+			video.Add<AutoVideo>(v => { v.filename = filename; v.JumpToSceneOnFinish = next; });
 		}
 	}
 }

@@ -18,11 +18,13 @@ namespace DropsyExample
 		{
 			Room("skyscraper", 800, 180, -400, -90);
 			Exit("City Main", -380, -40, -350, -400);
-			Exit("Skyscraper Penthouse", 380, -40, 350, 400, Players.Both, false);
+			Exit("Skyscraper Penthouse", 200, -40, 200, 210, Players.Both, false);
 			Obj("ReceptionistHugPoint", -40, -40);
-			Character("Receptionist", 0, -20, new[] { "Idle", "Talk", "Talk Angry" }, new[] { "Crouch", "Camera", "Type", "Give", "Hug" },
-				"No Dropsy", "Use Gate", "Go To Ant", "Dropsy Is Good", "Heard News", "Take Picture").Add<BehaviourReceptionist>();
-			var guard = Character("Snack Guard", 200, -20, new[] { "Idle", "Talk" }, new[] { "Halt" }, "Halt");
+			var receptionist = Character("Receptionist", 0, -20, new[] { "Idle", "Talk", "Talk Angry" }, new[] { "Crouch", "Type", "Give", "Hug" },
+				"No Dropsy", "Use Gate", "Go To Ant", "Dropsy Is Good", "Heard News", "Take Picture");
+			receptionist.GetComponentInChildren<AnimationController>().Long(11, "Camera");
+			receptionist.Add<BehaviourReceptionist>();
+			var guard = Character("Snack Guard", 370, -20, new[] { "Idle", "Talk" }, new[] { "Halt" }, "Halt");
 			Obj("WalkToPoint", -40, 0, guard.transform);
 			guard.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
 			guard.Add<BehaviourSnackGuard>();
@@ -35,13 +37,11 @@ namespace DropsyExample
 		{
 			Room("penthouse", 640, 180, -320, -90);
 			Exit("Skyscraper Reception", 300, -40, 270, 320);
-			Character("Ant", -180, -40, new[] { "Idle", "Talk", "Walk", "Idle Suit", "Walk Suit", "Talk Suit", "Vista", "Vista Idle" }, new[] { "Ponder", "Hugged" },
+			var ant = Character("Ant", -180, -40, new[] { "Idle", "Talk", "Walk", "Idle Suit", "Walk Suit", "Talk Suit", "Vista", "Vista Idle" }, new[] { "Ponder", "Hugged" },
 				"Need Help", "New Circus", "Work For Me", "Pay For Dad", "Give Dad Medicine", "Kids Like Dropsy", "Make Deal", "Happy");
 			Character("Ant Sitting", -100, -20, new[] { "Idle", "Talk" }, new string[0], "Welcome", "Go To Megacircus");
-			var desk = Obj("Penthouse Desk", -100, -40);
-			desk.Add<Walker>();
-			desk.Add<PolyNavAgent>();
-			desk.Add<BehaviourAntPenthouse>();
+			Obj("Penthouse Desk", -100, -40).Renderer("penthouse desk");
+			ant.Add<BehaviourAntPenthouse>();
 		}
 
 		static void SnackCakeComplexMain()
@@ -75,18 +75,21 @@ namespace DropsyExample
 				"Where Is Eughh?", "You Found Eughh!", "Train Final", "Good Job", "Opening Night", "Present For Dropsy", "Where Are Your Companions?");
 			ant.Add<BehaviourAntCircus>();
 			Obj("WalkToPoint", 40, -20, ant.transform);
+			ant.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			var lost = Obj("<Birdy> Eughh Got Lost!", 200, 40);
 			Talks(lost, "Eughh Got Lost!");
 			Obj("Eughh Gets Lost").Add<CutsceneEughhGetsLost>();
 			foreach (var c in new[] { "Eughh", "Birdy", "Mousy" })
 			{
-				Obj("Elevator " + c, 0, -300).Renderer("elevator " + c.ToLower());
+				var elevator = Obj("Elevator " + c, 0, -300);
+				elevator.Renderer("elevator " + c.ToLower());
 				Obj("Cover " + c, 0, 60).Renderer("cover " + c.ToLower());
-				Obj("Mutant " + c, 0, 0).Renderer("mutant " + c.ToLower());
+				Obj("Mutant " + c, 0, 0, elevator.transform).Renderer("mutant " + c.ToLower());
 			}
-			Obj("Podium", 0, -300).Renderer("podium");
-			Obj("Dropsy On Podium", 0, -300).Renderer().gameObject.Animated(new[] { "Idle" }, "Surprised At Eughh", "Surprised At Birdy", "Surprised At Mousy");
-			Obj("Obstacle", 0, -60).Box(100, 20).gameObject.Add<PolyNavObstacle>();
+			var podium = Obj("Podium", 0, -300);
+			podium.Renderer("podium");
+			Obj("Dropsy On Podium", 0, 0, podium.transform).Renderer().gameObject.Animated(new[] { "Idle" }, "Surprised At Eughh", "Surprised At Birdy", "Surprised At Mousy");
+			Obj("Obstacle", 0, 20).Box(100, 20).gameObject.Add<PolyNavObstacle>();
 			var show = Obj("Opening Night Show");
 			show.Animated(new[] { "Idle" });
 			show.Add<CutsceneOpeningNight>();
@@ -102,6 +105,7 @@ namespace DropsyExample
 		static void Homeworld()
 		{
 			Room("homeworld", 800, 180, -400, -90);
+			Exit("Plains Obelisks", -380, -40, -350, -400);
 			Obj("Starship", 300, 200).Renderer("starship");
 			Obj("Camera Point", 200, 40);
 			Character("Ant", 150, -20, new[] { "Idle", "Talk", "Walk", "Wind" }, new[] { "Raise Gun", "Shoot" }).Add<BehaviourAntFinal>();
@@ -111,6 +115,7 @@ namespace DropsyExample
 		{
 			var room = Room("starship", 1200, 540, -200, -90).GetComponent<RoomProperties>();
 			room.dontAdvanceTime = true;
+			Exit("Starship Transporter", -180, -64, -112, -200).GetComponent<Clickable>().enabled = false; // the way in, not out
 			Obj("Shaft Obstacle", 533, 0).Box(40, 60).gameObject.Add<PolyNavObstacle>();
 			Obj("Elevator Pad", 533, -75, null, 1).Renderer("elevator pad");
 			Obj("Starship Cutscene").Add<CutsceneStarship>();
@@ -140,16 +145,21 @@ namespace DropsyExample
 			Hotspot("Martini Lever", -90, 60, 10, 10).Add<Diggable>(d => d.DigFlag = "Lab Robots Martini Mode");
 			Hotspot("Robots Computer", 300, 20, 20, 20).Add<BehaviourRobotsComp>();
 			Obj("Lab Door", 380, 20).Renderer().gameObject.Animated(new[] { "Door Open", "Door Close" }).gameObject.Add<BehaviourLabDoor>();
-			Obj("Obstacle Vent Grate Hasnt Fallen", -380, 60).Box(20, 20).gameObject.Add<PolyNavObstacle>();
+			Obj("Obstacle Vent Grate Hasnt Fallen", -380, 80).Box(20, 20).gameObject.Add<PolyNavObstacle>();
 			var grate = Obj("Vent Grate", -380, 60);
 			grate.Renderer();
 			grate.Box(30, 20);
-			grate.Animated(new[] { "Idle" }, "Shudder", "Fall");
+			grate.Animated(new[] { "Idle" }, "Shudder").Long(8, "Fall");
 			grate.Add<BehaviourLabGrate>();
-			var robot = Character("Robot Guard", 150, -60, new[] { "Idle", "Walk", "Jolt", "Jolt Martini", "Idle Martini" }, new[] { "Start Gun", "Start Martini" });
-			robot.GetComponentInChildren<AnimationController>().Long(12,
-				"Shoot Up", "Shoot UpRight", "Shoot Right", "Shoot DownRight", "Shoot Down", "Shoot DownLeft", "Shoot Left", "Shoot UpLeft");
-			robot.Add<BehaviourLabRoboGuard>();
+			foreach (var x in new[] { -200, 150 }) // the left and the right patrol
+			{
+				var robot = Character("Robot Guard", x, -60, new[] { "Idle", "Walk", "Jolt", "Jolt Martini", "Idle Martini" }, new string[0]);
+				var strips = robot.GetComponentInChildren<AnimationController>();
+				strips.Long(12, "Shoot Up", "Shoot UpRight", "Shoot Right", "Shoot DownRight", "Shoot Down", "Shoot DownLeft", "Shoot Left", "Shoot UpLeft");
+				strips.Long(30, "Start Gun");
+				strips.Long(86, "Start Martini");
+				robot.Add<BehaviourLabRoboGuard>();
+			}
 			Obj("Lab Scene").Add<BehaviourLabScene>();
 		}
 

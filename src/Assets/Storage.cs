@@ -76,7 +76,7 @@ public class Storage
         SceneBridge.UseLoadedPositions = true;
         SceneBridge.ChangeToScene(currentScene, bridge);
         // The characters and badges are there once the loaded room is up
-        Director.Enqueue(ScriptEvent.WaitFor(() => !GameState.IsLoading).ThenDo(() => {
+        RoomProperties.AfterLoading = () => {
         Player.Dropsy.Enabled = currentScene == GameState.Scenes[Players.Dropsy];
         Player.Eughh.Enabled = currentScene == GameState.Scenes[Players.Eughh] && Eughh.IsAvailable;
         Player.Mousy.Enabled = currentScene == GameState.Scenes[Players.Mousy] && Mousy.IsAvailable;
@@ -88,10 +88,11 @@ public class Storage
             (string)current == "Birdy" ? Player.Birdy : 
             (string)current == "Mousy" ? Player.Mousy : 
             Player.Dropsy;
+        Cursor.ClearAction();
 
         Hugger.ForceAdd();
         EughhMark.ForceAdd();
-        }));
+        };
     }
 
     public static void SaveState(string filename)

@@ -106,6 +106,21 @@ public class ForestStoryTests
 	}
 
 	[Fact]
+	public void WithoutTheMaskTheNestBirdScreamsAtDropsyOnTheGround()
+	{
+		using (var play = Play.At("Forest Nest", 100, 0, With("DropsyHasSeenStupidBaby")))
+		{
+			play.Run("click Nest Bird");
+			bool carried = false;
+			Assert.True(play.Until(() => {
+				carried |= Player.Dropsy.transform.position.y > 40;
+				return Dialogue2.Find("Dropsy Is Not My Baby", GameObject.Find("Nest Bird")).IsPlaying;
+			}, 15));
+			Assert.False(carried);
+		}
+	}
+
+	[Fact]
 	public void BirdyAsksForHelpAtTheSadTree()
 	{
 		using (var play = Play.At("Forest Sad Tree", 0, 0, With("AntInvitedDropsy")))

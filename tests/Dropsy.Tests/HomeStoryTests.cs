@@ -82,6 +82,8 @@ public class HomeStoryTests
 			Assert.True(Flags.OpeningNight && Flags.DadHasShownShed);
 			Assert.True(play.Until(() => Application.loadedLevelName == "Bigtop Living Area" && Flags.DropsyHasWokenUp, 90));
 			Assert.True(Player.Dropsy.Enabled);
+			Assert.Equal(GameObject.Find("Wakeup Spot").transform.position, Player.Dropsy.transform.position);
+			Assert.True(Player.Dropsy.walker.IsStopped());
 			Assert.True(play.Logged("level loaded: Bigtop Shed Interior"));
 		}
 	}

@@ -5,10 +5,10 @@ using Xunit;
 
 public class OptionsTests
 {
-	static Play InBed()
+	static Play InBed(int hours = 5)
 	{
 		var play = new Play(false);
-		play.Continue("Bigtop Living Area", 200, 40, new[] { "First Time Waking Up" });
+		play.Continue("Bigtop Living Area", 200, 40, new[] { "First Time Waking Up" }, null, null, hours);
 		return play;
 	}
 
@@ -27,7 +27,7 @@ public class OptionsTests
 			play.Run("click BtnSettings", "click Toggle Sound", "click Toggle Music", "click 10 10");
 			Assert.Contains("\"Sound\" false", File.ReadAllText("Save/settings.cfg"));
 			int heard = Engine.Log.Count(l => l.StartsWith("sound:"));
-			play.Run("click 100 40", "wait 1.5");
+			play.Run("click 140 10", "wait 1.5");
 			Assert.Equal(heard, Engine.Log.Count(l => l.StartsWith("sound:")));
 			Assert.False(GameObject.Find("Music Source").GetComponent<AudioSource>().isPlaying);
 		}
@@ -36,7 +36,7 @@ public class OptionsTests
 	[Fact]
 	public void RestartGameClearsTheGameAndStartsAgainFromTheSplash()
 	{
-		using (var play = InBed())
+		using (var play = InBed(9))
 		{
 			Flags.HuggedFridge = true;
 			play.Run("click BtnSettings", "click Restart Game");
@@ -47,6 +47,8 @@ public class OptionsTests
 			play.Run("wait 10", "click Restart", "wait 11");
 			Assert.Equal("Bigtop Living Area", Application.loadedLevelName);
 			Assert.Equal(GameObject.Find("Wakeup Spot").transform.position, Player.Dropsy.transform.position);
+			// the new game's clock, as on a fresh start: the first wake-up is at dawn of the first day
+			Assert.Equal(5, Clock.TotalHours);
 		}
 	}
 

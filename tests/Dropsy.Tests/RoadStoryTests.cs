@@ -11,14 +11,30 @@ public class RoadStoryTests
 	[Fact]
 	public void DadRidesWithDropsyThroughTheCityAndDesertToTheJunkyard()
 	{
-		using (var play = Play.At("City Main", 300, 40, With("DadGoneToWorkAgain")))
+		using (var play = Play.At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "EughhAvailable", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing", "DadTyreHasBeenStolen" }, "Tyre"))
 		{
-			Assert.True(play.Until(() => Application.loadedLevelName == "Road North Potty", 20));
+			play.Use("Tyre", "Dad");
+			Assert.True(play.Until(() => Application.loadedLevelName == "Road North Potty", 120));
+			Assert.True(play.Until(() => Player.Dropsy.spriteRenderer.enabled, 1));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Desert Road", 40));
 			Assert.True(Flags.DadHasUsedToilet);
 			Assert.True(play.Until(() => Application.loadedLevelName == "Junkyard Entrance", 30));
 			Assert.True(play.Until(() => Flags.DadArrivedAtJunkyard && !Director.BlockControl, 60));
 			Assert.True(Player.Dropsy.Enabled);
+		}
+	}
+
+	[Fact]
+	public void AContinuedGameOnRoadWestBSeesTheAntWalkOff()
+	{
+		using (var play = Play.At("Road West B", -200, -40, Awake))
+		{
+			var ant = GameObject.Find("Ant");
+			Assert.NotNull(ant);
+			Assert.True(Flags.AntWalkedToPlains);
+			var last = ant.transform.position;
+			Assert.True(play.Until(() => { if (ant != null) last = ant.transform.position; return ant == null; }, 15));
+			Assert.True(last.x < -300);
 		}
 	}
 
@@ -46,6 +62,9 @@ public class RoadStoryTests
 	{
 		using (var play = Play.At("Mine", 100, -40, Awake, "Gate Key"))
 		{
+			play.Run("click Birdy's Mom", "wait 4");
+			Assert.True(Player.Dropsy.transform.position.x > 0);
+			Assert.False(Inventory.Has("Birdy's Mom"));
 			play.Run("click Mine Gate");
 			Assert.True(play.Until(() => Player.Dropsy.manager.customAnimationName == "Shrug", 8));
 			play.Run("wait 2", "click BtnInventory", "wait 1.5", "click Gate Key", "click Mine Gate");
@@ -55,9 +74,20 @@ public class RoadStoryTests
 	}
 
 	[Fact]
+	public void WhileBirdyWaitsAtTheMineTheWayOutIsBlocked()
+	{
+		using (var play = Play.At("Mine Entrance", 100, -40, With("BirdyAvailable", "BirdyAskedForHelp", "BirdyAtMine")))
+		{
+			Assert.True(play.Until(() => !Director.BlockControl, 30));
+			play.Run("click Exit to Desert Road", "wait 6");
+			Assert.Equal("Mine Entrance", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void BirdyFindsHisMotherInTheMineAndRejoinsAtTheEntrance()
 	{
-		using (var play = Play.At("Mine", 100, -40, With("BirdyAvailable", "BirdyAskedForHelp", "BirdyAtMine")))
+		using (var play = Play.At("Mine", 100, -40, With("BirdyAvailable", "BirdyAskedForHelp", "BirdyAtMine", "DropsyHasUnlockedGate")))
 		{
 			play.Run("click Birdy's Mom");
 			Assert.True(play.Until(() => Flags.DropsyHasBirdysMom, 10));

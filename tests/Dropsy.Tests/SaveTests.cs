@@ -42,6 +42,7 @@ public class SaveTests
 			Assert.Equal(hours, Clock.TotalHours);
 			Assert.Equal(saved, Player.Dropsy.transform.position);
 			Assert.Equal(Player.Eughh, Player.Current);
+			Assert.Equal("Eughh", Cursor.CursorAction);
 		}
 	}
 

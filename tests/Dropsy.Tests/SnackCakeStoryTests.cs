@@ -11,11 +11,14 @@ public class SnackCakeStoryTests
 	[Fact]
 	public void TheReceptionistMakesAnIDCardThatTheThemeParkGuardAccepts()
 	{
-		using (var play = Play.At("Skyscraper Reception", -100, -40, With("AntInvitedDropsy")))
+		using (var play = Play.At("Skyscraper Reception", 100, -40, With("AntInvitedDropsy")))
 		{
 			play.Run("click Receptionist");
 			Assert.True(play.Until(() => Inventory.Has("ID Card"), 40));
 			Assert.True(Flags.DropsyHasIDCard);
+			Assert.True(play.Until(() => !Director.BlockControl, 40));
+			play.Run("click Exit to Skyscraper Penthouse");
+			Assert.True(play.Until(() => Application.loadedLevelName == "Skyscraper Penthouse", 20));
 		}
 		using (var play = Play.At("Snack Cake Complex Main", -200, -40, With("AntInvitedDropsy", "DropsyHasIDCard"), "ID Card"))
 		{
@@ -31,8 +34,11 @@ public class SnackCakeStoryTests
 	{
 		using (var play = Play.At("Skyscraper Penthouse", 50, -40, With("AntInvitedDropsy", "DropsyHasIDCard")))
 		{
-			play.Run("click 40 40");
-			Assert.True(play.Until(() => Flags.DropsyHasTakenJob, 120));
+			play.Run("click 10 40");
+			Assert.True(play.Until(() => Dialogue2.Find("Make Deal", GameObject.Find("Ant")).IsPlaying, 60));
+			Assert.True(play.Until(() => Flags.DropsyHasTakenJob && !Director.BlockControl, 60));
+			play.Run("click Close Map", "wait 5");
+			Assert.Null(GameObject.Find("World Map"));
 		}
 	}
 
@@ -127,8 +133,9 @@ public class OpeningNightTests
 		using (var play = Play.At("Snack Cake Complex Megacircus", 0, -40, new[] { "FirstTimeWakingUp", "OpeningNight", "FinalTrainingComplete", "EughhAvailable", "MousyAvailable", "BirdyAvailable" }))
 		{
 			Assert.True(play.Until(() => Flags.DoneCircusAct, 5));
-			Assert.True(play.Until(() => play.Logged("level Video Circus: the host has no builder for it; loaded empty"), 120));
+			Assert.True(play.Until(() => Application.loadedLevelName == "Video Circus", 120));
 			Assert.True(Flags.PoliceChase);
+			Assert.True(play.Until(() => Application.loadedLevelName == "Plains", 10));
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class StartTests
 			play.Run("wait 10", "click Play", "wait 1");
 			Assert.Equal("Video Intro", Application.loadedLevelName);
 			Assert.True(play.Logged("video: intro"));
-			play.Run("wait 6");
+			play.Run("wait 7");
 			Assert.Equal("Bigtop Living Area", Application.loadedLevelName);
 		}
 	}

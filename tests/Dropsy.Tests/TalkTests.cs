@@ -38,6 +38,7 @@ public class TalkTests
 			Assert.StartsWith("Work Talk", dad.GetComponent<AnimationManager>().controller.Playing);
 			var bubble = dad.transform.FindChild("Dialogue Icon").GetComponent<SpriteRenderer>();
 			Assert.True(bubble.enabled);
+			Assert.True(Camera.main.ViewRect.Contains(present.phrases[0].transform.GetChild(0).position));
 			Assert.Equal("talking1", bubble.sprite.name);
 			Assert.False(get.IsPlaying);
 			Assert.True(play.Until(() => get.IsPlaying, 6));

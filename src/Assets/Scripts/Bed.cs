@@ -133,6 +133,7 @@ public class Bed : MonoBehaviour, IHandleEvents {
 		if(Application.loadedLevelName.ToLower() !="bigtop living area" || !Flags.DadSickInside) 
 			MusicPlayer.PlayMusic(wakeup);			// don't play this music in the "bigtop living area" scene if dad's sicky inside
 			
+		Player.Dropsy.walker.Stop();
 		Player.Dropsy.transform.position = wakeupSpot.position;
 		Player.Dropsy.walker.SetDirection(WakeupFacingLeft ? Directions.Left : Directions.Right);
 		if(blanket != null) {

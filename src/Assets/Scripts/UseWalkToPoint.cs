@@ -1,13 +1,15 @@
 using UnityEngine;
 
-// The spot a hotspot is walked to (its child "WalkToPoint", else the hotspot itself) and the facing on arrival.
+// The spot a hotspot is walked to (the point the scene gives it, else its child "WalkToPoint", else the hotspot
+// itself) and the facing on arrival.
 public class UseWalkToPoint : MonoBehaviour
 {
 	public static UseWalkToPoint lastUsed;
 	public Directions arrivalFacing = Directions.None;
+	public Transform point;
 
 	public Transform Point
 	{
-		get { return transform.FindChild("WalkToPoint") ?? transform; }
+		get { return point ?? transform.FindChild("WalkToPoint") ?? transform; }
 	}
 }

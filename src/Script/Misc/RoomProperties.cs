@@ -55,9 +55,14 @@ public class RoomProperties : MonoBehaviour {
 		Timeout.Update ();
 	}
 
+	public static System.Action AfterLoading;
 	private bool firstFrame = true;
 	private void LateUpdate () {
-		if (firstFrame) GameState.IsLoading = false;
+		if (firstFrame) {
+			GameState.IsLoading = false;
+			if (AfterLoading != null) AfterLoading();
+			AfterLoading = null;
+		}
 		firstFrame = false;
 	}
 

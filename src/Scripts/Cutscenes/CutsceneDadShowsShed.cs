@@ -74,6 +74,7 @@ public class CutsceneDadShowsShed : MonoBehaviour
 
         ScriptEvent.Do(() =>
         {
+            Player.Dropsy.walker.UnmatchSpeed();
             SceneBridge.ChangeToScene("Bigtop Shed Interior");
         })
         );

@@ -24,6 +24,8 @@ public class TitleScreen : MonoBehaviour
 		UnityEngine.Cursor.visible = false;
 		GameState.Clear();
 		Inventory.Clear();
+		Clock.TotalHours = 0;
+		Clock.PauseTime = false;
 	}
 
 	void Update() {
