@@ -25,7 +25,7 @@ namespace DropsyExample
 
 		static void RedClayNorth()
 		{
-			Room("red clay", 800, 180, -400, -90);
+			Room("red clay", 960, 180, -480, -90);
 			Exit("Red Clay East", 380, -40, 350, 400);
 			Boat(-300, -60);
 			Hotspot("Boat Engine", -340, -40, 20, 20).Add<BehaviourBoatEngine>();

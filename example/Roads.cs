@@ -200,6 +200,7 @@ namespace DropsyExample
 		{
 			Room("plains", 640, 180, -320, -90);
 			Exit("Plains South", 300, -40, 270, 320);
+			Exit("Road West B", -300, -40, -270, -320, Players.Both, false);
 			Character("Ant", 0, -20, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Like Clown", "Talk About Snacks", "Clowns Are Bad").Add<BehaviourAntPlains>();
 			Obj("Chase Cop").Add<BehaviourChaseCop>();
 		}
