@@ -60,15 +60,24 @@ namespace DropsyExample
 			return cam == null ? (Vector3?)null : cam.WorldToScreenPoint(p);
 		}
 
-		/// <summary>Points at the named object for a moment (a toolbar slides open), then clicks it.</summary>
+		/// <summary>Points at the named object, or at the screen's edge toward it, for a moment (a toolbar slides open),
+		/// then clicks it where it shows; an object off the screen is not clicked.</summary>
 		public bool ClickOn(string name, int button)
 		{
 			var at = ScreenOf(name);
 			if (at == null) return false;
-			Input.SetMouse(at.Value);
+			Input.SetMouse(OnScreen(at.Value));
 			Wait(0.5f);
-			Click(ScreenOf(name) ?? at.Value, button);
+			at = ScreenOf(name) ?? at;
+			if (Vector3.Distance(OnScreen(at.Value), at.Value) <= 2) Click(OnScreen(at.Value), button); // a toolbar button shows at the top edge
+			else Output.WriteLine("  (not on screen)");
 			return true;
+		}
+
+		/// <summary>The point of the screen nearest to a screen position.</summary>
+		public static Vector3 OnScreen(Vector3 p)
+		{
+			return new Vector3(p.x < 0 ? 0 : p.x > Screen.width ? Screen.width : p.x, p.y < 0 ? 0 : p.y > Screen.height ? Screen.height : p.y, p.z);
 		}
 
 		static IEnumerable<Camera> Cameras()

@@ -118,6 +118,7 @@ namespace DropsyExample
 			Exit("Starship Transporter", -180, -64, -112, -200).GetComponent<Clickable>().enabled = false; // the way in, not out
 			Obj("Shaft Obstacle", 533, 0).Box(40, 60).gameObject.Add<PolyNavObstacle>();
 			Obj("Elevator Pad", 533, -75, null, 1).Renderer("elevator pad");
+			Obj("Upper Deck", 533, 200).Box(600, 20).gameObject.Add<PolyNavObstacle>(); // the deck between the floors: the elevator goes up
 			Obj("Starship Cutscene").Add<CutsceneStarship>();
 			var mom = Character("Space Mom", 600, 386, new[] { "Idle", "Talk" }, new[] { "Hug" }, "Love Dropsy");
 			mom.Add<SpaceMom>();

@@ -30,7 +30,7 @@ public class HomeStoryTests
 		using (var play = Play.At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing" }))
 		{
 			Assert.True(play.Until(() => Flags.DadTyreHasBeenStolen && !Director.BlockControl, 30));
-			play.Run("click Dad");
+			play.Run("wait 2", "click Dad");
 			Assert.True(play.Until(() => Dialogue2.Find("Sad About Tyre", GameObject.Find("Dad")).IsPlaying, 10));
 			Inventory.Add("Tyre", false);
 			play.Run("wait 5", "click BtnInventory", "wait 1.5", "click Tyre", "click Dad");

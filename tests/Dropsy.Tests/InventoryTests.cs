@@ -11,6 +11,7 @@ public class InventoryTests
 	{
 		var play = new Play(false);
 		play.Continue("City Alley", 200, -80, Alley, items.ToList());
+		play.Until(() => !Director.BlockControl, 10);
 		return play;
 	}
 
@@ -52,6 +53,7 @@ public class InventoryTests
 			play.Run("click BtnInventory", "wait 1.5", "click Garlic", "click Trash Can");
 			Assert.True(play.Until(() => Player.Dropsy.manager.customAnimationName == "Shrug", 5));
 			Assert.True(Inventory.Has("Garlic"));
+			play.Until(() => !Director.BlockControl, 10);
 			play.Run("click BtnInventory", "wait 1.5", "click Garlic", "rclick 100 100");
 			Assert.Equal("Click", Cursor.CursorAction);
 		}

@@ -20,6 +20,8 @@ public class Play : IDisposable
 		// the game's statics as at launch, which an earlier test in this process may have changed
 		Cursor.CursorAction = "Click";
 		Clock.PauseTime = false;
+		Toolbar.ForceHide = false;
+		InventoryWindow.IsOpen = OptionsWindow.IsOpen = FileWindow.IsOpen = CloseupWindow.IsOpen = false;
 		RoomProperties.CurrentSceneName = null;
 		if (start) Host.Start();
 	}
@@ -78,9 +80,29 @@ public class Play : IDisposable
 	public string Log { get { return string.Join("\n", Engine.Log); } }
 	public bool Logged(string line) { return Engine.Log.Contains(line); }
 
+	/// <summary>Runs host commands; before a click on a named object of the room that lies off the screen, the current
+	/// player walks toward it, as a player does, until it shows.</summary>
 	public void Run(params string[] commands)
 	{
-		foreach (var c in commands) Host.Run(c);
+		foreach (var c in commands)
+		{
+			if (System.Text.RegularExpressions.Regex.IsMatch(c, "^click [A-Za-z]")) Toward(c.Substring(6));
+			Host.Run(c);
+		}
+	}
+
+	void Toward(string name)
+	{
+		var go = GameObject.Find(name);
+		if (go == null || go.transform.GetComponentInParent<Camera>() != null || Player.Dropsy == null) return;
+		for (int i = 0; i < 10; i++)
+		{
+			var at = Host.ScreenOf(name).Value;
+			if (Host.OnScreen(at) == at) return;
+			var me = Camera.main.WorldToScreenPoint(Player.Current.transform.position);
+			Host.Click(new Vector3(at.x < 0 ? 5 : at.x > Screen.width ? Screen.width - 5 : at.x, Math.Max(5, me.y - 45), 0));
+			Host.Wait(2);
+		}
 	}
 
 	/// <summary>Once the game lets the player act, picks the item from the inventory and uses it on the target.</summary>

@@ -67,7 +67,9 @@ public class RedClayStoryTests
 				int page = i;
 				Assert.True(play.Until(() => !Inventory.Has("Tome Page " + page), 15));
 			}
-			Assert.True(play.Until(() => Flags.RedClayTempleTomeRepaired, 20));
+			Assert.True(play.Until(() => Flags.RedClayTempleTomeRepaired && !Director.BlockControl, 20));
+			play.Run("click BtnHug", "click Priestess");
+			Assert.True(play.Until(() => Flags.HuggedPriestess, 15));
 		}
 	}
 

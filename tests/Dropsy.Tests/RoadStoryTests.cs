@@ -131,6 +131,16 @@ public class RoadStoryTests
 	}
 
 	[Fact]
+	public void TheRatEatsTheRottenSnackCakeGivenFromBelowIt()
+	{
+		using (var play = Play.At("Junkyard Rat Pit", 200, -40, With("DadArrivedAtJunkyard", "MousyAvailable", "JunkyardRatChasedMousy"), "Rotten Snack Cake"))
+		{
+			play.Use("Rotten Snack Cake", "Mutant Rat");
+			Assert.True(play.Until(() => !Inventory.Has("Rotten Snack Cake"), 15));
+		}
+	}
+
+	[Fact]
 	public void TheRatTrapsMousyAndTheFallenTubFreesHim()
 	{
 		using (var play = Play.At("Junkyard Rat Pit", 200, -40, With("DadArrivedAtJunkyard", "MousyAvailable")))

@@ -73,6 +73,9 @@ public class SnackCakeStoryTests
 			play.Run("wait 8", "click BtnHug", "click Ant");
 			Assert.True(play.Until(() => Application.loadedLevelName == "Starship", 60));
 			Assert.True(play.Until(() => !Director.BlockControl, 60));
+			Assert.True(Player.Dropsy.spriteRenderer.enabled);
+			play.Run("click 315 60", "wait 3", "click 315 60", "wait 3", "click 315 60");
+			Assert.True(play.Until(() => Player.Dropsy.transform.position.y > 400 && !Director.BlockControl, 30));
 			play.Run("click BtnHug", "click Space Mom");
 			Assert.True(play.Logged("music: Endgame-Ascension on Music Source"));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Credits", 60));
@@ -84,6 +87,16 @@ public class SnackCakeStoryTests
 
 public class LabStoryTests
 {
+	[Fact]
+	public void MousyStandsInTheVentGrateWhichFallsWhenHeLeaves()
+	{
+		using (var play = Play.At("Skyscraper Lab", 340, -60, new[] { "FirstTimeWakingUp", "MousyAvailable" }))
+		{
+			play.Run("click BtnMousy", "click Vent Grate", "wait 5", "click 200 30");
+			Assert.True(play.Until(() => Flags.LabVentGrateFallen, 10));
+		}
+	}
+
 	[Fact]
 	public void TheRobotGuardShootsDropsyBackToTheReception()
 	{
@@ -133,6 +146,7 @@ public class OpeningNightTests
 		using (var play = Play.At("Snack Cake Complex Megacircus", 0, -40, new[] { "FirstTimeWakingUp", "OpeningNight", "FinalTrainingComplete", "EughhAvailable", "MousyAvailable", "BirdyAvailable" }))
 		{
 			Assert.True(play.Until(() => Flags.DoneCircusAct, 5));
+			Assert.True(play.Until(() => Player.Dropsy.transform.position.x > -5, 30)); // walked to the stage
 			Assert.True(play.Until(() => Application.loadedLevelName == "Video Circus", 120));
 			Assert.True(Flags.PoliceChase);
 			Assert.True(play.Until(() => Application.loadedLevelName == "Plains", 10));
