@@ -89,7 +89,7 @@ namespace DropsyExample
 
 		static void CityRecordStore()
 		{
-			Room("record store", 480, 180, 0, -90);
+			Room("record store", 560, 180, -80, -90);
 			Exit("City North", 20, 0, 50, 0);
 			var clerk = Character("Record Clerk", 200, 0, new[] { "Idle", "Talk" }, new[] { "Hug", "Ponder", "Drum" },
 				"Happy Rocker", "Take Business Card To Band", "Buy Record", "No Touching!", "Rockin Band");

@@ -61,8 +61,8 @@ namespace DropsyExample
 			Exit("Desert Road", 460, -60, 430, 480);
 			Exit("Junkyard Tram", -460, -40, -430, -480, Players.Both, false);
 			Exit("Junkyard Rat Pit", -300, 20, -300, -290, Players.Both, false);
-			Motorcycle(340, -55);
-			RoadDad(-125, -35, "I Got Fired");
+			Motorcycle(560, -55); // off the room, where the drive-in starts; the arrival places Dad and the bike
+			RoadDad(600, -35, "I Got Fired");
 			var gate = Obj("Gate", 0, -60);
 			Obj("Gate Sprite", 0, 40, gate.transform, -1).Renderer("gate");
 			var sideA = Obj("Obstacle Gate Side A", -20, -40).Box(20, 60).gameObject.Add<PolyNavObstacle>();

@@ -229,21 +229,21 @@ namespace DropsyExample
 			Room("bigtop", 1420, 180, -320, -90);
 			Exit("Bigtop Living Area", 40, 40, 80, 0);
 			Exit("City Main", 920, 40, 880, 960, Players.Both, false);
-			var motorcycle = Obj("Motorcycle", 500, 40);
+			var motorcycle = Obj("Motorcycle", 300, 40);
 			motorcycle.Renderer();
 			motorcycle.Animated(new[] { "Idle Trailer", "Idle Broken", "Idle No Trailer" }, "Dad Work Start", "Dad Dropsy Work Start");
 			var junk = Obj("Junk", 0, 10, motorcycle.transform);
 			junk.Renderer();
 			junk.Animated(new[] { "Junk Idle" }, "Junk Added");
 			Obj("Thieving Mutant Bird", 700, 120).Renderer("thieving mutant bird");
-			var dad = Character("Dad", 440, 44,
+			var dad = Character("Dad", 348, 43,
 				new[] { "Idle", "Talk", "Walk", "Work Idle", "Work Talk", "Work Walk", "Sick Idle" },
 				new[] { "Faint", "Hug Success Side", "Hugged Work", "Hugged", "Show Drawing", "Bird Fight", "Cough Bad", "Crouch", "Dance", "Junk Toss" },
 				"Going To Work", "Got A Present For Mom?", "Get Your Present", "Go To Grave", "Sad About Tyre", "Thanks For Tyre", "Happy", "Come With Me To Work?");
 			Obj("WalkToPoint", 60, 0, dad.transform);
 			dad.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			dad.Add<BehaviourDadOutside>();
-			var squirrel = Squirrel(250, 30);
+			var squirrel = Squirrel(150, 30);
 			squirrel.Add<DialogueRandomBanter>(b => b.options = new[] { Dialogue2.Find("Ponder", squirrel), Dialogue2.Find("Nuts", squirrel) });
 			var content = Obj("Content", 0, squirrel.transform.FindChild("Ponder").localPosition.y, squirrel.transform).Add<Phrase>(p => p.IsThought = true);
 			Obj("Content 1", 0, 0, content.transform).Renderer().gameObject.Add<AnimatedSprite>(a => a.Cels = new[] { Sprite("content 1") });
@@ -251,8 +251,9 @@ namespace DropsyExample
 			Obj("Squirrel Cutscene").Add<CutsceneBigtopSquirrel>();
 			Character("Scarf Dad", 60, 0, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Proud Of Dropsy", "Tell Secret");
 			Obj("Shed Cutscene").Add<CutsceneDadShowsShed>();
-			Character("Nurse", 700, 30, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Cure Your Dad").Add<BehaviourNurseBigTop>();
-			var bird = Character("Mutant Bird", 1060, 30, new[] { "Idle", "Talk" }, new[] { "Scream", "Scream Long", "Fly Cakes" }, "Hungry");
+			Character("Nurse", 220, 30, new[] { "Idle", "Talk", "Walk" }, new[] { "Hug" }, "Cure Your Dad").Add<BehaviourNurseBigTop>();
+			// the mutant bird guards the road east until it has its cakes
+			var bird = Character("Mutant Bird", 470, 30, new[] { "Idle", "Talk" }, new[] { "Scream", "Scream Long", "Fly Cakes" }, "Hungry");
 			bird.Add<BehaviourMutantBirdBigTop>(b => b.GiveCake = Sprite("give cake"));
 			Obj("WalkToPoint", -45, 0, bird.transform);
 			bird.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);

@@ -25,6 +25,28 @@ public class HomeStoryTests
 	}
 
 	[Fact]
+	public void TheMutantBirdStopsWhoPassesAndFliesOffWithTheSnackCakes()
+	{
+		using (var play = Play.At("BigTop Outside", 380, 40, MetDad, "Snack Cakes"))
+		{
+			var bird = GameObject.Find("Mutant Bird");
+			play.Run("click 300 40");
+			Assert.True(play.Until(() => Dialogue2.Find("Hungry", bird).IsPlaying, 8));
+			Assert.True(play.Until(() => !Director.BlockControl, 15));
+			Assert.True(Player.Dropsy.transform.position.x < bird.transform.position.x - 30);
+			play.Use("Snack Cakes", "Mutant Bird");
+			float last = bird.transform.position.x;
+			bool jumped = false;
+			Assert.True(play.Until(() => {
+				if (bird.activeSelf) { jumped |= Mathf.Abs(bird.transform.position.x - last) > 10; last = bird.transform.position.x; }
+				return !bird.activeSelf;
+			}, 30));
+			Assert.False(jumped);
+			Assert.True(Flags.MutantBirdHasSnackCakes);
+		}
+	}
+
+	[Fact]
 	public void ABirdStealsTheTyreAndDadTakesDropsyToWorkWhenItIsBack()
 	{
 		using (var play = Play.At("BigTop Outside", 300, 40, new[] { "FirstTimeWakingUp", "MetDad", "DadGoneToWork", "DropsyHasPlacedDrawing" }))

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MovingTests
 {
-	static readonly string[] CarAndFriends = { "First Time Waking Up", "Met Dad", "Eughh Available", "Mousy Available", "Dropsy Has Clown Car", "Map City Main", "Mouse Has Stolen Sandwich" };
+	static readonly string[] CarAndFriends = { "First Time Waking Up", "Met Dad", "Eughh Available", "Mousy Available", "Dropsy Has Clown Car", "Map City Main", "Mouse Has Stolen Sandwich", "Mutant Bird Has Snack Cakes" };
 
 	[Fact]
 	public void ThePartyEntersAtTheExitThatLeadsBack()

@@ -113,6 +113,7 @@ public class RoadStoryTests
 			Assert.True(play.Until(() => Flags.JunkSoupFinished && !Director.BlockControl, 60));
 			Assert.True(Flags.JunkyardGateOpen);
 			Assert.False(Inventory.Has("Tomato") || Inventory.Has("Garlic") || Inventory.Has("Animal Bone"));
+			Assert.True(GameObject.Find("Dad").transform.position.x > 480); // he has left
 		}
 	}
 

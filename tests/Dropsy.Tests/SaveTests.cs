@@ -18,7 +18,7 @@ public class SaveTests
 	{
 		using (var play = InBigTopOutside())
 		{
-			play.Run("click 250 60", "wait 3");
+			play.Run("click 100 60", "wait 3");
 			var saved = Player.Dropsy.transform.position;
 			play.Run("click BtnEughh");
 			Assert.Equal(Player.Eughh, Player.Current);

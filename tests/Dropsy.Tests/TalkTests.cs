@@ -19,7 +19,7 @@ public class TalkTests
 	static Play Outside()
 	{
 		var play = new Play(false);
-		play.Continue("BigTop Outside", 600, 40, MetDad);
+		play.Continue("BigTop Outside", 400, 40, MetDad);
 		return play;
 	}
 
