@@ -162,10 +162,10 @@ namespace DropsyExample
 			dropsy.Long(16, "Hug Birdy");
 			dropsy.Long(20, "Hug Stumble");
 			dropsy.Long(22, "Shot");
-			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk", "Sniff" }, "Bark", "Dig", "Pee", "Shrug"),
+			Rooms.Talks(Character<Eughh>("Eughh", stage.transform, 110, new[] { "Idle", "Walk", "Talk", "Sniff" }, "Bark", "Dig", "Pee", "Shrug", "Zap"),
 				"I Can Dig!", "Love Dropsy", "Find Birdy", "Place Sock Too", "Place Drawing Too", "Go Home", "Use Toilet");
-			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug");
-			Rooms.Talks(Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help"),
+			Character<Mousy>("Mousy", stage.transform, 120, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Zap");
+			Rooms.Talks(Character<Birdy>("Birdy", stage.transform, 100, new[] { "Idle", "Walk", "Talk" }, "Shrug", "Help", "Zap"),
 				"Dropsy Help", "Birdy Mom", "Go To Mines", "Like Dropsy", "Mom...", "Sad", "Bury Mom");
 
 			var music = Obj("Music");

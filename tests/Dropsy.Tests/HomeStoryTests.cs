@@ -19,6 +19,8 @@ public class HomeStoryTests
 			Assert.False(Flags.DadGoneToWork);
 			Inventory.Add("Birthday Drawing", false);
 			play.Run("click Dad");
+			Assert.True(play.Until(() => WorldMap.IsOpen, 30));
+			Assert.Equal(-GameObject.Find("Mom Marker").transform.localPosition, GameObject.Find("World Map").transform.localPosition);
 			Assert.True(play.Until(() => Flags.DadGoneToWork, 60));
 			Assert.Null(GameObject.Find("Dad"));
 		}
