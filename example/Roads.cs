@@ -22,6 +22,14 @@ namespace DropsyExample
 				new[] { "Exit Potty", "Work Cough", "Cough Bad" }, dialogues);
 		}
 
+		/// <summary>A gate's two obstacle sides at x ±offset, open for good once the flag is set.</summary>
+		static void ObstacleGate(float offset, float w, float h, string flag)
+		{
+			var sideA = Obj("Obstacle Gate Side A", -offset, -40).Box(w, h).gameObject.Add<PolyNavObstacle>();
+			var sideB = Obj("Obstacle Gate Side B", offset, -40).Box(w, h).gameObject.Add<PolyNavObstacle>();
+			Obj("ObstacleGate").Add<global::ObstacleGate>(g => { g.SideA = sideA; g.SideB = sideB; g.DisableBothFlag = flag; });
+		}
+
 		static void AntSighting(float x, float y, float exitX)
 		{
 			var exit = Obj("Ant Exit", exitX, y);
@@ -65,9 +73,7 @@ namespace DropsyExample
 			RoadDad(600, -35, "I Got Fired");
 			var gate = Obj("Gate", 0, -60);
 			Obj("Gate Sprite", 0, 40, gate.transform, -1).Renderer("gate");
-			var sideA = Obj("Obstacle Gate Side A", -20, -40).Box(20, 60).gameObject.Add<PolyNavObstacle>();
-			var sideB = Obj("Obstacle Gate Side B", 20, -40).Box(20, 60).gameObject.Add<PolyNavObstacle>();
-			Obj("ObstacleGate").Add<ObstacleGate>(g => { g.SideA = sideA; g.SideB = sideB; g.DisableBothFlag = "Junkyard Gate Open"; });
+			ObstacleGate(20, 20, 60, "Junkyard Gate Open");
 			Obj("Arrive Junkyard").Add<CutsceneArriveJunkyard>();
 			Obj("JunkKingHugPoint", -200, 20);
 			Character("Junk King", -240, 30, new[] { "Idle", "Talk", "Yell", "Idle Happy", "Talk Happy" }, new[] { "Hug", "Drink Soup" },
@@ -153,9 +159,7 @@ namespace DropsyExample
 			Obj("WalkToPoint", 40, -40, gate.transform);
 			gate.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			gate.Add<BehaviourMineGate>();
-			var sideA = Obj("Obstacle Gate Side A", -15, -40).Box(10, 100).gameObject.Add<PolyNavObstacle>();
-			var sideB = Obj("Obstacle Gate Side B", 15, -40).Box(10, 100).gameObject.Add<PolyNavObstacle>();
-			Obj("ObstacleGate").Add<ObstacleGate>(g => { g.SideA = sideA; g.SideB = sideB; g.DisableBothFlag = "Dropsy Has Unlocked Gate"; });
+			ObstacleGate(15, 10, 100, "Dropsy Has Unlocked Gate");
 			Hotspot("Birdy's Mom", -150, -60, 16, 10).Add<GrantInventoryItem>(g => { g.ItemToGrant = "Birdy's Mom"; g.GrantFlag = "Dropsy Has Birdy's Mom"; });
 			Obj("Birdy Sees Mom").Add<CutsceneBirdySeesMom>();
 		}

@@ -40,7 +40,6 @@ namespace DropsyExample
 			var ant = Character("Ant", -180, -40, new[] { "Idle", "Talk", "Walk", "Idle Suit", "Walk Suit", "Talk Suit", "Vista", "Vista Idle" }, new[] { "Ponder", "Hugged" },
 				"Need Help", "New Circus", "Work For Me", "Pay For Dad", "Give Dad Medicine", "Kids Like Dropsy", "Make Deal", "Happy");
 			Character("Ant Sitting", -100, -20, new[] { "Idle", "Talk" }, new string[0], "Welcome", "Go To Megacircus");
-			Obj("Penthouse Desk", -100, -40).Renderer("penthouse desk");
 			ant.Add<BehaviourAntPenthouse>();
 		}
 
