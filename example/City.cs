@@ -126,7 +126,7 @@ namespace DropsyExample
 			Exit("City Playground", 460, 0, 460, 470, Players.Both, false);
 			Character("Stoop Girl", 150, -20, new[] { "Idle", "Talk", "Idle Happy", "Surprised", "Hug Refuse" }, new[] { "Hug" },
 				"Receive Flower", "Like Clown", "Gross Clown", "Hate Clowns").Add<BehaviourStoopGirlOne>(g => g.GiveFlower = Sprite("give flower"));
-			Obj("Foreman Hug Point", 215, -84);
+			Obj("Foreman Hug Point", 280, -84); // on the right of the foreman, who turns Right to hug
 			Foreman(248, -84);
 			Boat(-60, -60);
 			var door = Character("Hospital Door", 520, 0, new[] { "Idle" }, new[] { "Open", "Talk", "Close" }, "Medicine Costs Bub");

@@ -197,12 +197,6 @@ namespace DropsyExample
 			return go;
 		}
 
-		/// <summary>The marker of a scene on the map, under the name the game's code shows it by.</summary>
-		static string Marker(string scene)
-		{
-			return scene == "Graveyard" ? "Mom Marker" : scene == "Skyscraper Reception" ? "Snack Cake Co Marker" : scene == "Mine Entrance" ? "Birdy's Mom Marker" : scene + " Marker";
-		}
-
 		static void Map()
 		{
 			var map = Obj("World Map", 0, 0, null, 30);
@@ -212,11 +206,15 @@ namespace DropsyExample
 			foreach (var point in new[] { new { scene = "Bigtop Living Area", x = -60f, y = 0f }, new { scene = "BigTop Outside", x = -40f, y = -10f }, new { scene = "City Main", x = 60f, y = 30f }, new { scene = "City Alley", x = 80f, y = 40f },
 				new { scene = "Graveyard", x = 40f, y = 60f }, new { scene = "Skyscraper Reception", x = 120f, y = 20f }, new { scene = "Mine Entrance", x = -160f, y = -120f } })
 			{
-				var p = Obj(Marker(point.scene), point.x, point.y, map.transform, -1);
+				var p = Obj(point.scene + " Marker", point.x, point.y, map.transform, -1);
 				p.Renderer();
 				p.Box(12, 12);
 				p.Add<MapPoint>(m => { m.SceneName = point.scene; m.CarTravel = point.scene != "City Alley"; m.ShownOnMap = true; });
 			}
+			// the markers the story shows the map on: Mom's grave, Snack Cake Co, the mine, the Red Clay valley, the Megacircus
+			foreach (var marker in new[] { new { name = "Mom Marker", x = 40f, y = 72f }, new { name = "Snack Cake Co Marker", x = 120f, y = 32f },
+				new { name = "Birdy's Mom Marker", x = -160f, y = -108f }, new { name = "Shaman Marker", x = -220f, y = 120f }, new { name = "Megacircus Marker", x = 160f, y = 20f } })
+				Obj(marker.name, marker.x, marker.y, map.transform, -2).Renderer("marker");
 		}
 	}
 }

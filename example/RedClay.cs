@@ -95,14 +95,15 @@ namespace DropsyExample
 			Room("cabin", 640, 180, -320, -90);
 			Exit("Red Clay Island East", -300, -40, -270, -320);
 			Exit("Red Clay Island West", 300, -40, 270, 320, Players.Both, false);
-			var shaman = Character("Red Clay Shaman", 100, -60, new[] { "Idle", "Talk", "Walk", "Idle Scared", "Walk Scared", "Scream" },
+			var shaman = Character("Red Clay Shaman", -20, -60, new[] { "Idle", "Talk", "Walk", "Idle Scared", "Walk Scared", "Scream" },
 				new[] { "Hug", "Hug Brother", "Scream", "Happy" },
 				"Are You A Vampire?", "Thank You", "Brother is Dead", "Get Out", "Crazy About Vampires", "Need The Key?", "Here's Crank 2",
 				"What", "Thinking", "Happy", "Is It Really You Too?", "I Love You Too Bro");
-			Obj("ScaredPoint", 150, 40, shaman.transform);
-			Obj("PicturePoint", -40, 0, shaman.transform);
-			Obj("WalkToPoint", -40, -10, shaman.transform);
-			shaman.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Right);
+			// the reunion plays in view of Dropsy's spot (-125, -76): the foreman comes to the WalkToPoint facing Left
+			Obj("ScaredPoint", 270, 40, shaman.transform);
+			Obj("PicturePoint", 80, 10, shaman.transform);
+			Obj("WalkToPoint", 40, 0, shaman.transform);
+			shaman.Add<UseWalkToPoint>(u => u.arrivalFacing = Directions.Left);
 			shaman.Add<BehaviourRCVShaman>(s => s.ShamanPicture = Sprite("picture half 2"));
 			Foreman(-240, -60);
 			Hotspot("Cabin Picture", -100, 40, 20, 20).Add<BehaviourCabinPicture>();

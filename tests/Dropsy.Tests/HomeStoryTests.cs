@@ -20,7 +20,10 @@ public class HomeStoryTests
 			Inventory.Add("Birthday Drawing", false);
 			play.Run("click Dad");
 			Assert.True(play.Until(() => WorldMap.IsOpen, 30));
-			Assert.Equal(-GameObject.Find("Mom Marker").transform.localPosition, GameObject.Find("World Map").transform.localPosition);
+			var mom = GameObject.Find("Mom Marker");
+			Assert.Equal(-mom.transform.localPosition, GameObject.Find("World Map").transform.localPosition);
+			play.Run("wait 0.1");
+			Assert.True(mom.GetComponent<SpriteRenderer>().enabled && GameObject.Find("UI Camera").GetComponent<Camera>().ViewRect.Contains(mom.transform.position));
 			Assert.True(play.Until(() => Flags.DadGoneToWork, 60));
 			Assert.Null(GameObject.Find("Dad"));
 		}

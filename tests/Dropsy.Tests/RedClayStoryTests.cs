@@ -47,12 +47,31 @@ public class RedClayStoryTests
 			play.Use("Picture Half 1", "Red Clay Foreman");
 			Assert.True(play.Until(() => Application.loadedLevelName == "Red Clay Boat Trip", 30));
 			Assert.True(play.Until(() => Application.loadedLevelName == "Red Clay Island Cabin", 30));
+			// the reunion plays in view of Dropsy's spot
+			var shaman = GameObject.Find("Red Clay Shaman");
+			var hugHim = Dialogue2.Find("Is It Really You Too?", shaman);
+			Assert.True(play.Until(() => hugHim.IsPlaying, 60));
+			Assert.True(Camera.main.ViewRect.Contains(hugHim.phrases[0].transform.GetChild(0).position));
+			Assert.True(play.Until(() => shaman.GetComponent<AnimationManager>().controller.Playing == "Hug Brother", 20));
+			Assert.True(Camera.main.ViewRect.Contains(shaman.transform.position));
 			Assert.True(play.Until(() => Flags.BrothersReunited, 90));
 			Assert.True(Inventory.Has("Mine Crank 2"));
 			play.Run("wait 3", "click Red Clay Shaman", "wait 6");
 			Assert.True(Flags.DropsyHasCrank2);
 			play.Run("click Crystal Vein");
 			Assert.True(play.Until(() => Inventory.Has("Crystals"), 10));
+		}
+	}
+
+	[Fact]
+	public void TheReunitedForemanHugsDropsyFaceToFace()
+	{
+		using (var play = Play.At("City North", 200, -84, With("BrothersReunited")))
+		{
+			play.Run("click BtnHug", "click Red Clay Foreman");
+			Assert.True(play.Until(() => Player.Dropsy.controller.Playing == "Hug Success Side", 15));
+			Assert.Equal(GameObject.Find("Foreman Hug Point").transform.position, Player.Dropsy.transform.position);
+			Assert.True(Player.Dropsy.transform.position.x > GameObject.Find("Red Clay Foreman").transform.position.x);
 		}
 	}
 
