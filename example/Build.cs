@@ -26,7 +26,8 @@ namespace DropsyExample
 
 		public static SpriteRenderer Renderer(this GameObject go, string sprite = null)
 		{
-			var r = go.GetComponent<SpriteRenderer>() ?? go.AddComponent<SpriteRenderer>();
+			var r = go.GetComponent<SpriteRenderer>();
+			if (r == null) r = go.AddComponent<SpriteRenderer>();
 			if (sprite != null) r.sprite = Sprite(sprite);
 			return r;
 		}

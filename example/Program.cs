@@ -4,6 +4,7 @@
 // Screen positions are the game's pixels, 320x180, with (0, 0) at the bottom left as in Unity.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -94,12 +95,13 @@ namespace DropsyExample
 			switch (words[0])
 			{
 				case "wait":
-					Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+					if (words.Length < 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)) { Output.WriteLine("  (no seconds)"); break; }
+					Wait(x);
 					break;
 				case "click":
 				case "rclick":
 					int button = words[0] == "click" ? 0 : 1;
-					if (words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
+					if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
 						Click(new Vector3(x, y, 0), button);
 					else
 					{
@@ -109,7 +111,7 @@ namespace DropsyExample
 					break;
 				case "key":
 					KeyCode key;
-					if (!Enum.TryParse(words[1], true, out key)) { Output.WriteLine("  (no key " + words[1] + ")"); break; }
+					if (words.Length < 2 || !Enum.TryParse(words[1], true, out key)) { Output.WriteLine("  (no key" + (words.Length < 2 ? "" : " " + words[1]) + ")"); break; }
 					Input.SetKey(key, true);
 					Engine.Step(Frame);
 					Input.SetKey(key, false);

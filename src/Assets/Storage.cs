@@ -179,6 +179,7 @@ public class Storage
         PlatformIO.WriteBinary(filename, ret);
         GameObject.Destroy(png);
         RenderTexture.active = prevActive;
+        GameObject.Destroy(rt);
 
         CameraSystem.ScreenshotUnclamp();
     }

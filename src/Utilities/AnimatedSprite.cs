@@ -55,6 +55,9 @@ public class AnimatedSprite : MonoBehaviour
 
 					if (destryOnFinish)
 						GameObject.Destroy(gameObject);
+
+					enabled = false;
+					break;
 				}
 			}
 

@@ -62,6 +62,20 @@ public class MovingTests
 	}
 
 	[Fact]
+	public void AWalkSentDuringAScriptedPathEndsWhereItWasSent()
+	{
+		using (var play = new Play(false))
+		{
+			play.Continue("City Main", 400, 40, new[] { "First Time Waking Up" });
+			Player.Dropsy.walker.Follow(new[] { new Vector2(500, 40), new Vector2(600, 40) });
+			play.Run("wait 0.5");
+			Player.Dropsy.walker.WalkTo(300, 40);
+			Assert.True(play.Until(Player.Dropsy.walker.IsStopped, 10));
+			Assert.Equal(300, Player.Dropsy.transform.position.x, 0);
+		}
+	}
+
+	[Fact]
 	public void AnExitMadeForMousyRefusesDropsyAndTakesMousy()
 	{
 		using (var play = new Play(false))

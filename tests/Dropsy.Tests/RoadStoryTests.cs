@@ -19,6 +19,10 @@ public class RoadStoryTests
 			Assert.True(play.Until(() => Application.loadedLevelName == "Desert Road", 40));
 			Assert.True(Flags.DadHasUsedToilet);
 			Assert.True(play.Until(() => Application.loadedLevelName == "Junkyard Entrance", 30));
+			Assert.True(play.Until(() => Flags.DadArrivedAtJunkyard, 1));
+			// Dropsy gets off the stopped bike and walks ahead of it while Dad waits by it
+			Assert.True(play.Until(() => Player.Dropsy.Enabled && Player.Dropsy.transform.position.x < 200, 30));
+			Assert.True(GameObject.Find("Dad").transform.position.x > 250);
 			Assert.True(play.Until(() => Flags.DadArrivedAtJunkyard && !Director.BlockControl, 60));
 			Assert.True(Player.Dropsy.Enabled);
 		}

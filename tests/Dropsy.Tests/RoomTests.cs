@@ -61,6 +61,19 @@ public class RoomTests
 	}
 
 	[Fact]
+	public void ACustomAnimationAskedForAgainWhileItPlaysRunsTheNewFinish()
+	{
+		using (var play = NewGame())
+		{
+			bool finished = false;
+			Player.Dropsy.manager.PlayCustom("Hug Success Side");
+			play.Run("wait 0.2");
+			Player.Dropsy.manager.PlayCustom("Hug Success Side", () => finished = true);
+			Assert.True(play.Until(() => finished, 3));
+		}
+	}
+
+	[Fact]
 	public void ArriveGoesOnlyToTheHotspotClickedLast()
 	{
 		using (var play = NewGame())

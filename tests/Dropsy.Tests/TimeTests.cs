@@ -27,6 +27,16 @@ public class ClockRuleTests
 		Clock.SkipForwardTo(TimeOfDay.Dawn);
 		Assert.Equal(53, Clock.TotalHours);
 	}
+
+	[Fact]
+	public void SkipBackwardToGoesPastHourZero()
+	{
+		Clock.TotalHours = -1;
+		Assert.Equal(TimeOfDay.Night, Clock.CurrentTime);
+		Clock.TotalHours = 2;
+		Clock.SkipBackwardTo(TimeOfDay.Dusk);
+		Assert.Equal(19, Clock.HourOfDay);
+	}
 }
 
 public class TimeTests

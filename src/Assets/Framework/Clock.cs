@@ -52,7 +52,7 @@ public class Clock : MonoBehaviour
 		}
 	}
 	
-	public static int HourOfDay { get { return TotalHours % 24; } }
+	public static int HourOfDay { get { return (TotalHours % 24 + 24) % 24; } }
 	
 	public static int TotalHours { get; set; }
 
@@ -124,6 +124,8 @@ public class Clock : MonoBehaviour
 	
 	public static void SkipBackwardTo(TimeOfDay time)
 	{
+		if (time == TimeOfDay.None) return;
+		
 		while (CurrentTime != time)
 		{
 			TotalHours--;

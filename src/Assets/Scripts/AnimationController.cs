@@ -28,7 +28,8 @@ public class AnimationController : MonoBehaviour {
 	public string CurrentName { get { return currentStrip.Name; } }
 
 	private void Awake () {
-		spriteRenderer = gameObject.GetComponent<SpriteRenderer>() ?? gameObject.AddComponent<SpriteRenderer>();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
+		if(spriteRenderer == null) spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
 		local = transform.localPosition;
 		HoldPosition = transform.position;
 		if(Library != null && Library.Length > 0){
@@ -95,9 +96,9 @@ public class AnimationController : MonoBehaviour {
 				state = States.Playing;
 				stripIndex = currentStrip.LoopToFrame;
 			} else if(finished != null) {
-				finished();
 				keyframe = -1;
 				keyaction = null;
+				finished();
 			}
 		}
 		if(keyframe == stripIndex && keyaction != null) {
@@ -146,6 +147,7 @@ public class AnimationController : MonoBehaviour {
 		
 		if(currentStrip != null && currentStrip.Name == name && state == States.Playing) {
 			repeatCount = 0;
+			this.finished = finished;
 			return;
 		}
 		this.currentStrip = Get(name);

@@ -16,8 +16,9 @@ public class AnimationManager : MonoBehaviour {
 	public bool PlayingCustom () { return !string.IsNullOrEmpty(customAnimationName); }
 	
 	private void Awake () {
-		controller = controller ?? gameObject.GetComponent<AnimationController>() ?? gameObject.GetComponentInChildren<AnimationController>();
-		walker = walker ?? gameObject.GetComponent<Walker>();
+		if(controller == null) controller = gameObject.GetComponent<AnimationController>();
+		if(controller == null) controller = gameObject.GetComponentInChildren<AnimationController>();
+		if(walker == null) walker = gameObject.GetComponent<Walker>();
 	}
 
 	private void Start () {

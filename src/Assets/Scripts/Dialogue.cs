@@ -19,8 +19,8 @@ public class Dialogue : MonoBehaviour, IHandleEvents {
 		dialoguePoint = transform.FindChild("DialoguePoint");
 		if(dialoguePoint == null) {
 			dialoguePoint = new GameObject("DialoguePoint").transform;
-			dialoguePoint.localPosition = Vector3.zero;
 			dialoguePoint.parent = transform;
+			dialoguePoint.localPosition = Vector3.zero;
 		}
 		
 		var pointRenderer = dialoguePoint.GetComponent<Renderer>();

@@ -10,6 +10,6 @@ public class UseWalkToPoint : MonoBehaviour
 
 	public Transform Point
 	{
-		get { return point ?? transform.FindChild("WalkToPoint") ?? transform; }
+		get { return point != null ? point : transform.FindChild("WalkToPoint") ?? transform; }
 	}
 }

@@ -124,6 +124,7 @@ public class Walker : MonoBehaviour
 		
 		targetDirection = facing;
 		
+		path = null;
 		SetDestination(new Vector2(x, y));
 		
 		this.arrived = null;

@@ -44,9 +44,7 @@ public class CutsceneEughhAncientForest : MonoBehaviour
                 {
                     eughh.shouldFollow = false;
                     eughhanim.PlayCustom("Sniff");
-
-                }),
-
-             eughh.transform.position = new Vector3(70, -65, 0));
+                    eughh.transform.position = new Vector3(70, -65, 0);
+                }));
     }
 }

@@ -56,7 +56,12 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 			if (ExitHook != null && ExitHook())
 				return EventResponse.Handled;
 			if (type == onEvent && withAction == action)
-				Player.Current.walker.WalkTo(walkoff.transform.position, Directions.None, ChangeToTargetScene);
+			{
+				if (walkoff == null)
+					ChangeToTargetScene();
+				else
+					Player.Current.walker.WalkTo(walkoff.transform.position, Directions.None, ChangeToTargetScene);
+			}
 		}
 		else
 		{
@@ -156,7 +161,7 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 				{
 					p.Enabled = true;
 					p.transform.position = (UseLoadedPositions ? GameState.Positions[p.PlayerType] : place);
-					p.walker.WalkTo(walkto.transform.position, entryFacing);
+					if (walkto != null) p.walker.WalkTo(walkto.transform.position, entryFacing);
 				}
 			}
 		}

@@ -123,7 +123,7 @@ public class CutsceneArriveJunkyard : MonoBehaviour
                 CameraSystem.Follow(Player.Dropsy.transform, false);
             }),
 
-            Player.Dropsy.walker.ScriptWalkTo(motorcycle.transform.position + new Vector3(-180, -20, 0), Directions.Left),
+            ScriptEvent.Do(() => { Player.Dropsy.walker.WalkTo(motorcycle.transform.position + new Vector3(-180, -20, 0), Directions.Left); }).Until(Player.Dropsy.walker.IsStopped),
 
             1f,
 

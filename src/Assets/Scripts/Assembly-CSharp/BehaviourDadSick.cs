@@ -23,7 +23,7 @@ public class BehaviourDadSick : MonoBehaviour, IHandleEvents {
     if (Flags.DadSickInside && !Flags.FinalTrainingComplete) {
       if (eatingCake) {
         controller.Play("Eat Cake");
-      } else if (!Flags.DadSickInside) {
+      } else if (!Flags.DropsyHasWokenUp) {
         controller.Play("Sleep");
       } else if (sickDialogue.IsPlaying) {
         controller.Play("Sick Talk");

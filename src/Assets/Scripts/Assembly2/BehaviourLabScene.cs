@@ -36,6 +36,7 @@ public class BehaviourLabScene : MonoBehaviour {
     }
     disco1.SkipToLastFrame();
     disco2.SkipToLastFrame();
+    wasMartini = Flags.LabRobotsMartiniMode;
 
   }
 

@@ -26,9 +26,9 @@ public class BehaviourRareAlbum : MonoBehaviour, IHandleEvents
             }
             else 
                 GetTold();
-            
+            return EventResponse.Handled;
         }
-        return EventResponse.Handled;
+        return EventResponse.Unhandled;
     }
     private void CollectAlbum ()
     {

@@ -33,6 +33,7 @@ public class BehaviourMineVents : MonoBehaviour
 	private void Start()
 	{
 		UpdateVentState(true);
+		UpdateDoorState(true);
 	}
 
 	private void Update()
