@@ -12,14 +12,14 @@ public class BehaviourDadShed : MonoBehaviour {
       gameObject.SetActive(false);
     } else {
       GameObject.Find("Exit to BigTop Outside").GetComponent<SceneBridge>().ExitHook += delegate {
-        GoToBread();
+        GoToBed();
         return true;
       };
     }
   }
 
 
-  void GoToBread() {
+  void GoToBed() {
     Flags.DadHasShownShed = true;
 
     Director.Enqueue(
