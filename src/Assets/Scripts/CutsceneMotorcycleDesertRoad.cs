@@ -35,7 +35,7 @@ public class CutsceneMotorcycleDesertRoad : MonoBehaviour
 				}).Until(()=> {	return motorcycle.transform.position.x < -420; }),
 			ScriptEvent.Do(() => 
 				{
-					CameraSystem.panSpeed = 3;
+					CameraSystem.panSpeed = CameraSystem.DefaultPanSpeed;
 					SceneBridge.ChangeToScene("Junkyard Entrance");
 					CameraSystem.Follow(Player.Dropsy.transform);
 				})
