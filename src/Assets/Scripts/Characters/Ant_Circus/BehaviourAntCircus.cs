@@ -39,27 +39,22 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
 
     private void Hug()
     {
-        object[] actions = new object[]
-        {
+        Director.Enqueue(
             Player.Dropsy.walker.ScriptWalkTo(this.hugpoint.position.x, this.hugpoint.position.y, Directions.None, () =>
             {
                 Player.Dropsy.manager.PlayCustom("Hug Success Side");
                 this.manager.PlayCustom("Hug");
                 this.manager.IdleAnimation = "Idle Happy";
             }),
-            2.5d,
-        };
-
-        Director.Enqueue(actions);
+            2.5d
+        );
     }
 
     private void Click()
     {
         if (Flags.DropsyIsTired)
         {
-            ScriptEvent dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
-            object[] actions = new object[] { dropsyhome };
-            Director.Enqueue(actions);
+            Director.Enqueue(Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject));
         }
         else if (Flags.DropsyHasTakenJob && !Flags.TrainedEughh)
         {
@@ -83,9 +78,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
         }
         else
         {
-            ScriptEvent dropsyhome = Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject);
-            object[] actions = new object[] { dropsyhome };
-            Director.Enqueue(actions);
+            Director.Enqueue(Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject));
         }
     }
 
@@ -198,8 +191,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             CameraSystem.SnapTo(transform.position);
         });
 
-        object[] actions = new object[]
-        {
+        Director.Enqueue(
              entering,
              welcome,
              5f,
@@ -248,8 +240,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
              ScreenFader.ScriptFadeOut(),
              1f,
              scripttransfer4
-        };
-        Director.Enqueue(actions);
+        );
         this.GoHome();
     }
 
@@ -292,8 +283,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             CameraSystem.SnapTo(transform.position);
         });
 
-        object[] actions = new object[]
-        {
+        Director.Enqueue(
             youfound,
             training,
             fade2,
@@ -304,9 +294,8 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             8f,
             ScreenFader.ScriptFadeOut(),
             1f,
-            scripttransfer3,
-        };
-        Director.Enqueue(actions);
+            scripttransfer3
+        );
         this.GoHome();
     }
 
@@ -324,8 +313,7 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Player.Birdy.Enabled = true;
             Birdy.IsAvailable = true;
         });
-        object[] actions2 = new object[]
-        {
+        Director.Enqueue(
             1f,
             setflag,
             1f,
@@ -334,14 +322,12 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
             Dialogue2.ScriptPlay("Good Job", this.gameObject),
             1f,
             1f,
-            Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject),
-        };
-        Director.Enqueue(actions2);
+            Dialogue2.ScriptPlay("Go Home, Sleep, and Come Back", this.gameObject)
+        );
 
         if (Flags.FinalTrainingComplete)
         {
-            object[] actions3 = new object[]
-            {
+            Director.Enqueue(
                 1,
                 Dialogue2.ScriptPlay("Opening Night", this.gameObject),
                 2,
@@ -354,20 +340,17 @@ public class BehaviourAntCircus : MonoBehaviour, IHandleEvents
                     SceneBridge.ChangeToScene("BigTop Outside");
                 }),           
                 ScreenFader.ScriptFadeIn(),
-                3,
-            };
-            Director.Enqueue(actions3);
+                3
+            );
         }
         if (!Flags.DropsyHasClownCar)
         {
             Flags.DropsyHasClownCar = true;
             Strings.ClownCarScene = "Snack Cake Complex Main";
-            object[] actions4 = new object[]
-            {
+            Director.Enqueue(
                 1f,
-                Dialogue2.ScriptPlay("Present For Dropsy",this.gameObject),
-            };
-            Director.Enqueue(actions4);
+                Dialogue2.ScriptPlay("Present For Dropsy",this.gameObject)
+            );
         }
     }
 

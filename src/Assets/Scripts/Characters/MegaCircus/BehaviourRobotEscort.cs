@@ -57,7 +57,7 @@ public class BehaviourRobotEscort : MonoBehaviour
         CameraSystem.Follow(Player.Dropsy.transform);
         Vector2[] path = new Vector2[] { new Vector2(-270f, -50), new Vector2(-100f, -30), new Vector2(70f, -60), new Vector2(430f, -30) };
         Player.Dropsy.walker.MatchSpeed(this.walker);
-        Director.Enqueue(new object[]{ScriptEvent.Do(() =>
+        Director.Enqueue(ScriptEvent.Do(() =>
         {
             this.walker.Follow(path);
             Player.Dropsy.walker.Follow(path);
@@ -70,7 +70,7 @@ public class BehaviourRobotEscort : MonoBehaviour
             Clock.SkipForwardTo(TimeOfDay.Night);
         }),
         ScreenFader.ScriptFadeIn(),
-        1});
+        1);
         gonetotent = true;
     }
 }

@@ -49,11 +49,11 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
     {
         if (Flags.DropsyHasShownID)
         {
-            Director.Enqueue(new object[] { Dialogue2.ScriptPlay("Proceed", gameObject) });
+            Director.Enqueue(Dialogue2.ScriptPlay("Proceed", gameObject));
         }
         else
         {
-            Director.Enqueue(new object[] { Dialogue2.ScriptPlay("Have Snack ID", gameObject) });
+            Director.Enqueue(Dialogue2.ScriptPlay("Have Snack ID", gameObject));
         }
     }
 
@@ -77,12 +77,11 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
         ScriptEvent showSnackID = Dialogue2.ScriptPlay("Have Snack ID", gameObject);
         ScriptEvent move = p.walker.ScriptWalkTo(p.transform.position.x - 60, p.transform.position.y - 10, Directions.Right, () => Player.FireEvent("Shrug"));
         
-        Director.Enqueue(new object[]{scriptmovement,
+        Director.Enqueue(scriptmovement,
             Dialogue2.ScriptPlay("Halt",gameObject),
             talk,
             showSnackID,
-            tooClose ? move : null
-        });
+            tooClose ? move : null);
 
     }
 
@@ -103,12 +102,10 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
             Player.Dropsy.manager.PlayCustom("Dance");
             Dropsy.SoundDelighted();
         });
-        object[] actions = new object[]
-        {
+        Director.Enqueue(
             show,
             3f,
-            fire,
-        };
-        Director.Enqueue(actions);
+            fire
+        );
     }
 }
