@@ -199,7 +199,7 @@ public class BehaviourLabRoboGuard : MonoBehaviour {
     }
     
     if (reticule == null) {
-      reticule = GameObject.Instantiate(Resources.Load("Prefabs/Effects/Robot Reticule") as GameObject) as GameObject;
+      reticule = GameObject.Instantiate(Resources.Load("Prefabs/Effects/Robot Reticule") as GameObject);
       SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/robot-warning");
       SoundPlayer.Play("Audio/Sounds/Characters/Robo Speech/robovoice (15)");
     }
@@ -227,7 +227,7 @@ public class BehaviourLabRoboGuard : MonoBehaviour {
     }, 10, delegate() {
       if (reticule != null) {
         SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/robot--shoot-fire");
-        GameObject blast = GameObject.Instantiate(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject) as GameObject;
+        GameObject blast = GameObject.Instantiate(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject);
         blast.GetComponent<BehaviourLabLazerblast>().target = reticule.transform.position;
         blast.transform.position = transform.position + muzzleOffsets[walker.direction];
         GameObject.Destroy(reticule);

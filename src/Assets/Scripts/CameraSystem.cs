@@ -38,7 +38,7 @@ public class CameraSystem : MonoBehaviour
 
 	private void Update()
 	{
-		Aperture = new Vector2( (int)Math.Round( 90 * ((float)Screen.width / (float)Screen.height), MidpointRounding.AwayFromZero ), 90 );
+		Aperture = new Vector2( (int)Math.Round( 90 * ((float)Screen.width / Screen.height), MidpointRounding.AwayFromZero ), 90 );
 
 		if ( follow != null && !follow.gameObject.activeInHierarchy )
 		{
