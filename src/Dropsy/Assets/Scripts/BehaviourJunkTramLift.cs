@@ -5,7 +5,7 @@ public class BehaviourJunkTramLift : MonoBehaviour, IHandleEvents
 	private GameObject lift;
 	private SpriteRenderer waste;
 	private GameObject trapDog;
-	private AnimationController computerAniamtor;
+	private AnimationController computerAnimator;
 	private GameObject sendButton;
 	private SpriteRenderer loading;
 
@@ -14,7 +14,7 @@ public class BehaviourJunkTramLift : MonoBehaviour, IHandleEvents
 		lift = GameObject.Find("Tram Lift");
 		waste = GameObject.Find("Waste").GetComponent<SpriteRenderer>();
 		trapDog = GameObject.Find("Eughh Lost");
-		computerAniamtor = GameObject.Find("Tram Computer").GetComponentInChildren<AnimationController>();
+		computerAnimator = GameObject.Find("Tram Computer").GetComponentInChildren<AnimationController>();
 		sendButton = GameObject.Find("Button");
 		loading = GameObject.Find("Loading").GetComponent<SpriteRenderer>();
 
@@ -32,7 +32,7 @@ public class BehaviourJunkTramLift : MonoBehaviour, IHandleEvents
 	private void Update()
 	{
 		sendButton.SetActive(Flags.TramAtJunkyard);
-		computerAniamtor.Play(Flags.TramAtJunkyard ? "Tram At Junkyard" : "Tram At Mine", null, -1, null);
+		computerAnimator.Play(Flags.TramAtJunkyard ? "Tram At Junkyard" : "Tram At Mine", null, -1, null);
 		loading.enabled = !Flags.TramAtJunkyard;
 
 		waste.enabled = !Flags.TramIsEmpty;

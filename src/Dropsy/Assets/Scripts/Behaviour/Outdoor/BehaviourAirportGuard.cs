@@ -63,8 +63,8 @@ public class BehaviourAirportGuard : MonoBehaviour, IHandleEvents
 	void Halt(bool tooClose)
 	{
 		manager.TalkingAnimation = Hatify("Yell");
-		Player Rhombus = Player.Current;
-		Rhombus.walker.Stop();
+		Player player = Player.Current;
+		player.walker.Stop();
 		Director.Enqueue(
 			manager.ScriptedPlayCustom(Hatify("Wake Up")),
 			ScriptEvent.Do(() => {
@@ -75,7 +75,7 @@ public class BehaviourAirportGuard : MonoBehaviour, IHandleEvents
 			}),
 			2.8f,
 			Dialogue2.ScriptPlay("Accident", gameObject),
-			tooClose ? Rhombus.walker.ScriptWalkTo(Rhombus.transform.position.x + 60, Rhombus.transform.position.y, Directions.Left, () => Player.FireEvent("Shrug")) : null
+			tooClose ? player.walker.ScriptWalkTo(player.transform.position.x + 60, player.transform.position.y, Directions.Left, () => Player.FireEvent("Shrug")) : null
 			);
 	}
 	
@@ -166,8 +166,8 @@ public class BehaviourAirportGuard : MonoBehaviour, IHandleEvents
 	void Yell()
 	{
 		manager.TalkingAnimation = Hatify("Yell");
-		Player Rhombus = Player.Current;
-		Rhombus.walker.Stop();
+		Player player = Player.Current;
+		player.walker.Stop();
 		Director.Enqueue(
 			ScriptEvent.Do(() => {
 				Dialogue2.Play("Halt", gameObject);
@@ -177,7 +177,7 @@ public class BehaviourAirportGuard : MonoBehaviour, IHandleEvents
 			}),
 			2.8f,
 			Dialogue2.ScriptPlay("Accident", gameObject),
-			Rhombus.walker.ScriptWalkTo(Rhombus.transform.position.x + 60, Rhombus.transform.position.y, Directions.None, () => Player.FireEvent("Shrug"))
+			player.walker.ScriptWalkTo(player.transform.position.x + 60, player.transform.position.y, Directions.None, () => Player.FireEvent("Shrug"))
 			);
 			
 	}
