@@ -42,9 +42,9 @@ public class TitleScreen : MonoBehaviour
 
 				var button = b.GetComponent<PolygonCollider2D>();
 				var hover = button.OverlapPoint(new Vector2(cursor.transform.position.x, cursor.transform.position.y));
-				ClickSprite ballpoints = b.GetComponent<ClickSprite>();
-				ballpoints.ForceHover = hover;
-				ballpoints.ForcePress = Input.GetMouseButton(0);
+				ClickSprite clickSprite = b.GetComponent<ClickSprite>();
+				clickSprite.ForceHover = hover;
+				clickSprite.ForcePress = Input.GetMouseButton(0);
 
 				if (hover && Input.GetMouseButtonUp(0)) {
 					if (b.name == "Restart") {
