@@ -48,7 +48,7 @@ public class BehaviourAntFinal : MonoBehaviour, IHandleEvents {
                 ant.GetComponent<AnimationManager>().PlayCustom("Shoot");
                 Player.Dropsy.GetComponent<AnimationManager>().PlayCustom(
                     "Shot",
-                    (System.Action)null,
+                    null,
                     21,
                     ()=> {
                         SoundPlayer.Play("Audio/Sounds/new sounds/misc new sounds/dad-fall");

@@ -14,7 +14,7 @@ public class Skybox
 	static void CreateSkybox() {
 		skybox = GameObject.Find("Skybox");
 		if (skybox == null) {
-			skybox = GameObject.Instantiate(Resources.Load("Prefabs/System/Skybox") as GameObject) as GameObject;
+			skybox = GameObject.Instantiate(Resources.Load("Prefabs/System/Skybox") as GameObject);
 			skybox.transform.position = new Vector3(0, 0, -100);
 			skybox.transform.name = "Skybox";
 			skybox.transform.parent = GameObject.Find("Stage").transform;

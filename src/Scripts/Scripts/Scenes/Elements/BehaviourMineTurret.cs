@@ -64,7 +64,7 @@ public class BehaviourMineTurret : MonoBehaviour
 				{
 					shot = true;
 					SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/robot--shoot-fire");
-					GameObject minionLazerblast = (GameObject)Instantiate(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject);
+					GameObject minionLazerblast = Instantiate(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject);
 					minionLazerblast.GetComponent<BehaviourLabLazerblast>().target = Player.Current.transform.position;
 					minionLazerblast.transform.position = new Vector3(-152f, -50f, 0);
 				}

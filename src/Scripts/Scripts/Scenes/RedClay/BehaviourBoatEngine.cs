@@ -23,7 +23,7 @@ public class BehaviourBoatEngine : MonoBehaviour, IHandleEvents
 			3f,
 			ScriptEvent.Do(() =>
 							{
-								GameObject smoke = (GameObject)Instantiate(Resources.Load("Prefabs/Effects/Smoke Puff") as GameObject);
+								GameObject smoke = Instantiate(Resources.Load("Prefabs/Effects/Smoke Puff") as GameObject);
 								smoke.transform.position = new Vector3(-472, -26, -10);
 							}),
 			2f,
